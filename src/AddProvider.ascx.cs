@@ -1,0 +1,504 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+public class web_parts_Modules_Providers_AddProvider : WebPartUserControl
+{
+    protected Literal litTitle;
+    protected DropDownList ddlType;
+    protected TextBox tbName;
+    protected DropDownList ddlConnectionString;
+    protected TextBox tbApplicationName;
+    protected TextBox tbDescription;
+    protected PlaceHolder phProviderType0;
+    protected DropDownList ddlEnablePasswordReset;
+    protected DropDownList ddlEnablePasswordRetrieval;
+    protected DropDownList ddlRequiresQuestionAndAnswer;
+    protected DropDownList ddlRequiresUniqueEmail;
+    protected DropDownList ddlStorePasswordInSecureFormat;
+    protected DropDownList ddlConnectionString2;
+    protected TextBox tbApplicationName2;
+    protected TextBox tbDescription2;
+    protected PlaceHolder phProviderType1;
+    protected DropDownList ddlConnectionString3;
+    protected TextBox tbApplicationName3;
+    protected TextBox tbDescription3;
+    protected PlaceHolder phProviderType2;
+    protected Button btnOK;
+    protected UpdatePanel updPnl;
+
+    protected System.Web.Profile.DefaultProfile Profile
+    {
+        get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
+    }
+
+    protected ASP.global_asax ApplicationInstance
+    {
+        get { return (ASP.global_asax)Context.ApplicationInstance; }
+    }
+
+    #region General Properties
+
+    /// <summary>
+    /// Both view state properties throw on read if never set, so the hosting page must assign them
+    /// before SetControlValues runs.
+    /// </summary>
+    public bool ModeAdd
+    {
+        get { return (bool)ViewState["ModeAdd"]; }
+        set { ViewState["ModeAdd"] = value; }
+    }
+
+    public int ProviderType
+    {
+        get { return (int)ViewState["ProviderType"]; }
+        set { ViewState["ProviderType"] = value; }
+    }
+
+    /// <summary>
+    /// The discovered provider types are looked up once and then kept in view state, so later
+    /// postbacks reuse the same list and the same order as the type drop-down.
+    /// </summary>
+    private List<Type> RoleProviders
+    {
+        get
+        {
+            if (ViewState["RoleProviders"] == null)
+            {
+                List<Type> items = new Providers().GetRoleProviderTypes();
+                ViewState["RoleProviders"] = items;
+            }
+
+            return (List<Type>)ViewState["RoleProviders"];
+        }
+    }
+
+    private List<Type> MembershipProviders
+    {
+        get
+        {
+            if (ViewState["MembershipProviders"] == null)
+            {
+                List<Type> items = new Providers().GetMembershipProviderTypes();
+                ViewState["MembershipProviders"] = items;
+            }
+
+            return (List<Type>)ViewState["MembershipProviders"];
+        }
+    }
+
+    private List<Type> ProfileProviders
+    {
+        get
+        {
+            if (ViewState["ProfileProviders"] == null)
+            {
+                List<Type> items = new Providers().GetProfileProviderTypes();
+                ViewState["ProfileProviders"] = items;
+            }
+
+            return (List<Type>)ViewState["ProfileProviders"];
+        }
+    }
+
+    #endregion
+
+    #region General Methods
+
+    /// <summary>
+    /// Returns the position of the type whose assembly qualified name equals the given string in
+    /// the cached list for the feature, or -1 when absent. An unknown feature leaves the list null
+    /// and throws.
+    /// </summary>
+    private int findDdlIndex(int providerType, string type)
+    {
+        List<Type> items = null;
+
+        switch (providerType)
+        {
+            case 0:
+                items = RoleProviders;
+                break;
+            case 1:
+                items = MembershipProviders;
+                break;
+            case 2:
+                items = ProfileProviders;
+                break;
+        }
+
+        for (int i = 0; i < items.Count; i++)
+        {
+            if (items[i].AssemblyQualifiedName == type)
+                return i;
+        }
+
+        return -1;
+    }
+
+    /// <summary>
+    /// Rebuilds the whole form for the current feature; every field is reset first so values from a
+    /// previous add or edit never leak into this one.
+    /// </summary>
+    public void SetControlValues()
+    {
+        litTitle.Text = string.Format("{0} Provider", ModeAdd ? "Add" : "Edit");
+
+        // Reset the visible on provider type's panel to false
+        phProviderType0.Visible = false;
+        phProviderType1.Visible = false;
+        phProviderType2.Visible = false;
+
+        // The feature selects the branch: 0 is roles, 1 is membership, 2 is profiles; any other
+        // value leaves the type list null and the loop below throws.
+        int providerType = (int)CurrentPage.PageViewState["Providers.Feature"];
+
+        List<IISModule.KeyValue> connStrs = new ConnectionStringsModule().ConnectionStrings;
+
+        // Reset all text boxes to empty
+        ddlType.Items.Clear();
+        ddlConnectionString.Items.Clear();
+        ddlConnectionString2.Items.Clear();
+        ddlConnectionString3.Items.Clear();
+        tbApplicationName.Text = "";
+        tbApplicationName2.Text = "";
+        tbApplicationName3.Text = "";
+        tbDescription.Text = "";
+        tbDescription2.Text = "";
+        tbDescription3.Text = "";
+        tbName.Text = "";
+
+        // Reset all drop down lists
+        ddlEnablePasswordReset.SelectedIndex = 0;
+        ddlEnablePasswordRetrieval.SelectedIndex = 0;
+        ddlRequiresQuestionAndAnswer.SelectedIndex = 0;
+        ddlRequiresUniqueEmail.SelectedIndex = 0;
+        ddlStorePasswordInSecureFormat.SelectedIndex = 0;
+        // The empty first entry keeps the connection string unselected by default; btnOK_Click
+        // rejects a blank selection.
+        ddlConnectionString.Items.Add(string.Empty);
+        ddlConnectionString2.Items.Add(string.Empty);
+        ddlConnectionString3.Items.Add(string.Empty);
+
+        foreach (IISModule.KeyValue connStr in connStrs)
+        {
+            ddlConnectionString.Items.Add(connStr.Key);
+            ddlConnectionString2.Items.Add(connStr.Key);
+            ddlConnectionString3.Items.Add(connStr.Key);
+        }
+
+        ddlConnectionString.SelectedIndex = 0;
+        ddlConnectionString2.SelectedIndex = 0;
+        ddlConnectionString3.SelectedIndex = 0;
+
+        List<Type> providerSettings = null;
+
+        switch (providerType)
+        {
+            case 0:       // Roles
+                providerSettings = RoleProviders;
+                phProviderType0.Visible = true;
+                break;
+            case 1:       // Membership
+                providerSettings = MembershipProviders;
+                phProviderType1.Visible = true;
+                break;
+            case 2:       // Profiles
+                providerSettings = ProfileProviders;
+                phProviderType2.Visible = true;
+                break;
+        }
+
+        foreach (Type providerSetting in providerSettings)
+        {
+            string provName = providerSetting.Name;
+            string provType = providerSetting.FullName;
+            string[] provVer = providerSetting.Assembly.FullName.Split(',');
+            string versionN = provVer.Single(d => d.Contains("Version")).Split('=')[1];
+            string provInfo = string.Format("{0} ({1}, {2})", provName, provType, versionN);
+
+            ddlType.Items.Add(provInfo);
+        }
+
+        tbName.ReadOnly = false;
+        ddlType.Enabled = true;
+
+        // If edit mode find selected provider settings
+        if (!ModeAdd)
+        {
+            // The provider name and type cannot change in edit mode; the edit calls identify the
+            // provider by its selected index instead.
+            tbName.ReadOnly = true;
+            ddlType.Enabled = false;
+
+            switch (providerType)
+            {
+                case 0:       // Roles
+                    // The selected index and the section list are expected to be stored in the
+                    // page view state by the provider list before this runs in edit mode.
+                    int selectedIndex = Convert.ToInt32(CurrentPage.PageViewState["RoleProviders.Selected"]);
+                    var providerSettings2 = (List<Providers.RoleProviderSection>)CurrentPage.PageViewState["RoleProviders"];
+
+                    Providers.RoleProviderSection rolesProvider2 = providerSettings2[selectedIndex];
+
+                    int findIndex = findDdlIndex(0, rolesProvider2.Type);
+                    if (findIndex == -1)
+                    {
+                        // The configured type is not among the discovered role provider types, so
+                        // its raw string is shown at the top; this shifts every other entry down
+                        // by one relative to RoleProviders.
+                        ddlType.Items.Insert(0, rolesProvider2.Type);
+                        ddlType.SelectedIndex = 0;
+                    }
+                    else
+                        ddlType.SelectedIndex = findIndex;
+
+                    tbName.Text = rolesProvider2.Name;
+                    tbApplicationName.Text = rolesProvider2.ApplicationName;
+                    tbDescription.Text = rolesProvider2.Description;
+
+                    if (ddlConnectionString.Items.FindByValue(rolesProvider2.ConnectionStringName) != null)
+                    {
+                        // The previous selection is cleared before marking the found item, since a
+                        // DropDownList allows only one selected item. A connection string name
+                        // that no longer exists leaves the empty entry selected.
+                        ddlConnectionString.SelectedIndex = -1;
+                        ddlConnectionString.Items.FindByValue(rolesProvider2.ConnectionStringName).Selected = true;
+                    }
+                    break;
+
+                case 1:       // Membership
+                    int selectedIndex2 = Convert.ToInt32(CurrentPage.PageViewState["MembershipProviders.Selected"]);
+                    var providerSettings3 = (List<Providers.MembershipProviderSection>)CurrentPage.PageViewState["MembershipProviders"];
+
+                    Providers.MembershipProviderSection membProvider2 = providerSettings3[selectedIndex2];
+
+                    int findIndex2 = findDdlIndex(1, membProvider2.Type);
+                    if (findIndex2 == -1)
+                    {
+                        ddlType.Items.Insert(0, membProvider2.Type);
+                        ddlType.SelectedIndex = 0;
+                    }
+                    else
+                        ddlType.SelectedIndex = findIndex2;
+
+                    tbName.Text = membProvider2.Name;
+
+                    tbApplicationName2.Text = membProvider2.ApplicationName;
+                    tbDescription2.Text = membProvider2.Description;
+
+                    if (ddlConnectionString2.Items.FindByValue(membProvider2.ConnectionStringName) != null)
+                    {
+                        ddlConnectionString2.SelectedIndex = -1;
+                        ddlConnectionString2.Items.FindByValue(membProvider2.ConnectionStringName).Selected = true;
+                    }
+
+                    ddlEnablePasswordReset.SelectedIndex = -1;
+                    // FindByValue is given "True" or "False" from bool.ToString, so the list
+                    // values must match that casing or this dereferences null.
+                    ddlEnablePasswordReset.Items.FindByValue(membProvider2.EnablePasswordReset.ToString()).Selected = true;
+
+                    ddlEnablePasswordRetrieval.SelectedIndex = -1;
+                    ddlEnablePasswordRetrieval.Items.FindByValue(membProvider2.EnablePasswordRetrieval.ToString()).Selected = true;
+
+                    ddlRequiresQuestionAndAnswer.SelectedIndex = -1;
+                    ddlRequiresQuestionAndAnswer.Items.FindByValue(membProvider2.RequiresQuestionAndAnswer.ToString()).Selected = true;
+
+                    ddlRequiresUniqueEmail.SelectedIndex = -1;
+                    ddlRequiresUniqueEmail.Items.FindByValue(membProvider2.RequiresUniqueEmail.ToString()).Selected = true;
+
+                    // Index 1 means the password is stored in clear text, any other format is
+                    // shown as the secure choice at index 0.
+                    if (membProvider2.PasswordFormat == "Clear")
+                        ddlStorePasswordInSecureFormat.SelectedIndex = 1;
+                    else
+                        ddlStorePasswordInSecureFormat.SelectedIndex = 0;
+
+                    break;
+
+                case 2:       // Profiles
+                    int selectedIndex3 = Convert.ToInt32(CurrentPage.PageViewState["ProfileProviders.Selected"]);
+                    var providerSettings4 = (List<Providers.ProfileProviderSection>)CurrentPage.PageViewState["ProfileProviders"];
+
+                    Providers.ProfileProviderSection profProvider2 = providerSettings4[selectedIndex3];
+
+                    int findIndex3 = findDdlIndex(2, profProvider2.Type);
+                    if (findIndex3 == -1)
+                    {
+                        ddlType.Items.Insert(0, profProvider2.Type);
+                        ddlType.SelectedIndex = 0;
+                    }
+                    else
+                        ddlType.SelectedIndex = findIndex3;
+
+                    tbName.Text = profProvider2.Name;
+
+                    tbApplicationName3.Text = profProvider2.ApplicationName;
+                    tbDescription3.Text = profProvider2.Description;
+
+                    if (ddlConnectionString3.Items.FindByValue(profProvider2.ConnectionStringName) != null)
+                    {
+                        ddlConnectionString3.SelectedIndex = -1;
+                        ddlConnectionString3.Items.FindByValue(profProvider2.ConnectionStringName).Selected = true;
+                    }
+
+                    break;
+            }
+        }
+    }
+
+    #endregion
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+
+    /// <summary>
+    /// Drops the cached lists and selections so the provider list reloads them from configuration
+    /// after the change.
+    /// </summary>
+    private void ClearPageViewState()
+    {
+        CurrentPage.PageViewState["RoleProviders"] = null;
+        CurrentPage.PageViewState["RoleProviders.Selected"] = null;
+
+        CurrentPage.PageViewState["MembershipProviders"] = null;
+        CurrentPage.PageViewState["MembershipProviders.Selected"] = null;
+
+        CurrentPage.PageViewState["ProfileProviders"] = null;
+        CurrentPage.PageViewState["ProfileProviders.Selected"] = null;
+    }
+
+    protected void btnOK_Click(object sender, EventArgs e)
+    {
+        int providerType = (int)CurrentPage.PageViewState["Providers.Feature"];
+
+        string name = tbName.Text.Trim();
+        // A blank or whitespace-only name stops the save before any provider branch runs.
+        if (name.Length == 0)
+        {
+            Alert("Enter provider name", "Application Message");
+            return;
+        }
+
+        if (providerType == 0)
+        {
+            // Provider Type
+            string type = RoleProviders[ddlType.SelectedIndex].AssemblyQualifiedName;
+
+            // Connection String Name
+            string connStr = ddlConnectionString.SelectedValue;
+
+            if (string.IsNullOrWhiteSpace(connStr))
+            {
+                Alert("Enter connection string name", "Application Message");
+                return;
+            }
+
+            string appName = tbApplicationName.Text.Trim();
+            string desc = tbDescription.Text.Trim();
+
+            // These steps run only once validation passed; a failure inside is handled by
+            // ActionWithErrorHandling and leaves the view state untouched.
+            ActionWithErrorHandling(() =>
+                {
+                    if (ModeAdd)
+                    {
+                        new Providers().AddRoleProvider(type, name, connStr, appName, desc);
+                    }
+                    else
+                    {
+                        int selIndex = Convert.ToInt32(CurrentPage.PageViewState["RoleProviders.Selected"]);
+                        new Providers().EditRoleProvider(selIndex, name, connStr, appName, desc);
+                    }
+
+                    // Rebuild is set and the caches cleared before the full postback, so the page
+                    // reloads the providers including the one just saved.
+                    CurrentPage.PageViewState["Rebuild"] = true;
+                    ClearPageViewState();
+                    FullPostBack();
+                }, "");
+        }
+
+        if (providerType == 1)
+        {
+            // Provider Type
+            string type = MembershipProviders[ddlType.SelectedIndex].AssemblyQualifiedName;
+
+            // Connection String Name
+            string connStr = ddlConnectionString2.SelectedValue;
+
+            if (string.IsNullOrWhiteSpace(connStr))
+            {
+                Alert("Enter connection string name", "Application Message");
+                return;
+            }
+
+            string appName = tbApplicationName2.Text.Trim();
+            string desc = tbDescription2.Text.Trim();
+
+            // Each option list must hold values that Convert.ToBoolean accepts, such as "True" and
+            // "False".
+            bool enablePassReset = Convert.ToBoolean(ddlEnablePasswordReset.SelectedValue);
+            bool enablePassRetrieve = Convert.ToBoolean(ddlEnablePasswordRetrieval.SelectedValue);
+            bool reqQuestAnswer = Convert.ToBoolean(ddlRequiresQuestionAndAnswer.SelectedValue);
+            bool reqUniqueEmail = Convert.ToBoolean(ddlRequiresUniqueEmail.SelectedValue);
+            bool storePassSecure = Convert.ToBoolean(ddlStorePasswordInSecureFormat.SelectedValue);
+
+            ActionWithErrorHandling(() =>
+                {
+                    if (ModeAdd)
+                    {
+                        new Providers().AddMembershipProvider(type, name, connStr, appName, desc, enablePassReset, enablePassRetrieve, reqQuestAnswer, reqUniqueEmail, storePassSecure);
+                    }
+                    else
+                    {
+                        int selIndex = Convert.ToInt32(CurrentPage.PageViewState["MembershipProviders.Selected"]);
+                        new Providers().EditMembershipProvider(selIndex, name, connStr, appName, desc, enablePassReset, enablePassRetrieve, reqQuestAnswer, reqUniqueEmail, storePassSecure);
+                    }
+
+                    CurrentPage.PageViewState["Rebuild"] = true;
+                    ClearPageViewState();
+                    FullPostBack();
+                }, "");
+        }
+
+        if (providerType == 2)
+        {
+            // Provider Type
+            string type = ProfileProviders[ddlType.SelectedIndex].AssemblyQualifiedName;
+
+            // Connection String Name
+            string connStr = ddlConnectionString3.SelectedValue;
+
+            if (string.IsNullOrWhiteSpace(connStr))
+            {
+                Alert("Enter connection string name", "Application Message");
+                return;
+            }
+
+            string appName = tbApplicationName3.Text.Trim();
+            string desc = tbDescription3.Text.Trim();
+
+            ActionWithErrorHandling(() =>
+                {
+                    if (ModeAdd)
+                    {
+                        new Providers().AddProfileProvider(type, name, connStr, appName, desc);
+                    }
+                    else
+                    {
+                        int selIndex = Convert.ToInt32(CurrentPage.PageViewState["ProfileProviders.Selected"]);
+                        new Providers().EditProfileProvider(selIndex, name, connStr, appName, desc);
+                    }
+
+                    CurrentPage.PageViewState["Rebuild"] = true;
+                    ClearPageViewState();
+                    FullPostBack();
+                }, "");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Details.ascx.cs" Inherits="web_parts_Apps_Details" %>
+<%@ Assembly Name="Microsoft.Web.Administration, Version=7.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35" %>
+<%@ Import Namespace="System.Web.Profile" %>
+<%@ Import Namespace="System.Collections.Generic" %>
+<%@ Import Namespace="System.Web.UI.WebControls" %>
+<%@ Import Namespace="IISNinja" %>
+<%@ Import Namespace="System.Linq" %>
+<%@ Import Namespace="System.Web.UI.HtmlControls" %>
+<asp:Literal ID="litApps" runat="server" />
+
+<script>
+
+    $(function () {
+        $("table.table tr[data-name]").click(function () {
+            var $this = $(this);
+
+            __doPostBack("rowClick", $this.attr("data-name"));
+
+        });
+    });
+
+</script>

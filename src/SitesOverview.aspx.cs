@@ -1,0 +1,33 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+/// <summary>
+/// Code-behind for the sites overview. The details and actions panels come entirely from the
+/// markup.
+/// </summary>
+public class SitesOverview : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState
+{   
+    protected global::ASP.web_parts_sitesoverview_actions_ascx Actions;
+
+    new protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return (System.Web.Profile.DefaultProfile) Context.Profile;
+        }
+    }
+    
+    new protected ASP.global_asax ApplicationInstance {
+        get {
+            return (ASP.global_asax) Context.ApplicationInstance;
+        }
+    }
+
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}

@@ -1,0 +1,20 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeFile="_code/ControlsDetails.ascx.cs" Inherits="web_parts_Modules_PagesAndControls_ControlsDetails" %>
+
+<%= GetModuleTitle("Controls") %>
+
+
+<asp:Literal ID="litDetails" runat="server"></asp:Literal>
+
+
+<script>
+
+	$(function () {
+		$("table.table tr[data-index]").click(function () {
+			var $this = $(this);
+
+			__doPostBack("rowClick", $this.attr("data-index"));
+
+		});
+	});
+
+</script>
