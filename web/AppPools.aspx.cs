@@ -11,9 +11,9 @@ using System.Web.UI.WebControls.WebParts;
 /// </summary>
 public class _AppPools : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState
 {
-    protected global::ASP.web_parts_apppools_details_ascx Details;
+    protected global::web_parts_AppPools_Details Details;
 
-    protected global::ASP.web_parts_apppools_actions_ascx Actions;
+    protected global::web_parts_AppPools_Actions Actions;
 
     new protected System.Web.Profile.DefaultProfile Profile {
         get {

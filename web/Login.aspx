@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Login.aspx.cs" Inherits="Login" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Login.aspx.cs" Inherits="Login" %>
 
 
 <!DOCTYPE html>
@@ -15,6 +15,9 @@
 	<link href="jquery/jqsplitter/splitter.css" rel="stylesheet" />
 	<link href="css/filemanager.css" rel="stylesheet" />
 	<link href="jquery/datatables/dataTables.bootstrap.css" rel="stylesheet" />
+	<script src="jquery/jquery.min.js"></script>
+	<script src="bootstrap-3.2.0/js/bootstrap.min.js"></script>
+	<script src="jquery/bootbox.min.js"></script>
 	<script type="text/javascript">
 	    $(function () {
 	        ToggleView();

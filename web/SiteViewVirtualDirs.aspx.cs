@@ -14,9 +14,9 @@ public class SiteViewVirtualDirs : WebPartsHolderPage, System.Web.SessionState.I
 {    
     protected global::System.Web.UI.WebControls.Literal litInfo;
 
-    protected global::ASP.web_parts_siteviewvirtualdirs_details_ascx Details;
+    protected global::web_parts_SiteViewVirtualDirs_Details Details;
 
-    protected global::ASP.web_parts_siteviewvirtualdirs_actions_ascx Actions;
+    protected global::web_parts_SiteViewVirtualDirs_Actions Actions;
 
     new protected System.Web.Profile.DefaultProfile Profile {
         get {

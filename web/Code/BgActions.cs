@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Configuration;
 using System.Management.Automation;
-using System.Management.Automation.Runspaces;
 using System.Text;
 using System.Web;
 using Microsoft.Web.Administration;

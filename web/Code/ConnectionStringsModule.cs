@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using Microsoft.Web.Administration;
 using System.Management.Automation;
-using System.Management.Automation.Runspaces;
 
 public class ConnectionStringsModule : IISModule
 {

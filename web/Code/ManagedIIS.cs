@@ -11,6 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using System.Collections.Generic;
 using Microsoft.Web.Administration;
+using VirtualDirectory = Microsoft.Web.Administration.VirtualDirectory;
 using System.DirectoryServices.AccountManagement;
 using System.Diagnostics;
 using System.IO;
@@ -21,7 +22,6 @@ using System.Text;
 using System.Threading;
 using System.Globalization;
 using System.Management.Automation;
-using System.Management.Automation.Runspaces;
 using System.Collections.ObjectModel;
 using System.Security.Cryptography.X509Certificates;
 
@@ -599,7 +599,7 @@ public class ManagedIIS
     {
         // Needs a live HttpContext, because it reads the logon identity and writes the shared
         // caches.
-        WindowsIdentity winId = HttpContext.Current.Request.LogonUserIdentity;
+        WindowsIdentity winId = WindowsIdentity.GetCurrent();
         ApplicationCultureInfo = CultureInfo.CurrentCulture;
         MachineName = Environment.MachineName;
         User = winId.Name;

@@ -5,13 +5,8 @@ using System.Web.Profile;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public class web_parts_DirectoryBrowser : WebPartUserControl
+public partial class web_parts_DirectoryBrowser : WebPartUserControl
 {
-    protected HiddenField hfDirectoryBrowserCallerType;
-    protected TreeView DirectoryChoose;
-    protected Button btnOK;
-    protected UpdatePanel updPnlDirectoryBrowser;
-
     protected new DefaultProfile Profile
     {
         get { return (DefaultProfile)base.Context.Profile; }

@@ -1,7 +1,6 @@
 using System;
 using System.Web.Profile;
 using System.Web.UI.WebControls;
-using IISNinja;
 
 public partial class web_parts_Apps_Actions : WebPartUserControl
 {

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="ChangeAppPool.ascx.cs" Inherits="web_parts_Apps_ChangeAppPool" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ChangeAppPool.ascx.cs" Inherits="web_parts_Apps_ChangeAppPool" %>
 <%@ Import Namespace="IISNinja" %>
 <%@ Import Namespace="Microsoft.Web.Administration" %>
 <%@ Import Namespace="System.Linq" %>

@@ -1,4 +1,3 @@
-using IISNinja;
 using Microsoft.Web.Administration;
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Details.ascx.cs" Inherits="web_parts_Apps_Details" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Apps_Details" %>
 <%@ Assembly Name="Microsoft.Web.Administration, Version=7.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35" %>
 <%@ Import Namespace="System.Web.Profile" %>
 <%@ Import Namespace="System.Collections.Generic" %>

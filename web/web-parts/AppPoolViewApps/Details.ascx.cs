@@ -3,7 +3,6 @@ using System.Web.Profile;
 using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using System.Linq;
-using IISNinja;
 using System.Web.UI.HtmlControls;
 
 public partial class web_parts_Apps_Details : WebPartUserControl

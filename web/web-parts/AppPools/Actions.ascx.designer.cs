@@ -1,8 +1,8 @@
 public partial class web_parts_AppPools_Actions
 {
-    protected ASP.web_parts_apppools_editbasic_ascx modalEditPool;
-    protected ASP.web_parts_apppools_recycling_ascx modalRecyclingPool;
-    protected ASP.web_parts_apppools_advancedsettings_ascx modalAdvancedSettings;
+    protected web_parts_AppPools_EditBasic modalEditPool;
+    protected web_parts_AppPools_Recycling modalRecyclingPool;
+    protected web_parts_AppPools_AdvancedSettings modalAdvancedSettings;
     protected System.Web.UI.WebControls.LinkButton linkBtnAppPoolDefaults;
     protected System.Web.UI.WebControls.LinkButton btnStopPool;
     protected System.Web.UI.WebControls.LinkButton linkBtnAdvancedSettings;

@@ -1,5 +1,4 @@
 using System;
-using System.Aeon.Web.UI;
 using System.Web.UI;
 
 public partial class web_parts_ModulesOverview_Details : WebPartUserControl

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="_SiteViewApps_Details.ascx.cs" Inherits="web_parts_SiteViewApps_Details" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_SiteViewApps_Details" %>
 <asp:Literal ID="litApps" runat="server" />
 
 <script>

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Actions.ascx.cs" Inherits="web_parts_SiteViewVirtualDirs_Actions" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Actions.ascx.cs" Inherits="web_parts_SiteViewVirtualDirs_Actions" %>
 <%@ Register Src="~/web-parts/SiteViewVirtualDirs/AddVirtualDirectory.ascx" TagPrefix="uc" TagName="AddVirtualDirectory" %>
 <%@ Register Src="~/web-parts/SiteViewVirtualDirs/VirtualDirectoryDefaults.ascx" TagPrefix="uc" TagName="VirtualDirectoryDefaults" %>
 <%@ Register Src="~/web-parts/SiteViewVirtualDirs/BasicSettings.ascx" TagPrefix="uc" TagName="BasicSettings" %>

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="AdvancedSettings.ascx.cs" Inherits="web_parts_SiteViewVirtualDirs_AdvancedSettings" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="AdvancedSettings.ascx.cs" Inherits="web_parts_SiteViewVirtualDirs_AdvancedSettings" %>
 
 <div id="modal-virtualdirectory-advanced" class="modal fade" tabindex="-1" role="dialog" aria-hidden="true">
 	<div class="modal-dialog">

@@ -1,2 +1,2 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="SitesPanel.ascx.cs" Inherits="web_parts_SitesPanel" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="SitesPanel.ascx.cs" Inherits="web_parts_SitesPanel" %>
 <asp:Literal ID="litSites" runat="server" />

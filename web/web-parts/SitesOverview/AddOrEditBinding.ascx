@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="AddOrEditBinding.ascx.cs" Inherits="web_parts_SitesOverview_AddOrEditBinding" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="AddOrEditBinding.ascx.cs" Inherits="web_parts_SitesOverview_AddOrEditBinding" %>
 
 <script>
 	function editBinding_selectCertificateByThumbprint(thumbprint) {

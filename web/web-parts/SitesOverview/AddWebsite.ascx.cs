@@ -1,5 +1,3 @@
-using App;
-using App.Abstraction;
 using Microsoft.Web.Administration;
 using System;
 using System.Web;

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="SiteBindings.ascx.cs" Inherits="web_parts_SitesOverview_SiteBindings" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="SiteBindings.ascx.cs" Inherits="web_parts_SitesOverview_SiteBindings" %>
 
 <%@ Register Src="AddOrEditBinding.ascx" TagName="AddOrEditBinding" TagPrefix="uc1" %>
 

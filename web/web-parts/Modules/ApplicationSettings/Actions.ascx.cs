@@ -8,7 +8,7 @@ public class web_parts_Modules_ApplicationSettings_Actions : WebPartUserControl
 	protected LinkButton linkBtnAddSettings;
 	protected LinkButton linkBtnEdit;
 	protected PlaceHolder phSelected;
-	protected ASP.web_parts_modules_applicationsettings_addsettings_ascx AddSettings;
+	protected web_parts_Modules_ApplicationSettings_AddSettings AddSettings;
 
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="AddSettings.ascx.cs" Inherits="web_parts_Modules_ApplicationSettings_AddSettings" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="AddSettings.ascx.cs" Inherits="web_parts_Modules_ApplicationSettings_AddSettings" %>
 
 <div id="modal-appsettings-add" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">

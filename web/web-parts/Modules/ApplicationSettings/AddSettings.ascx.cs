@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using IISModule;
 using Microsoft.Web.Administration;
 
 public partial class web_parts_Modules_ApplicationSettings_AddSettings : WebPartUserControl

@@ -1,6 +1,4 @@
 using System;
-using System.Aeon.Web.Diagnostics;
-using System.Aeon.Web.UI;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -25,7 +23,7 @@ public partial class web_parts_Modules_Authorization_Actions : WebPartUserContro
 					int rule = Convert.ToInt32( CurrentPage.PageViewState[ "AuthorizationSettings.Selected" ] );
 					ActionWithErrorHandling( () =>
 					{
-						new AeonModule.Authorization().DeleteAccessRule( rule );
+						new Authorization().DeleteAccessRule( rule );
 						// After the delete, setting Rebuild and clearing the cached list makes the
 						// details table reload rules on this request. Clearing the selection hides
 						// the selected-row actions.

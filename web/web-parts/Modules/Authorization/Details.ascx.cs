@@ -1,12 +1,11 @@
 using System;
-using System.Aeon.Web.UI;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 
 public partial class web_parts_Modules_Authorization_Details : WebPartUserControl
 {
-	public List<AeonModule.Authorization.AccessType> AuthorizationSettings
+	public List<Authorization.AccessType> AuthorizationSettings
 	{
 		get
 		{
@@ -15,13 +14,13 @@ public partial class web_parts_Modules_Authorization_Details : WebPartUserContro
 			if ( CurrentPage.PageViewState[ "Rebuild" ] != null )
 			{
 				CurrentPage.PageViewState[ "Rebuild" ] = null;
-				return new AeonModule.Authorization().AccessTypes;
+				return new Authorization().AccessTypes;
 			}
 
 			if ( CurrentPage.PageViewState[ "AuthorizationSettings" ] == null )
-				CurrentPage.PageViewState[ "AuthorizationSettings" ] = new AeonModule.Authorization().AccessTypes ;
+				CurrentPage.PageViewState[ "AuthorizationSettings" ] = new Authorization().AccessTypes ;
 
-			return (List<AeonModule.Authorization.AccessType>) CurrentPage.PageViewState[ "AuthorizationSettings" ];
+			return (List<Authorization.AccessType>) CurrentPage.PageViewState[ "AuthorizationSettings" ];
 		}
 	}
 

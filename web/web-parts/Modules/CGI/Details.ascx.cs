@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Configuration;
-using IISModule;
 using Microsoft.Web.Administration;
 
 public partial class web_parts_Modules_CGI_Details : WebPartUserControl

@@ -106,7 +106,7 @@ public partial class web_parts_Modules_Compression_Details {
     /// Auto-generated field.
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
-    protected global::ASP.web_parts_directorybrowser_ascx DirectoryBrowser;
+    protected global::web_parts_DirectoryBrowser DirectoryBrowser;
     
     /// <summary>
     /// Profile property.

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Actions.ascx.cs" Inherits="web_parts_Modules_ConnectionStrings_Actions" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Actions.ascx.cs" Inherits="web_parts_Modules_ConnectionStrings_Actions" %>
 <%@ Register Src="~/web-parts/Modules/ConnectionStrings/AddConnStr.ascx" TagPrefix="uc1" TagName="AddConnStr" %>
 
 <div class="panel panel-primary">

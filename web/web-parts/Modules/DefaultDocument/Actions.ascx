@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Actions.ascx.cs" Inherits="web_parts_Modules_DefaultDocument_Actions" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Actions.ascx.cs" Inherits="web_parts_Modules_DefaultDocument_Actions" %>
 <%@ Register Src="Add.ascx" TagName="Add" TagPrefix="uc" %>
 
 

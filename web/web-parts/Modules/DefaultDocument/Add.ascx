@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Add.ascx.cs" Inherits="web_parts_Modules_DefaultDocument_Add" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Add.ascx.cs" Inherits="web_parts_Modules_DefaultDocument_Add" %>
 
 <div id="modal-defaultdocument-add" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using IISModule;
 using Microsoft.Web.Administration;
 
 public partial class web_parts_Modules_ErrorPages_Actions : WebPartUserControl

@@ -283,7 +283,7 @@ public partial class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserCo
     
     protected void linkBtnFile_Click(object sender, EventArgs e)
     {
-    	ASP.web_parts_filebrowser_ascx fileBrowser = CurrentPage.SharedControl as ASP.web_parts_filebrowser_ascx;
+    	web_parts_FileBrowser fileBrowser = CurrentPage.SharedControl as web_parts_FileBrowser;
 
     	fileBrowser.CallerType = "ErrorPagesAddCustomError";
     	fileBrowser.SetControlValues();

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Details.ascx.cs" Inherits="web_parts_Modules_ErrorPages_Details" %><%= GetModuleTitle("Error Pages") %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Modules_ErrorPages_Details" %><%= GetModuleTitle("Error Pages") %>
 
 <asp:Literal ID="litDetails" runat="server" />
 

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="FeatureSettings.ascx.cs" Inherits="web_parts_Modules_ErrorPages_FeatureSettings" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="FeatureSettings.ascx.cs" Inherits="web_parts_Modules_ErrorPages_FeatureSettings" %>
 
 <div id="modal-errorpages-featuresettings" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">

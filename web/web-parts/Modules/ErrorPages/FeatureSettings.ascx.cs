@@ -66,7 +66,7 @@ public class web_parts_Modules_ErrorPages_FeatureSettings : WebPartUserControl {
 	}
 
 	protected void linkBtnPath_Click(object sender, System.EventArgs e) {
-		ASP.web_parts_filebrowser_ascx o = CurrentPage.SharedControl as ASP.web_parts_filebrowser_ascx;
+		web_parts_FileBrowser o = CurrentPage.SharedControl as web_parts_FileBrowser;
 		o.CallerType = "ErrorPagesFeatureSettings";
 		o.SetControlValues();
 		OpenModal("FileBrowser", "modal-file-browser", "");

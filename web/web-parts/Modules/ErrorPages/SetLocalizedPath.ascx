@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="SetLocalizedPath.ascx.cs" Inherits="web_parts_Modules_ErrorPages_SetLocalizedPath" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="SetLocalizedPath.ascx.cs" Inherits="web_parts_Modules_ErrorPages_SetLocalizedPath" %>
 
 <div id="modal-errorpages-setlocalizedpath" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Details.ascx.cs" Inherits="web_parts_Modules_HTTPRedirect_Details" %><%= GetModuleTitle("Http Redirect") %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Modules_HTTPRedirect_Details" %><%= GetModuleTitle("Http Redirect") %>
 
 <div class="row">
 	<div class="col-md-8">

@@ -5,21 +5,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-public class web_parts_Modules_MachineKey_Details : WebPartUserControl
+public partial class web_parts_Modules_MachineKey_Details : WebPartUserControl
 {
-    protected DropDownList ddlValidation;
-    protected DropDownList ddlEncryption;
-    protected CheckBox cbValidationAutoGenerate;
-    protected CheckBox cbValidationUniqueApp;
-    protected TextBox tbValidationKey;
-    protected CheckBox cbDecryptionAutoGenerate;
-    protected CheckBox cbDecryptionUniqueApp;
-    protected TextBox tbDecryptionKey;
-    protected DropDownList ddlCompatibilityMode;
-    protected Button btnGenerate;
-    protected Button btnOK;
-    protected UpdatePanel updPnl;
-
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)

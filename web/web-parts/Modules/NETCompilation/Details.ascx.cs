@@ -2,7 +2,6 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Management.Automation;
-using System.Management.Automation.Runspaces;
 
 //ApplicationHost.config
 using Microsoft.Web.Administration;

@@ -104,5 +104,5 @@ using System.Web.UI.WebControls;
         /// Auto-generated field.
         /// To modify move field declaration from designer file to code-behind file.
         /// </summary>
-        protected global::ASP.web_parts_directorybrowser_ascx DirectoryBrowser1;
+        protected global::web_parts_DirectoryBrowser DirectoryBrowser1;
     }

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Actions.ascx.cs" Inherits="web_parts_Modules_NETErrorPages_Actions" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Actions.ascx.cs" Inherits="web_parts_Modules_NETErrorPages_Actions" %>
 <%@ Register Src="~/web-parts/Modules/NETErrorPages/AddCustomError.ascx" TagPrefix="uc" TagName="AddCustomError" %>
 <%@ Register Src="~/web-parts/Modules/NETErrorPages/Settings.ascx" TagPrefix="uc" TagName="Settings" %>
 

@@ -50,7 +50,7 @@ public partial class web_parts_Modules_NETErrorPages_Actions {
     /// Auto-generated field.
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
-    protected global::ASP.web_parts_modules_neterrorpages_addcustomerror_ascx AddCustomError;
+    protected global::web_parts_Modules_NETErrorPages_AddCustomError AddCustomError;
     
     /// <summary>
     /// Settings control.
@@ -59,5 +59,5 @@ public partial class web_parts_Modules_NETErrorPages_Actions {
     /// Auto-generated field.
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
-    protected global::ASP.web_parts_modules_neterrorpages_settings_ascx Settings;
+    protected global::web_parts_Modules_NETErrorPages_Settings Settings;
 }

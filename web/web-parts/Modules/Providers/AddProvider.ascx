@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="AddProvider.ascx.cs" Inherits="web_parts_Modules_Providers_AddProvider" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="AddProvider.ascx.cs" Inherits="web_parts_Modules_Providers_AddProvider" %>
 
 <div id="modal-providers-add" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Details.ascx.cs" Inherits="web_parts_Modules_Providers_Details" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Modules_Providers_Details" %>
 
 <%= GetModuleTitle ("Providers")%>
 

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Details.ascx.cs" Inherits="web_parts_Modules_SMTPEmail_Details" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Modules_SMTPEmail_Details" %>
 <%@ Register Src="~/web-parts/DirectoryBrowser.ascx" TagPrefix="uc1" TagName="DirectoryBrowser" %>
 <%= GetModuleTitle("SMTP E-mail") %>
 

@@ -1,4 +1,3 @@
-using App;
 using System;
 using System.Web;
 using System.Web.UI;

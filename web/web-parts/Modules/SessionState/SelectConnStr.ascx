@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="SelectConnStr.ascx.cs" Inherits="web_parts_Modules_SessionState_SelectConnStr" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="SelectConnStr.ascx.cs" Inherits="web_parts_Modules_SessionState_SelectConnStr" %>
 
 
 <div id="modal-connstr-select" class="modal fade" tabindex="-1" role="dialog">

@@ -7,7 +7,6 @@ using System.Security.Cryptography;
 
 
 
-using IISModule;
 
 public class web_parts_Modules_SessionState_SelectConnStr : System.Web.UI.UserControl
 {

@@ -1,0 +1,1 @@
+// The site's own script functions that the markup and the code-behinds call.
