@@ -9,7 +9,7 @@ using Xunit;
 /// Starts the built site once for all tests (scripts/serve.sh on free loopback ports, with a
 /// scratch copy of the stand-ins' files) and stops it at the end.
 /// </summary>
-public class Site : IDisposable
+public partial class Site : IDisposable
 {
     public string BaseUrl { get; }
     public string WorkDir { get; }
@@ -70,7 +70,7 @@ public class SiteCollection : ICollectionFixture<Site> { }
 /// One browser session: cookies, the last page, and Web Forms postbacks of that page with its
 /// hidden fields and inputs.
 /// </summary>
-public class Browser
+public partial class Browser
 {
     private readonly HttpClient _client;
     public string Html { get; private set; } = "";
