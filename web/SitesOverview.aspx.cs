@@ -12,7 +12,7 @@ using System.Web.UI.WebControls.WebParts;
 /// </summary>
 public class SitesOverview : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState
 {   
-    protected global::ASP.web_parts_sitesoverview_actions_ascx Actions;
+    protected global::web_parts_SitesOverview_Actions Actions;
 
     new protected System.Web.Profile.DefaultProfile Profile {
         get {

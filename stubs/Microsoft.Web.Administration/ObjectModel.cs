@@ -126,7 +126,17 @@ namespace Microsoft.Web.Administration
 
         public ObjectState State { get { return StateStore.Get(N.File, "site", Name, ServerAutoStart); } }
 
-        public ObjectState Start() { return StateStore.Set(N.File, "site", Name, ObjectState.Started); }
+        /// <summary>Like IIS, a site does not start (and stays stopped) while another started site holds one of its bindings.</summary>
+        public ObjectState Start()
+        {
+            if (new SiteCollection(_sites).Any(s => s.Id != Id && s.State == ObjectState.Started
+                && s.Bindings.Any(b => Bindings.Any(mine => mine.BindingInformation == b.BindingInformation))))
+            {
+                StateStore.Set(N.File, "site", Name, ObjectState.Stopped);
+                throw new System.Runtime.InteropServices.COMException("Cannot create a file when that file already exists. (Exception from HRESULT: 0x800700B7)", unchecked((int)0x800700B7));
+            }
+            return StateStore.Set(N.File, "site", Name, ObjectState.Started);
+        }
 
         public ObjectState Stop() { return StateStore.Set(N.File, "site", Name, ObjectState.Stopped); }
 

@@ -7,11 +7,22 @@
 
     	__doPostBack('<%= updPnlAddEdditBinding.ClientID %>', '');
     }
+
+	function bindings_ddlProtocolChanged() {
+		var protocol = $('#<%= ddlProtocol.ClientID %>').val();
+		var known = protocol == 'http' || protocol == 'https' || protocol == 'ftp';
+		$('#addedit-ipaddress-column, #addedit-port-column').toggle(known);
+		$('#<%= tbHostName.ClientID %>').closest('.form-group').toggle(known);
+		$('#addedit-httpsOnly').toggle(protocol == 'https');
+		$('#addedit-unknown-protocol').toggle(!known);
+		$('#<%= ddlProtocol.ClientID %>').off('change.bindings').on('change.bindings', bindings_ddlProtocolChanged);
+	}
 </script>
 
 <div id="modal-addeddit-binding" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-            <asp:UpdatePanel runat="server" ID="updPnlAddEdditBinding" class="modal-content">
+            <div class="modal-content">
+            <asp:UpdatePanel runat="server" ID="updPnlAddEdditBinding">
                 <ContentTemplate>
 
                     <asp:HiddenField ID="hfAddEditBindingCaller" runat="server" ClientIDMode="Static" />
@@ -112,6 +123,7 @@
                         </div>
                     </ContentTemplate>
                 </asp:UpdatePanel>
+                </div>
 		<!-- /.modal-content -->
 	</div>
 </div>

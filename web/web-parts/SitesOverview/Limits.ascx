@@ -1,8 +1,9 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Limits.ascx.cs" Inherits="web_parts_SitesOverview_Limits" EnableViewState="false" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Limits.ascx.cs" Inherits="web_parts_SitesOverview_Limits" %>
 
 <div id="modal-site-limits" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel runat="server" ID="updPnlBasicSettings" class="modal-content">
+		<div class="modal-content">
+		<asp:UpdatePanel runat="server" ID="updPnlBasicSettings">
 			<ContentTemplate>
 				<div class="modal-header">
 					<button type="button" class="close" data-dismiss="modal" aria-hidden="true">&times;</button>
@@ -58,6 +59,7 @@
 				</div>
 			</ContentTemplate>
 		</asp:UpdatePanel>
+		</div>
 		<!-- /.modal-content -->
 	</div>
 </div>

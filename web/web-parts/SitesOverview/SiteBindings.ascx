@@ -3,7 +3,7 @@
 <%@ Register Src="AddOrEditBinding.ascx" TagName="AddOrEditBinding" TagPrefix="uc1" %>
 
 
-<asp:UpdatePanel ancestorID="ctl00" ID="updPnlSiteBindings" runat="server" ClientIDMode="Static">
+<asp:UpdatePanel ID="updPnlSiteBindings" runat="server" ClientIDMode="Static">
     <ContentTemplate>
         <asp:Literal ID="litBindings" runat="server"></asp:Literal>
 
@@ -14,3 +14,16 @@
         <uc1:AddOrEditBinding ID="AddOrEditBinding" runat="server" />
     </ContentTemplate>
 </asp:UpdatePanel>
+
+<script>
+	function sitebindings_rowclick() {
+		$("tr[sitebindings-data-name]").click(function () {
+			__doPostBack("updPnlSiteBindings", $(this).attr("sitebindings-data-name"));
+		});
+	}
+
+	function sitebindings_removeBinding() {
+		bootbox.confirm("Are you sure you want to remove the selected binding?", function (result) { if (result) { __doPostBack("binding-action", "remove-binding"); } });
+		return false;
+	}
+</script>
