@@ -113,11 +113,14 @@ public partial class Browser
         return PostBack("", "", values.Append((name, caption)).ToArray());
     }
 
-    /// <summary>The full name of the form field whose name ends with the given one.</summary>
+    /// <summary>
+    /// The full name of the form field, or of the postback target (a link button), whose name ends
+    /// with the given one.
+    /// </summary>
     public string FieldName(string suffix)
     {
-        var m = Regex.Match(Html, "name=\"([^\"]*" + Regex.Escape(suffix) + ")\"");
-        return m.Success ? m.Groups[1].Value : suffix;
+        var m = Regex.Match(Html, "name=\"([^\"]*" + Regex.Escape(suffix) + ")\"|__doPostBack\\(&#39;([^&']*" + Regex.Escape(suffix) + ")&#39;|__doPostBack\\('([^']*" + Regex.Escape(suffix) + ")'");
+        return m.Success ? m.Groups.Values.Skip(1).First(g => g.Success).Value : suffix;
     }
 
     /// <summary>The messages of the bootbox dialogs that the page opens at start-up.</summary>

@@ -15,3 +15,21 @@
 	</div>
 </div>
 <uc1:ServerBackupList runat="server" ID="ServerBackupList" />
+<script type="text/javascript">
+	// Background actions of this panel: the token is the one the code-behind made for this session.
+	function restartServer(token) {
+		$.get('BgActions.ashx?a=restartiis&s=' + token, function (answer) {
+			bootbox.dialog({ message: 'Restart IIS: ' + answer, title: 'Application Message' });
+		});
+	}
+
+	function restoreConfiguration(message, name, token) {
+		$.get('BgActions.ashx?a=restoreconfiguration&p=' + name + '&s=' + token, function (answer) {
+			if (answer != 'OK') {
+				bootbox.dialog({ message: answer, title: 'Application Error' });
+				return;
+			}
+			bootbox.dialog({ message: message, title: 'Application Message', buttons: { ok: { label: 'OK', callback: function () { location.reload(); } } } });
+		});
+	}
+</script>

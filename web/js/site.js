@@ -1,1 +1,0 @@
-// The site's own script functions that the markup and the code-behinds call.
