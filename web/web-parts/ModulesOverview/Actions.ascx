@@ -29,7 +29,7 @@
 				bootbox.dialog({ message: answer, title: 'Application Error' });
 				return;
 			}
-			bootbox.dialog({ message: message, title: 'Application Message', buttons: { ok: { label: 'OK', callback: function () { location.reload(); } } } });
+			bootbox.dialog({ message: message, title: 'Application Message', buttons: { ok: { label: 'OK', callback: function () { window.location = window.location.href; } } } });
 		});
 	}
 </script>
