@@ -26,7 +26,7 @@
 	    $(document).keypress(function (e) {
 	        if (e.keyCode == 13) {
 	            ToggleView();
-                $("#<%=mainForm.ClientID%>").click();
+                $("#<%=mainForm.ClientID%> input.btn-primary").click();
 	            return false;
 	        }
 	    });
