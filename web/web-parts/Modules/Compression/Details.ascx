@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Modules_Compression_Details" %>
+<%@ Register Src="~/web-parts/DirectoryBrowser.ascx" TagPrefix="uc1" TagName="DirectoryBrowser" %>
 
 <%= GetModuleTitle ("Compression")%>
 

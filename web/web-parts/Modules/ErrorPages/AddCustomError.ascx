@@ -107,3 +107,15 @@
 	</div>
 </div>
 <uc:SetLocalizedPath ID="SetLocalizedPath" runat="server" />
+
+<script>
+
+	// Called by SetLocalizedPath: keeps both parts in the hidden fields that the save reads and
+	// shows them joined, as SetControlValues does.
+	function setLocalizedPathControlValue(directoryPath, relativeFilePath) {
+		$("#hfLocalizedPrefix").val(directoryPath);
+		$("#hfLocalizedFilePath").val(relativeFilePath);
+		$("#tbCustomErrorFilePath").val(directoryPath + "\\[LANGUAGE-TAG]\\" + relativeFilePath);
+	}
+
+</script>

@@ -7,6 +7,44 @@ using System.Web.UI.WebControls;
 
 public partial class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl
 {
+	protected System.Web.UI.WebControls.HiddenField hfLocalizedPrefix;
+
+	protected System.Web.UI.WebControls.HiddenField hfLocalizedFilePath;
+
+	protected System.Web.UI.WebControls.Literal litTitle;
+
+	protected System.Web.UI.WebControls.TextBox tbStatusCode;
+
+	protected System.Web.UI.WebControls.RadioButton rbStaticFile;
+
+	protected System.Web.UI.WebControls.PlaceHolder phRb1;
+
+	protected System.Web.UI.WebControls.TextBox tbCustomErrorFilePath;
+
+	protected System.Web.UI.WebControls.LinkButton linkBtnFile;
+
+	protected System.Web.UI.WebControls.LinkButton linkBtnSetLocal;
+
+	protected System.Web.UI.WebControls.CheckBox cbClientLanguage;
+
+	protected System.Web.UI.WebControls.RadioButton rbExecuteUrl;
+
+	protected System.Web.UI.WebControls.PlaceHolder phRb2;
+
+	protected System.Web.UI.WebControls.TextBox tbUrl;
+
+	protected System.Web.UI.WebControls.RadioButton rbRespond302;
+
+	protected System.Web.UI.WebControls.PlaceHolder phRb3;
+
+	protected System.Web.UI.WebControls.TextBox tbAbsoluteUrl;
+
+	protected System.Web.UI.WebControls.Button btnOK;
+
+	protected System.Web.UI.UpdatePanel updPnl;
+
+	protected web_parts_Modules_ErrorPages_SetLocalizedPath SetLocalizedPath;
+
 	public bool ModeAdd {
 		get { return (bool)ViewState["ModeAdd"]; }
 		set {
