@@ -2,7 +2,7 @@
 
 <div id="modal-auth-addrule" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" runat="server" class="modal-content">
+		<div class="modal-content"><asp:UpdatePanel ID="updPnl" runat="server">
 			<ContentTemplate>
 
 				<div class="modal-header">
@@ -16,7 +16,7 @@
 
 						<div class="radio">
 							<label>
-								<asp:RadioButton ID="rbAllUsers" runat="server" GroupName="users" AutoPostBack="true" />All users
+								<asp:RadioButton ID="rbAllUsers" runat="server" Checked="true" GroupName="users" AutoPostBack="true" />All users
 							</label>
 						</div>
 						<div class="radio">
@@ -55,6 +55,6 @@
 				</div>
 
 			</ContentTemplate>
-		</asp:UpdatePanel>
+		</asp:UpdatePanel></div>
 	</div>
 </div>

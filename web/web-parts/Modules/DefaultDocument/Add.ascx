@@ -2,7 +2,7 @@
 
 <div id="modal-defaultdocument-add" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" runat="server" class="modal-content">
+		<div class="modal-content"><asp:UpdatePanel ID="updPnl" runat="server">
 			<ContentTemplate>
 
 				<div class="modal-body">
@@ -25,7 +25,7 @@
 					<button type="button" class="btn btn-default" data-dismiss="modal">Cancel</button>
 				</div>
 			</ContentTemplate>
-		</asp:UpdatePanel>
+		</asp:UpdatePanel></div>
 		<!-- /.modal-content -->
 	</div>
 </div>

@@ -3,7 +3,7 @@
 
 <div id="modal-errorpages-adderror" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" runat="server" class="modal-content">
+		<div class="modal-content"><asp:UpdatePanel ID="updPnl" runat="server">
 			<ContentTemplate>
 
 				<asp:HiddenField ID="hfLocalizedPrefix" runat="server" ClientIDMode="Static" />
@@ -33,7 +33,7 @@
 
 							<div class="radio">
 								<label>
-									<asp:RadioButton ID="rbStaticFile" runat="server" GroupName="responseAction" AutoPostBack="true" />
+									<asp:RadioButton ID="rbStaticFile" runat="server" Checked="true" GroupName="responseAction" AutoPostBack="true" />
 									Insert content from static file into the error response
 								</label>
 							</div>
@@ -102,7 +102,7 @@
 					<button type="button" class="btn btn-default" data-dismiss="modal">Cancel</button>
 				</div>
 			</ContentTemplate>
-		</asp:UpdatePanel>
+		</asp:UpdatePanel></div>
 		<!-- /.modal-content -->
 	</div>
 </div>

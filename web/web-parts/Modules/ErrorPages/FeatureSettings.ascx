@@ -2,7 +2,7 @@
 
 <div id="modal-errorpages-featuresettings" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" UpdateMode="Conditional" runat="server" class="modal-content">
+		<div class="modal-content"><asp:UpdatePanel ID="updPnl" UpdateMode="Conditional" runat="server">
 			<ContentTemplate>
 				<div class="modal-header">
 					<button type="button" class="close" data-dismiss="modal">&times;</button>
@@ -18,7 +18,7 @@
 
 								<div class="radio">
 									<label>
-										<asp:RadioButton ID="rbCustomErrorPages" runat="server" GroupName="errorResponses" />
+										<asp:RadioButton ID="rbCustomErrorPages" runat="server" Checked="true" GroupName="errorResponses" />
 										Custom error pages
 									</label>
 								</div>
@@ -66,7 +66,7 @@
 					<button type="button" class="btn btn-default" data-dismiss="modal">Cancel</button>
 				</div>
 			</ContentTemplate>
-		</asp:UpdatePanel>
+		</asp:UpdatePanel></div>
 		<!-- /.modal-content -->
 	</div>
 </div>

@@ -2,7 +2,7 @@
 
 <div id="modal-errorpages-setlocalizedpath" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" UpdateMode="Conditional" runat="server" class="modal-content">
+		<div class="modal-content"><asp:UpdatePanel ID="updPnl" UpdateMode="Conditional" runat="server">
 			<ContentTemplate>
 				<div class="modal-header">
 					<button type="button" class="close" data-dismiss="modal">&times;</button>
@@ -36,7 +36,7 @@
 					<button type="button" class="btn btn-default" data-dismiss="modal">Cancel</button>
 				</div>
 			</ContentTemplate>
-		</asp:UpdatePanel>
+		</asp:UpdatePanel></div>
 		<!-- /.modal-content -->
 	</div>
 </div>
