@@ -23,6 +23,7 @@ error_log $work/nginx-error.log;
 events {}
 http {
     access_log off;
+    client_body_buffer_size 1m;
     client_body_temp_path $work/nginx-body;
     fastcgi_temp_path $work/nginx-fastcgi;
     proxy_temp_path $work/nginx-proxy;
