@@ -3,14 +3,14 @@
 # fastcgi-mono-server4, on a fresh working copy of the stand-ins' files:
 #   scripts/serve.sh [PORT] [WORKDIR]
 # WORKDIR (default: a new temporary folder) gets applicationHost.config and accounts.txt from
-# stubs/; the sample's site folders under /srv/iisadmin/www are made if missing.
+# stubs/, and the sample's site folders (/srv/iisadmin/www in the sample) under WORKDIR/www.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 port=${1:-8080}
 work=${2:-$(mktemp -d /tmp/iisadmin.XXXXXX)}
 fcgi=${FCGI_PORT:-$((port + 1000))}
 mkdir -p "$work"
-cp "$root/stubs/applicationHost.config" "$work/applicationHost.config"
+sed "s|/srv/iisadmin/www|$work/www|g" "$root/stubs/applicationHost.config" > "$work/applicationHost.config"
 cp "$root/stubs/accounts.txt" "$work/accounts.txt"
 grep -o 'physicalPath="[^"]*"' "$work/applicationHost.config" | cut -d'"' -f2 | grep '^/' | xargs -r mkdir -p
 mkdir -p "$work/tmp"
