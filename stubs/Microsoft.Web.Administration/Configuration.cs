@@ -561,6 +561,7 @@ namespace Microsoft.Web.Administration
             E("system.web/customErrors/error", "statusCode:i", "redirect:s");
             E("system.web/globalization", "culture:s", "enableClientBasedCulture:b=false", "fileEncoding:s",
                 "requestEncoding:s=utf-8", "responseEncoding:s=utf-8", "responseHeaderEncoding:s=utf-8", "uiCulture:s");
+            E("system.web/trust", "level:s=Full");
             foreach (string s in new[] { "roleManager", "membership", "profile" })
                 E("system.web/" + s + "/providers/add", ProviderAttrs.Split('|'));
             E("system.web/sessionState", "allowCustomSqlDatabase:b=false", "compressionEnabled:b=false",

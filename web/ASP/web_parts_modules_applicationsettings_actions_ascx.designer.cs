@@ -119,9 +119,9 @@ namespace ASP {
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        private global::ASP.web_parts_modules_applicationsettings_addsettings_ascx __BuildControlAddSettings() {
-            global::ASP.web_parts_modules_applicationsettings_addsettings_ascx @__ctrl;
-            @__ctrl = new global::ASP.web_parts_modules_applicationsettings_addsettings_ascx();
+        private global::web_parts_Modules_ApplicationSettings_AddSettings __BuildControlAddSettings() {
+            global::web_parts_Modules_ApplicationSettings_AddSettings @__ctrl;
+            @__ctrl = (global::web_parts_Modules_ApplicationSettings_AddSettings)this.LoadControl("~/web-parts/Modules/ApplicationSettings/AddSettings.ascx");
             
             #line 137 "Actions.ascx"
             this.AddSettings = @__ctrl;
@@ -150,7 +150,7 @@ namespace ASP {
                         " class=\"list-group-item\" href=\"http://technet.microsoft.com/library/hh831597.aspx" +
                         "\" target=\"_blank\"><span class=\"glyphicon glyphicon-question-sign color-blue2\"></span>Help</a>\r\n\t</div" +
                         ">\r\n</div>\r\n\r\n"));
-            web_parts_modules_applicationsettings_addsettings_ascx __ctrl3;
+            global::web_parts_Modules_ApplicationSettings_AddSettings __ctrl3;
             __ctrl3 = this.__BuildControlAddSettings();
             __parser.AddParsedSubObject(__ctrl3);
             __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n"));

@@ -1,6 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Actions.cs" Inherits="web_parts_Modules_NETAuthorization_Actions" %>
 <%@ Register Src="AddRule.ascx" TagPrefix="uc1" TagName="AddRule" %>
-<%@ Import Namespace="SiteVision" %>
 
 
 <div class="panel panel-primary">

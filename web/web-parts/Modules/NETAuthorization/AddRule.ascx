@@ -2,7 +2,8 @@
 
 <div id="modal-netauthorization-addrule" class="modal fade">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" ClientIDMode="Static" runat="server" UpdateMode="Conditional" class="modal-content">
+		<div class="modal-content">
+		<asp:UpdatePanel ID="updPnl" ClientIDMode="Static" runat="server" UpdateMode="Conditional">
 			<ContentTemplate>
 
 				<div class="modal-body">
@@ -17,37 +18,37 @@
 					<div class="form-group">
 						<div class="radio">
 							<label>
-								<asp:RadioButton ID="rbAllUsers" runat="server" GroupName="UserControl" />All users
+								<asp:RadioButton ID="rbAllUsers" runat="server" ClientIDMode="Static" Checked="true" GroupName="UserControl" />All users
 							</label>
 						</div>
 						<div class="radio">
 							<label>
-								<asp:RadioButton ID="rbAllAnonymous" runat="server" GroupName="UserControl" />All anonymous users
+								<asp:RadioButton ID="rbAllAnonymous" runat="server" ClientIDMode="Static" GroupName="UserControl" />All anonymous users
 							</label>
 						</div>
 						<div class="radio">
 							<label>
-								<asp:RadioButton ID="rbSpecifiedRoles" runat="server" GroupName="UserControl" />Members of the following roles or user groups
+								<asp:RadioButton ID="rbSpecifiedRoles" runat="server" ClientIDMode="Static" GroupName="UserControl" />Members of the following roles or user groups
 							</label>
 						</div>:
-						<asp:TextBox ID="tbRolesGroups" runat="server" CssClass="form-control" />
+						<asp:TextBox ID="tbRolesGroups" runat="server" ClientIDMode="Static" CssClass="form-control" />
 
 						<div class="radio">
 							<label>
-								<asp:RadioButton ID="rbSpecifiedUsers" runat="server" GroupName="UserControl" />Specified users
+								<asp:RadioButton ID="rbSpecifiedUsers" runat="server" ClientIDMode="Static" GroupName="UserControl" />Specified users
 							</label>
 						</div>
-						<asp:TextBox ID="tbSpecifiedUsers" runat="server" CssClass="form-control" />
+						<asp:TextBox ID="tbSpecifiedUsers" runat="server" ClientIDMode="Static" CssClass="form-control" />
 
 					</div>
 
 					<div class="form-group">
 						<div class="checkbox">
 							<label>
-								<asp:CheckBox ID="cbVerbs" runat="server" />Apply to the following request verbs:
+								<asp:CheckBox ID="cbVerbs" runat="server" ClientIDMode="Static" />Apply to the following request verbs:
 							</label>
 						</div>
-						<asp:TextBox ID="tbVerbs" runat="server" CssClass="form-control" />
+						<asp:TextBox ID="tbVerbs" runat="server" ClientIDMode="Static" CssClass="form-control" />
 
 					</div>
 				</div>
@@ -59,6 +60,7 @@
 
 			</ContentTemplate>
 		</asp:UpdatePanel>
+		</div>
 	</div>
 </div>
 
