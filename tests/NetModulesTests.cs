@@ -103,7 +103,7 @@ public class NetModulesTests
     }
 
     [Fact]
-    public void ACustomErrorIsAddedAndRemovedAtApplicationScope()
+    public void ACustomErrorIsAddedAndRemovedAtApplicationScopeAndTheModeSetAtServerScope()
     {
         string code = Random.Shared.Next(600, 1000).ToString();
         var browser = Open("neterrorpages", App1);
@@ -114,15 +114,19 @@ public class NetModulesTests
         Assert.Contains("<td>" + code + "</td><td>/teapot.aspx</td>", browser.Html);
         Assert.Contains("<error redirect=\"/teapot.aspx\" statusCode=\"" + code + "\" />", WebConfig("default/app1"));
 
-        ClickLink(browser, "linkBtnEditFeature");
-        browser.PostBack("", "", ("Settings$mode", "rbModeOn"), ("tbUrl", "/oops.aspx"), ("Settings$btnOK", "OK"));
-        Assert.Contains("defaultRedirect=\"/oops.aspx\" mode=\"On\"", WebConfig("default/app1"));
-
         browser.Get("ManageModules.aspx?module=neterrorpages" + App1);
         SelectRow(browser, code);
         browser.PostBack("neterrorpages-action", "remove");
         Assert.DoesNotContain("<td>" + code + "</td>", browser.Html);
         Assert.DoesNotContain("statusCode=\"" + code + "\"", WebConfig("default/app1"));
+
+        // The feature settings, at server scope.
+        browser.Get("ManageModules.aspx?module=neterrorpages");
+        ClickLink(browser, "linkBtnEditFeature");
+        browser.PostBack("", "", ("Settings$mode", "rbModeOn"), ("tbUrl", "/oops.aspx"), ("Settings$btnOK", "OK"));
+        XElement customErrors = ServerSection("system.web/customErrors");
+        Assert.Equal("On", (string)customErrors.Attribute("mode"));
+        Assert.Equal("/oops.aspx", (string)customErrors.Attribute("defaultRedirect"));
     }
 
     [Fact]
