@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>
 /// The .NET modules of ManageModules.aspx (jobs 7-14): each one opened at server scope (kept in
 /// the stand-in's applicationHost.config) or at a site's or application's scope (its web.config
-/// under /srv/iisadmin/www), changed through its page and dialogs, and read again.
+/// under the working copy's www/), changed through its page and dialogs, and read again.
 /// </summary>
 [Collection("site")]
 public class NetModulesTests
@@ -42,9 +42,9 @@ public class NetModulesTests
         return browser.PostBack("rowClick", row.Groups[1].Value);
     }
 
-    private static string WebConfig(string folder)
+    private string WebConfig(string folder)
     {
-        string path = "/srv/iisadmin/www/" + folder + "/web.config";
+        string path = Path.Combine(_site.WorkDir, "www", folder, "web.config");
         return File.Exists(path) ? File.ReadAllText(path) : "";
     }
 
