@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using System.Web.UI;
 
@@ -74,7 +75,7 @@ public partial class web_parts_SitesOverview_Actions : WebPartUserControl
         phSelection.Visible = CurrentPage.PageViewState["selected_site"] != null;
         if (phSelection.Visible)
         {
-            string siteName = IIS.GetSiteInfo(SelectedSiteID).Name;
+            string siteName = IIS.Sites.Where(s => s.Id == SelectedSiteID).Select(s => s.Name).FirstOrDefault() ?? "";
             linkBtnRename.OnClientClick = "bootbox.prompt({title: \"Set Site name\", value:\"" + HttpUtility.JavaScriptStringEncode(siteName) + "\", callback: function(newName) { if (newName === null ) {} else { __doPostBack(\"site-action-rename\", newName); }  } }); return false;";
             hlApplications.NavigateUrl = "~/SiteViewApps.aspx?siteID=" + SelectedSiteID;
             hlVirtualDirectories.NavigateUrl = "~/SiteViewVirtualDirs.aspx?siteID=" + SelectedSiteID;
