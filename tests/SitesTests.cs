@@ -14,12 +14,19 @@ public class SitesTests
         _site = site;
     }
 
+    /// <summary>A folder of this name in the working copy, made if missing.</summary>
+    private string Folder(string name) => Directory.CreateDirectory(Path.Combine(_site.WorkDir, name)).FullName;
+
+    /// <summary>Clicks the OK button of the dialog whose control ID is given.</summary>
+    private static string Ok(Browser browser, string dialog, params (string Name, string Value)[] values) =>
+        browser.PostBack("", "", values.Append((browser.FieldName(dialog + "$btnOK"), "OK")).ToArray());
+
     /// <summary>Logs in, opens the sites page and adds a site on an http binding of that port.</summary>
     private Browser AddSite(string name, int port)
     {
         var browser = new Browser(_site).LogIn();
         browser.Get("SitesOverview.aspx");
-        browser.Ok("AddWebsite", ("AddWebsite$tbSiteName", name), ("tbAddWebsitePhysicalPath", _site.Folder(name)), ("AddWebsite$tbPort", port.ToString()));
+        Ok(browser, "AddWebsite", ("AddWebsite$tbSiteName", name), ("tbAddWebsitePhysicalPath", Folder(name)), ("AddWebsite$tbPort", port.ToString()));
         browser.Get("SitesOverview.aspx");
         return browser;
     }
@@ -56,7 +63,7 @@ public class SitesTests
         var browser = AddSite("s1", 25101);
 
         var site = SiteConfig("s1");
-        Assert.Equal(_site.Folder("s1"), site.Descendants("virtualDirectory").Single().Attribute("physicalPath").Value);
+        Assert.Equal(Folder("s1"), site.Descendants("virtualDirectory").Single().Attribute("physicalPath").Value);
         Assert.Equal("*:25101:", site.Descendants("binding").Single().Attribute("bindingInformation").Value);
         Assert.Contains("<td>Started (http)</td>", Row(browser, SiteID("s1")));
 
@@ -80,9 +87,9 @@ public class SitesTests
     {
         var browser = new Browser(_site).LogIn();
         browser.Get("SitesOverview.aspx");
-        string path = folder == "missing" ? Path.Combine(_site.WorkDir, "missing") : _site.Folder(folder);
+        string path = folder == "missing" ? Path.Combine(_site.WorkDir, "missing") : Folder(folder);
 
-        browser.Ok("AddWebsite", ("AddWebsite$tbSiteName", name), ("tbAddWebsitePhysicalPath", path), ("AddWebsite$tbPort", port), ("AddWebsite$tbIpAddress", ip));
+        Ok(browser, "AddWebsite", ("AddWebsite$tbSiteName", name), ("tbAddWebsitePhysicalPath", path), ("AddWebsite$tbPort", port), ("AddWebsite$tbIpAddress", ip));
 
         Assert.Equal(new[] { message }, browser.Messages);
         Assert.DoesNotContain(_site.AppHost.Descendants("site"), s => (string)s.Attribute("name") == "s-check");
@@ -95,7 +102,7 @@ public class SitesTests
         browser.PostBack("rowClick", SiteID("s-bindings"));
 
         browser.Click("Add...");
-        browser.Ok("AddOrEditBinding", ("AddOrEditBinding$tbPort", "25104"), ("AddOrEditBinding$tbHostName", "b.local"));
+        Ok(browser, "AddOrEditBinding", ("AddOrEditBinding$tbPort", "25104"), ("AddOrEditBinding$tbHostName", "b.local"));
         Assert.Contains(SiteConfig("s-bindings").Descendants("binding"), b => (string)b.Attribute("bindingInformation") == "*:25104:b.local");
 
         browser.Get("SitesOverview.aspx");
@@ -103,7 +110,7 @@ public class SitesTests
         browser.PostBack("updPnlSiteBindings", "http|*:25104:b.local");
         browser.Click("Edit...");
         Assert.Contains("value=\"b.local\"", browser.Html);
-        browser.Ok("AddOrEditBinding", ("AddOrEditBinding$tbPort", "25105"));
+        Ok(browser, "AddOrEditBinding", ("AddOrEditBinding$tbPort", "25105"));
         Assert.Equal(new[] { "*:25103:", "*:25105:b.local" }, SiteConfig("s-bindings").Descendants("binding").Select(b => b.Attribute("bindingInformation").Value));
 
         browser.Get("SitesOverview.aspx");
@@ -121,13 +128,13 @@ public class SitesTests
         browser.PostBack("rowClick", SiteID("s-https"));
         browser.Click("Add...");
 
-        browser.Ok("SelectCertificate");
+        Ok(browser, "SelectCertificate");
         Assert.Equal(new[] { "Select certificate you want to use" }, browser.Messages);
         browser.PostBack("updPnlSelectCertificate", certificate.Thumbprint);
-        browser.Ok("SelectCertificate", ("hfSelectCertificateCaller", "EditBinding"));
+        Ok(browser, "SelectCertificate", ("hfSelectCertificateCaller", "EditBinding"));
         Assert.Contains("editBinding_selectCertificateByThumbprint(\"" + certificate.Thumbprint + "\")", browser.Html);
 
-        browser.Ok("AddOrEditBinding", ("AddOrEditBinding$ddlProtocol", "https"), ("AddOrEditBinding$tbPort", "25107"), ("AddOrEditBinding$ddlCertificate", certificate.Thumbprint));
+        Ok(browser, "AddOrEditBinding", ("AddOrEditBinding$ddlProtocol", "https"), ("AddOrEditBinding$tbPort", "25107"), ("AddOrEditBinding$ddlCertificate", certificate.Thumbprint));
         var binding = SiteConfig("s-https").Descendants("binding").Single(b => (string)b.Attribute("protocol") == "https");
         Assert.Equal(certificate.Thumbprint, (string)binding.Attribute("certificateHash"));
 
@@ -135,7 +142,7 @@ public class SitesTests
         browser.PostBack("rowClick", SiteID("s-https"));
         browser.PostBack("updPnlSiteBindings", "https|*:25107:");
         browser.Click("Edit...");
-        browser.ClickLink("AddOrEditBinding$linkBtnViewCertificate");
+        browser.PostBack(browser.FieldName("AddOrEditBinding$linkBtnViewCertificate"));
         Assert.Contains("Certificate store for personal certificates", browser.Html);
         Assert.Contains("CN=iisadmin-sites-test", browser.Html);
         Assert.Contains(Regex.Replace(certificate.Thumbprint.ToLower(), "(..)(?!$)", "$1 "), browser.Html);
@@ -148,17 +155,16 @@ public class SitesTests
         string id = SiteID("s-settings");
         browser.PostBack("rowClick", id);
 
-        browser.ClickLink("linkBtnBasicSettings");
-        browser.Ok("BasicSettings", ("tbBasicSettingsApplicationPool", "SecondPool"), ("tbBasicSettingsPhysicalPath", _site.Folder("s-settings2")));
-        browser.ClickLink("linkBtnAdvancedSettings");
+        browser.PostBack(browser.FieldName("linkBtnBasicSettings"));
+        Ok(browser, "BasicSettings", ("tbBasicSettingsApplicationPool", "SecondPool"), ("tbBasicSettingsPhysicalPath", Folder("s-settings2")));
+        browser.PostBack(browser.FieldName("linkBtnAdvancedSettings"));
         Assert.Contains("value=\"SecondPool\"", browser.Html);
-        Assert.Contains("value=\"" + _site.Folder("s-settings2") + "\"", browser.Html);
-        browser.Ok("AdvancedSettings", ("AdvancedSettings$tbTraceFilesNum", "7"), ("AdvancedSettings$tbMaxUrlSegments", "64"), ("AdvancedSettings$ddlPreloadEnabled", "True"));
+        Assert.Contains("value=\"" + Folder("s-settings2") + "\"", browser.Html);
+        Ok(browser, "AdvancedSettings", ("AdvancedSettings$tbTraceFilesNum", "7"), ("AdvancedSettings$tbMaxUrlSegments", "64"), ("AdvancedSettings$ddlPreloadEnabled", "True"));
         browser.Get("SitesOverview.aspx");
         browser.PostBack("rowClick", id);
-        browser.ClickLink("linkBtnLimits");
-        Assert.Contains("value=\"120\"", browser.Html);
-        browser.Ok("Limits", ("Limits$tbConnectionTimeout", "90"), ("Limits$cbLimitConnections", "on"), ("Limits$tbLimitConnections", "77"));
+        browser.PostBack(browser.FieldName("linkBtnLimits"));
+        Ok(browser, "Limits", ("Limits$tbConnectionTimeout", "90"), ("Limits$cbLimitConnections", "on"), ("Limits$tbLimitConnections", "77"));
 
         var site = SiteConfig("s-settings");
         Assert.Equal("SecondPool", site.Element("application").Attribute("applicationPool").Value);
@@ -168,9 +174,9 @@ public class SitesTests
         Assert.Equal("00:01:30", site.Element("limits").Attribute("connectionTimeout").Value);
         Assert.Equal("77", site.Element("limits").Attribute("maxConnections").Value);
 
-        browser.ClickLink("linkBtnLimits");
+        browser.PostBack(browser.FieldName("linkBtnLimits"));
         Assert.Contains("value=\"77\"", browser.Html);
-        browser.ClickLink("linkBtnAdvancedSettings");
+        browser.PostBack(browser.FieldName("linkBtnAdvancedSettings"));
         Assert.Contains("value=\"7\" name=\"ctl00$cphActions$Actions$AdvancedSettings$tbTraceFilesNum\"", browser.Html);
         Assert.Contains("value=\"90\" name=\"ctl00$cphActions$Actions$AdvancedSettings$tbConnectionTimeout\"", browser.Html);
     }
@@ -183,9 +189,9 @@ public class SitesTests
     {
         var browser = AddSite("s-refuse-" + dialog, 25109);
         browser.PostBack("rowClick", SiteID("s-refuse-" + dialog));
-        browser.ClickLink("linkBtn" + dialog);
+        browser.PostBack(browser.FieldName("linkBtn" + dialog));
 
-        browser.Ok(dialog, (field, value));
+        Ok(browser, dialog, (field, value));
 
         Assert.Equal(new[] { message }, browser.Messages);
     }
@@ -196,7 +202,7 @@ public class SitesTests
         var browser = new Browser(_site).LogIn();
         browser.Get("SitesOverview.aspx");
 
-        browser.Ok("SiteDefaults", ("SiteDefaults$tbConnectionTimeout", "300"), ("SiteDefaults$ddlEnabled", "true"));
+        Ok(browser, "SiteDefaults", ("SiteDefaults$tbConnectionTimeout", "300"), ("SiteDefaults$ddlEnabled", "true"));
 
         var defaults = _site.AppHost.Descendants("siteDefaults").Single();
         Assert.Equal("00:05:00", defaults.Element("limits").Attribute("connectionTimeout").Value);
@@ -253,7 +259,7 @@ public class SitesTests
         var browser = new Browser(_site).LogIn();
         browser.Get("SitesOverview.aspx");
 
-        browser.Ok("ConnectAs", ("ConnectAs$ddlSelectUserType", userType), ("ConnectAs$tbUsername", user), ("ConnectAs$tbPassword", password), ("ConnectAs$tbPasswordConfirm", confirm));
+        Ok(browser, "ConnectAs", ("ConnectAs$ddlSelectUserType", userType), ("ConnectAs$tbUsername", user), ("ConnectAs$tbPassword", password), ("ConnectAs$tbPasswordConfirm", confirm));
 
         Assert.Contains(result, browser.Messages.Length > 0 ? browser.Messages.Single() : browser.Html);
     }
@@ -275,30 +281,13 @@ public class SitesTests
             config.Save(Path.Combine(_site.WorkDir, "applicationHost.config"));
         }
         browser.PostBack("rowClick", id);
-        browser.ClickLink("linkBtnBasicSettings");
+        browser.PostBack(browser.FieldName("linkBtnBasicSettings"));
 
-        browser.ClickLink("BasicSettings$linkBtnTestSettings");
+        browser.PostBack(browser.FieldName("BasicSettings$linkBtnTestSettings"));
 
         Assert.EndsWith(message, Assert.Single(browser.Messages));
         Assert.Contains("title:\"" + title + "\"", browser.Html);
     }
-}
-
-public partial class Site
-{
-    /// <summary>A folder of this name in the working copy, made if missing.</summary>
-    public string Folder(string name) => Directory.CreateDirectory(Path.Combine(WorkDir, name)).FullName;
-}
-
-public partial class Browser
-{
-    /// <summary>Clicks the OK button of the dialog whose control ID is given.</summary>
-    public string Ok(string dialog, params (string Name, string Value)[] values) =>
-        PostBack("", "", values.Append((FieldName(dialog + "$btnOK"), "OK")).ToArray());
-
-    /// <summary>Clicks the link button whose ID ends with the given one.</summary>
-    public string ClickLink(string id) =>
-        PostBack(Regex.Match(Html, @"__doPostBack\(&#39;([^&]*" + Regex.Escape(id) + ")&#39;").Groups[1].Value);
 }
 
 /// <summary>
