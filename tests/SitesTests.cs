@@ -67,9 +67,10 @@ public class SitesTests
         Assert.Equal("*:25101:", site.Descendants("binding").Single().Attribute("bindingInformation").Value);
         Assert.Contains("<td>Started (http)</td>", Row(browser, SiteID("s1")));
 
-        browser = AddSite("s1-twin", 25101);
+        browser = AddSite("s1 & twin", 25101);
 
-        string twin = SiteID("s1-twin");
+        string twin = SiteID("s1 & twin");
+        Assert.Contains("<td>s1 &amp; twin</td>", Row(browser, twin));
         Assert.Contains("<td>Stopped (http)</td>", Row(browser, twin));
         browser.PostBack("rowClick", twin);
         browser.PostBack("site-action", "start");

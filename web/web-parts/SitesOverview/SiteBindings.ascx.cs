@@ -134,8 +134,7 @@ public partial class web_parts_SitesOverview_SiteBindings : WebPartUserControl
                 break;
             }
 
-            // InnerText encodes again on render, so values already HtmlEncoded are encoded twice.
-            cell.InnerText = cellData;
+            cell.InnerHtml = cellData;
 
             row.Cells.Add(cell);
           }

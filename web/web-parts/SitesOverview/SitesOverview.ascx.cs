@@ -107,9 +107,6 @@ public partial class web_parts_SitesOverview_SitesOverview : WebPartUserControl
 						switch (columnName)
 						{
 							case "Name":
-                                    // The value is HTML-encoded and then assigned to InnerText,
-                                    // which encodes again on render, so text with characters like
-                                    // & shows in the cell in its encoded form.
                                     value = Server.HtmlEncode(site.Name);
 								break;
 							case "ID":
@@ -126,7 +123,7 @@ public partial class web_parts_SitesOverview_SitesOverview : WebPartUserControl
 								break;
 						}
 
-						td.InnerText = value;
+						td.InnerHtml = value;
 						row.Cells.Add(td);
 					}
 
