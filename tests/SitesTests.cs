@@ -48,12 +48,13 @@ public class SitesTests
         Assert.Contains("<td>Default Web Site</td>", Row(browser, "1"));
         Assert.Contains("<td>*:8081 (http);site2.local on *:8082 (http)</td>", Row(browser, "2"));
         Assert.Contains("<td>Started (http), Started (http)</td>", Row(browser, "2"));
+        Assert.Contains("value=\"v2.0|Classic|SecondPool\">SecondPool</option>", browser.Html);
 
         browser.PostBack("rowClick", "2");
 
         Assert.Contains("class=\"info\"", Row(browser, "2"));
-        Assert.Contains("href=\"SiteViewApps.aspx?siteID=2\"", browser.Html);
-        Assert.Contains("href=\"SiteViewVirtualDirs.aspx?siteID=2\"", browser.Html);
+        Assert.Contains("href=\"SiteViewApps.aspx?siteID=2\">View Applications", browser.Html);
+        Assert.Contains("href=\"SiteViewVirtualDirs.aspx?siteID=2\">View Virtual Directories", browser.Html);
         Assert.Contains("sitebindings-data-name=\"http|*:8082:site2.local\"", browser.Html);
     }
 
