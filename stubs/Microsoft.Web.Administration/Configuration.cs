@@ -571,6 +571,14 @@ namespace Microsoft.Web.Administration
                 "sqlConnectionString:s=data source=localhost;Integrated Security=SSPI",
                 "stateConnectionString:s=tcpip=loopback:42424", "stateNetworkTimeout:ts=10", "timeout:tm=20",
                 "useHostingIdentity:b=true");
+            E("system.web/pages", "buffer:b=true", "clientIDMode:e(Inherit=0,AutoID=1,Predictable=2,Static=3)=Predictable",
+                "compilationMode:e(Auto=0,Never=1,Always=2)=Always", "controlRenderingCompatibilityVersion:s=4.0",
+                "enableSessionState:e(false=0,ReadOnly=1,true=2)=true", "enableViewState:b=true", "enableViewStateMac:b=true",
+                "masterPageFile:s", "maxPageStateFieldLength:i=-1", "pageBaseType:s=System.Web.UI.Page",
+                "renderAllHiddenFieldsAtTopOfForm:b=true", "styleSheetTheme:s", "theme:s",
+                "userControlBaseType:s=System.Web.UI.UserControl", "validateRequest:b=true");
+            E("system.web/pages/namespaces/add", "namespace:s");
+            E("system.web/pages/controls/add", "tagPrefix:s", "namespace:s", "assembly:s", "tagName:s", "src:s");
             E("system.net/mailSettings/smtp",
                 "deliveryMethod:e(Network=0,SpecifiedPickupDirectory=1,PickupDirectoryFromIis=2)=Network", "from:s");
             E("system.net/mailSettings/smtp/network", "defaultCredentials:b=false", "host:s", "password:s", "port:i=25", "userName:s");
@@ -596,6 +604,8 @@ namespace Microsoft.Web.Administration
             C("system.web/customErrors", "error", "statusCode");
             foreach (string s in new[] { "roleManager", "membership", "profile" })
                 C("system.web/" + s + "/providers", "add", "name");
+            C("system.web/pages/namespaces", "add", "namespace");
+            C("system.web/pages/controls", "add", "tagPrefix,namespace,assembly,tagName,src");
         }
 
         private static void E(string element, params string[] specs)

@@ -17,6 +17,16 @@ public class Providers : IISModule
     public List<ProfileProviderSection> ProfileProviders;
 
     /// <summary>
+    /// The feature chosen on the page, as its index: roles, users (membership), profile
+    /// </summary>
+    public enum Feature
+    {
+        Role,
+        Membership,
+        Profile
+    }
+
+    /// <summary>
     /// Gets the types that directly inherit the given base type
     /// </summary>
     /// <param name="baseType">class which is inherited</param>

@@ -3,7 +3,8 @@
 
 <div id="modal-pagescontrols-addcontrol" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" runat="server" class="modal-content">
+		<div class="modal-content">
+		<asp:UpdatePanel ID="updPnl" runat="server">
 			<ContentTemplate>
 
 				<div class="modal-header">
@@ -54,6 +55,7 @@
 				</div>
 			</ContentTemplate>
 		</asp:UpdatePanel>
+		</div>
 		<!-- /.modal-content -->
 	</div>
 </div>

@@ -19,3 +19,5 @@
 		</asp:PlaceHolder>
 
 		<uc1:AddControl runat="server" ID="AddControl" />
+	</div>
+</div>

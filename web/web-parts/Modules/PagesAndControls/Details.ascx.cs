@@ -9,6 +9,24 @@ using System.Web;
 
 public partial class web_parts_Modules_PagesAndControls_Details : WebPartUserControl
 {
+	protected DropDownList ddlBuffer;
+	protected DropDownList ddlClientIDMode;
+	protected TextBox tbControlRenCompVer;
+	protected DropDownList ddlRenderAtTop;
+	protected TextBox tbMasterPageFile;
+	protected TextBox tbStyleSheetTheme;
+	protected TextBox tbTheme;
+	protected DropDownList ddlEnableAuthenticated;
+	protected DropDownList ddlEnableViewState;
+	protected TextBox tbMaxPageStateFieldLength;
+	protected TextBox tbBaseTypeForPages;
+	protected TextBox tbBaseTypeForUserControls;
+	protected DropDownList ddlCompilationMode;
+	protected TextBox tbNamespaces;
+	protected DropDownList ddlEnableSessionState;
+	protected DropDownList ddlValidateRequest;
+	protected Button btnApply;
+
     protected void Page_Load(object sender, EventArgs e)
     {
         // Values are loaded only on the first request, so a postback keeps what the administrator

@@ -2,7 +2,8 @@
 
 <div id="modal-providers-add" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" runat="server" class="modal-content">
+		<div class="modal-content">
+		<asp:UpdatePanel ID="updPnl" runat="server">
 			<ContentTemplate>
 
 				<div class="modal-header">
@@ -132,6 +133,7 @@
 				</div>
 			</ContentTemplate>
 		</asp:UpdatePanel>
+		</div>
 		<!-- /.modal-content -->
 	</div>
 </div>

@@ -163,6 +163,7 @@ public partial class web_parts_Modules_SMTPEmail_Details : WebPartUserControl
 
                 smtp.UserName = tbUsername.Text.Trim();
                 smtp.Password = pass;
+                smtp.DefaultCredentials = false;
             }
         }
         else

@@ -178,6 +178,15 @@ public partial class web_parts_Modules_SessionState_Details : WebPartUserControl
     #endregion
 
     #region Event Handlers
+    /// <summary>
+    /// The "..." button beside a connection string box opens the dialog for that box.
+    /// </summary>
+    protected void lbSelectConnStr_Click(object sender, EventArgs e)
+    {
+        SelectConnStr.SetControlValues(((LinkButton)sender).CommandArgument);
+        OpenModal("ModalConnStrSelect", "modal-connstr-select", "");
+    }
+
     protected void btnApply_Click(object sender, EventArgs e)
     {
         // SelectedValue must parse as a SessionStateMode name, or Enum.Parse throws.

@@ -90,6 +90,7 @@ public partial class web_parts_Modules_SessionState_Details
         AddLabel(phStateServer, tbConnStrStateServer.ID, "Connection string");
         AddHtml(phStateServer, "\r\n<div class=\"input-group\">\r\n");
         phStateServer.Controls.Add(tbConnStrStateServer);
+        AddSelectConnStrButton(phStateServer, tbConnStrStateServer.ID);
         AddHtml(phStateServer, "\r\n</div>\r\n</div>\r\n\r\n<div class=\"form-group\">\r\n");
         AddLabel(phStateServer, tbTimeoutStateServer.ID, "Time-out (in seconds)");
         AddHtml(phStateServer, "\r\n");
@@ -114,6 +115,7 @@ public partial class web_parts_Modules_SessionState_Details
         AddLabel(phSqlServer, tbConnStrSqlServer.ID, "Connection string");
         AddHtml(phSqlServer, "\r\n<div class=\"input-group\">\r\n");
         phSqlServer.Controls.Add(tbConnStrSqlServer);
+        AddSelectConnStrButton(phSqlServer, tbConnStrSqlServer.ID);
         AddHtml(phSqlServer, "\r\n</div>\r\n</div>\r\n\r\n<div class=\"form-group\">\r\n");
         AddLabel(phSqlServer, tbTimeoutSqlServer.ID, "Time-out (in seconds)");
         AddHtml(phSqlServer, "\r\n");
@@ -180,6 +182,15 @@ public partial class web_parts_Modules_SessionState_Details
         AddHtml(phUseHostingIdentity, "</div>\r\n");
 
         return phUseHostingIdentity;
+    }
+
+    private void AddSelectConnStrButton(Control container, string targetId)
+    {
+        AddHtml(container, "\r\n<span class=\"input-group-btn\">\r\n");
+        LinkButton button = new LinkButton { ID = "lbSelectConnStr" + targetId, CssClass = "btn btn-default", Text = "...", CommandArgument = targetId };
+        button.Click += lbSelectConnStr_Click;
+        container.Controls.Add(button);
+        AddHtml(container, "\r\n</span>");
     }
 
     private static void AddHtml(Control container, string html)

@@ -3,7 +3,8 @@
 
 <div id="modal-connstr-select" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnl" runat="server" class="modal-content">
+		<div class="modal-content">
+		<asp:UpdatePanel ID="updPnl" runat="server">
 			<ContentTemplate>
 
 				<div class="modal-body">
@@ -27,6 +28,13 @@
 				</div>
 			</ContentTemplate>
 		</asp:UpdatePanel>
+		</div>
 		<!-- /.modal-content -->
 	</div>
 </div>
+
+<script>
+	function setConnStrControlValue(value) {
+		$('#' + $('#hfModalConnStrCallerType').val()).val(value);
+	}
+</script>

@@ -37,6 +37,15 @@ public class web_parts_Modules_SessionState_SelectConnStr : System.Web.UI.UserCo
         }
 
     }
+    /// <summary>
+    /// The caller type (the id of the box that opened the dialog) is stored in a hidden field so
+    /// that setConnStrControlValue knows which box the chosen name belongs to.
+    /// </summary>
+    public void SetControlValues(string callerType)
+    {
+        hfModalConnStrCallerType.Value = callerType;
+    }
+
     protected void btnOK_Click(object sender, EventArgs e)
     {
         // If the list has no items, SelectedValue is empty and an empty string is passed to the
@@ -45,6 +54,6 @@ public class web_parts_Modules_SessionState_SelectConnStr : System.Web.UI.UserCo
 
         // JavaScriptStringEncode escapes quotes and backslashes so the key stays inside the string
         // literal. The fixed key lets the script be registered only once per request.
-        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "closeConnStrBrowser", "setConnStrControlValue(\"" + HttpUtility.JavaScriptStringEncode(selected) + "\"); $('#modal-connectionstring-select').modal('hide');", true);
+        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "closeConnStrBrowser", "setConnStrControlValue(\"" + HttpUtility.JavaScriptStringEncode(selected) + "\"); $('#modal-connstr-select').modal('hide');", true);
     }
 }
