@@ -8,6 +8,9 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
+    // The controls are loaded by their virtual paths (their ASP classes are compiled at run time).
+    using web_parts_siteviewapps_details_ascx = global::web_parts_SiteViewApps_Details;
+    using web_parts_siteviewapps_actions_ascx = global::web_parts_SiteViewApps_Actions;
     
     
     /// <summary>
@@ -96,7 +99,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private web_parts_siteviewapps_details_ascx __BuildControlDetails() {
             web_parts_siteviewapps_details_ascx @__ctrl;
-            @__ctrl = new web_parts_siteviewapps_details_ascx();
+            @__ctrl = ((web_parts_siteviewapps_details_ascx)(this.LoadControl("~/web-parts/SiteViewApps/Details.ascx")));
             // Stored in the Details field with the ID "Details", so the code-behind can use it and
             // postbacks can be routed to it.
             this.Details = @__ctrl;
@@ -123,7 +126,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private web_parts_siteviewapps_actions_ascx __BuildControlActions() {
             web_parts_siteviewapps_actions_ascx @__ctrl;
-            @__ctrl = new web_parts_siteviewapps_actions_ascx();
+            @__ctrl = ((web_parts_siteviewapps_actions_ascx)(this.LoadControl("~/web-parts/SiteViewApps/Actions.ascx")));
             // Field name and ID "Actions" are both set so the actions panel can be addressed from
             // the code-behind.
             this.Actions = @__ctrl;

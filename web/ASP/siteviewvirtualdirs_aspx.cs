@@ -8,6 +8,9 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
+    // The controls are loaded by their virtual paths (their ASP classes are compiled at run time).
+    using web_parts_siteviewvirtualdirs_details_ascx = global::web_parts_SiteViewVirtualDirs_Details;
+    using web_parts_siteviewvirtualdirs_actions_ascx = global::web_parts_SiteViewVirtualDirs_Actions;
     
     
     /// <summary>
@@ -74,7 +77,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private web_parts_siteviewvirtualdirs_details_ascx __BuildControlDetails() {
             web_parts_siteviewvirtualdirs_details_ascx @__ctrl;
-            @__ctrl = new web_parts_siteviewvirtualdirs_details_ascx();
+            @__ctrl = ((web_parts_siteviewvirtualdirs_details_ascx)(this.LoadControl("~/web-parts/SiteViewVirtualDirs/Details.ascx")));
             // The field and ID let the code-behind and postbacks reach the details list.
             this.Details = @__ctrl;
             ((System.Web.UI.UserControl)(@__ctrl)).InitializeAsUserControl(this.Page);
@@ -100,7 +103,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         private web_parts_siteviewvirtualdirs_actions_ascx __BuildControlActions() {
             web_parts_siteviewvirtualdirs_actions_ascx @__ctrl;
-            @__ctrl = new web_parts_siteviewvirtualdirs_actions_ascx();
+            @__ctrl = ((web_parts_siteviewvirtualdirs_actions_ascx)(this.LoadControl("~/web-parts/SiteViewVirtualDirs/Actions.ascx")));
             // The field and ID let the code-behind and postbacks reach the actions panel.
             this.Actions = @__ctrl;
             ((System.Web.UI.UserControl)(@__ctrl)).InitializeAsUserControl(this.Page);

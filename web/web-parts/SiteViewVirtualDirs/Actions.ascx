@@ -9,6 +9,7 @@
 
 <div class="panel panel-default">
 	<div class="list-group">
+		<a href="#" class="list-group-item" data-toggle="modal" data-target="#modal-virtualdirectory-add"><span class="glyphicon glyphicon-plus color-green"></span> Add Virtual Directory...</a>
 		<asp:LinkButton ID="linkBtnVirDirDefaults" runat="server" CssClass="list-group-item" OnClick="linkBtnVirDirDefaults_Click">Virtual Directory Defaults...</asp:LinkButton>
 
 	</div>

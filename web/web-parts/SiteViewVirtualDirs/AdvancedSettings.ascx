@@ -2,7 +2,8 @@
 
 <div id="modal-virtualdirectory-advanced" class="modal fade" tabindex="-1" role="dialog" aria-hidden="true">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnlVirDirAdvanced" runat="server" class="modal-content">
+		<div class="modal-content">
+		<asp:UpdatePanel ID="updPnlVirDirAdvanced" runat="server">
 			<ContentTemplate>
 
 				<asp:HiddenField ID="hfSiteID" runat="server" />
@@ -57,5 +58,6 @@
 
 			</ContentTemplate>
 		</asp:UpdatePanel>
+		</div>
 	</div>
 </div>

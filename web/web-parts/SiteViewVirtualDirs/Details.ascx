@@ -1,5 +1,4 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="web_parts_SiteViewVirtualDirs_Details" %>
-<%@ Import Namespace="SiteVision" %>
 
 <asp:Literal ID="litDirs" runat="server" />
 

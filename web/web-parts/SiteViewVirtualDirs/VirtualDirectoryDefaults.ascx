@@ -2,7 +2,8 @@
 
 <div id="modal-virtualdirectory-defaults" class="modal fade" tabindex="-1" role="dialog" aria-hidden="true">
 	<div class="modal-dialog">
-		<asp:UpdatePanel ID="updPnlVirDirDefaults" runat="server" class="modal-content">
+		<div class="modal-content">
+		<asp:UpdatePanel ID="updPnlVirDirDefaults" runat="server">
 			<ContentTemplate>
 
 				<asp:HiddenField ID="hfVirDirDefaultsConnectAsUsername" runat="server" Value="" ClientIDMode="Static" />
@@ -41,5 +42,6 @@
 
 			</ContentTemplate>
 		</asp:UpdatePanel>
+		</div>
 	</div>
 </div>
