@@ -21,8 +21,6 @@ public partial class web_parts_SiteViewApps_Actions : WebPartUserControl {
 	/// The actions panel is shown only while an application is selected.
 	/// </summary>
 	protected void Page_Load(object sender, EventArgs e) {
-		phSelection.Visible = (CurrentPage.PageViewState["selected_app"] != null);
-
 		if (Request.Form.Count > 0) {
 			// Only postbacks raised by controls whose target name starts with "action" are handled
 			// here; the selection is cleared afterwards whatever the argument was.
@@ -47,6 +45,7 @@ public partial class web_parts_SiteViewApps_Actions : WebPartUserControl {
 				CurrentPage.PageViewState["selected_app"]  = null;
 			}
 		}
+		phSelection.Visible = (CurrentPage.PageViewState["selected_app"] != null);
 	}
 
 	protected void linkBtnEditPermissions_Click(object sender, EventArgs e) {
