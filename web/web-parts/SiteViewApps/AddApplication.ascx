@@ -42,7 +42,7 @@
 					</div>
 
 					<div class="form-group">
-						<label>Pass-through authentication</label>
+						<label>Authentication</label>
 						<p><span id="spanAuthenticationType" runat="server"></span></p>
 						<a href="#" class="btn btn-default" data-toggle="modal" data-target="#modal-connectas" data-caller-type="AddApplication">Connect as...</a>
 						<asp:LinkButton ID="linkBtnTestSettings" runat="server" CssClass="btn btn-default" OnClick="linkBtnTestSettings_Click">Test Settings...</asp:LinkButton>
