@@ -26,10 +26,10 @@
 					</div>
 
 					<div class="form-group">
-						<label for='<%= tbApplicationDefaultsCredentials.ClientID %>'>Physical Path Credentials</label>
+						<label for='<%= tbAppDefaultsCredentials.ClientID %>'>Physical Path Credentials</label>
 
 						<div class="input-group">
-							<asp:TextBox ID="tbApplicationDefaultsCredentials" runat="server" CssClass="form-control" ClientIDMode="Static" />
+							<asp:TextBox ID="tbAppDefaultsCredentials" runat="server" CssClass="form-control" ClientIDMode="Static" />
 							<div class="input-group-addon"><a href="#" data-toggle="modal" data-target="#modal-connectas" data-caller-type="AppDefaults">...</a></div>
 						</div>
 					</div>

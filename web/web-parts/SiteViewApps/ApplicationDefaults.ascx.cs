@@ -12,7 +12,7 @@ public class web_parts_SiteViewApps_ApplicationDefaults : WebPartUserControl {
 	protected HiddenField hfAppDefaultsConnectAsUsername;
 	protected HiddenField hfAppDefaultsConnectAsPassword;
 	protected TextBox tbApplicationDefaultsAppPool;
-	protected TextBox tbApplicationDefaultsCredentials;
+	protected TextBox tbAppDefaultsCredentials;
 	protected DropDownList ddlLogonType;
 	protected TextBox tbProtocols;
 	protected Button btnOK;
@@ -30,12 +30,12 @@ public class web_parts_SiteViewApps_ApplicationDefaults : WebPartUserControl {
 	#endregion
 	#region events
 	protected void Page_Load(object sender, EventArgs e) {
-		tbApplicationDefaultsCredentials.Attributes.Add("readonly","readonly");
+		tbAppDefaultsCredentials.Attributes.Add("readonly","readonly");
 		tbApplicationDefaultsAppPool.Attributes.Add("readonly","readonly");
 		if (!IsPostBack) {
 			SiteDefaults siteDefaults = IIS.GetSiteDefaults();
 			tbApplicationDefaultsAppPool.Text = siteDefaults.ApplicationPool;
-			tbApplicationDefaultsCredentials.Text = siteDefaults.PhysicalPathCredentials;
+			tbAppDefaultsCredentials.Text = siteDefaults.PhysicalPathCredentials;
 			hfAppDefaultsConnectAsPassword.Value = "";
 			// The stored password reaches the page only in SimpleAES-encrypted form; an empty
 			// password stays empty so that no credentials are kept.
@@ -54,7 +54,7 @@ public class web_parts_SiteViewApps_ApplicationDefaults : WebPartUserControl {
 
 	protected void btnOK_Click(object sender, EventArgs e) {
 		string appPool = tbApplicationDefaultsAppPool.Text.Trim();
-		string username = tbApplicationDefaultsCredentials.Text.Trim();
+		string username = tbAppDefaultsCredentials.Text.Trim();
 		string password = "";
 		// An empty hidden field means no password, so Decrypt is never called on an empty value.
 		if (hfAppDefaultsConnectAsPassword.Value.Length > 0) {
