@@ -27,7 +27,6 @@ http {
     access_log off;
     # Request bodies (view state) stay in memory: nginx's workers cannot write into a WORKDIR
     # that is private to root, as the tests' are.
-    client_body_buffer_size 4m;
     client_body_temp_path $work/nginx-body;
     fastcgi_temp_path $work/nginx-fastcgi;
     proxy_temp_path $work/nginx-proxy;
