@@ -87,9 +87,9 @@ namespace ASP {
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]
-        private web_parts_apppoolviewapps_details_ascx __BuildControl__control3() {
-            web_parts_apppoolviewapps_details_ascx @__ctrl;
-            @__ctrl = new web_parts_apppoolviewapps_details_ascx();
+        private web_parts_Apps_Details __BuildControl__control3() {
+            web_parts_Apps_Details @__ctrl;
+            @__ctrl = (web_parts_Apps_Details)this.LoadControl("~/web-parts/AppPoolViewApps/Details.ascx");
             ((System.Web.UI.UserControl)(@__ctrl)).InitializeAsUserControl(this.Page);
             return @__ctrl;
         }
@@ -103,16 +103,16 @@ namespace ASP {
             __ctrl1 = this.__BuildControlphFilter();
             @__parser.AddParsedSubObject(__ctrl1);
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n\r\n\t"));
-            web_parts_apppoolviewapps_details_ascx __ctrl2;
+            web_parts_Apps_Details __ctrl2;
             __ctrl2 = this.__BuildControl__control3();
             @__parser.AddParsedSubObject(__ctrl2);
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n\r\n"));
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]
-        private web_parts_apppoolviewapps_actions_ascx __BuildControlAppActions() {
-            web_parts_apppoolviewapps_actions_ascx @__ctrl;
-            @__ctrl = new web_parts_apppoolviewapps_actions_ascx();
+        private web_parts_Apps_Actions __BuildControlAppActions() {
+            web_parts_Apps_Actions @__ctrl;
+            @__ctrl = (web_parts_Apps_Actions)this.LoadControl("~/web-parts/AppPoolViewApps/Actions.ascx");
             this.AppActions = @__ctrl;
             ((System.Web.UI.UserControl)(@__ctrl)).InitializeAsUserControl(this.Page);
             @__ctrl.ID = "AppActions";
@@ -123,7 +123,7 @@ namespace ASP {
         private void __BuildControl__control4(System.Web.UI.Control __ctrl) {
             System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(__ctrl));
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n\r\n\t"));
-            web_parts_apppoolviewapps_actions_ascx __ctrl1;
+            web_parts_Apps_Actions __ctrl1;
             __ctrl1 = this.__BuildControlAppActions();
             @__parser.AddParsedSubObject(__ctrl1);
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n\r\n"));

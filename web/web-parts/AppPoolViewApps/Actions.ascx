@@ -1,5 +1,4 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Actions.ascx.cs" Inherits="web_parts_Apps_Actions" %>
-<%@ Import Namespace="IISNinja" %>
 <%@ Register Src="~/web-parts/AppPoolViewApps/ChangeAppPool.ascx" TagPrefix="webtools4" TagName="ChangeAppPool" %>
 <webtools4:ChangeAppPool ID="modalChangeAppPool" runat="server"></webtools4:ChangeAppPool>
 

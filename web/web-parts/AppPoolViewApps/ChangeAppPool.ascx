@@ -1,5 +1,4 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ChangeAppPool.ascx.cs" Inherits="web_parts_Apps_ChangeAppPool" %>
-<%@ Import Namespace="IISNinja" %>
 <%@ Import Namespace="Microsoft.Web.Administration" %>
 <%@ Import Namespace="System.Linq" %>
 
@@ -15,7 +14,8 @@
 
 <div id="modal-changepool" class="modal fade" tabindex="-1" role="dialog" aria-labelledby="changepool-modalLabel" aria-hidden="true">
     <div class="modal-dialog">
-        <asp:UpdatePanel ID="updPnlChangeAppPool" class="modal-content" runat="server">
+        <div class="modal-content">
+        <asp:UpdatePanel ID="updPnlChangeAppPool" runat="server">
             <ContentTemplate>
                 <div class="modal-header">
                     <button type="button" class="close" data-dismiss="modal">
@@ -44,6 +44,7 @@
                 </div>
             </ContentTemplate>
         </asp:UpdatePanel>
+        </div>
         <!-- /.modal-content -->
     </div>
 </div>

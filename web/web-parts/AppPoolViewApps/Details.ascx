@@ -1,9 +1,8 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Apps_Details" %>
-<%@ Assembly Name="Microsoft.Web.Administration, Version=7.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35" %>
+<%@ Assembly Name="Microsoft.Web.Administration" %>
 <%@ Import Namespace="System.Web.Profile" %>
 <%@ Import Namespace="System.Collections.Generic" %>
 <%@ Import Namespace="System.Web.UI.WebControls" %>
-<%@ Import Namespace="IISNinja" %>
 <%@ Import Namespace="System.Linq" %>
 <%@ Import Namespace="System.Web.UI.HtmlControls" %>
 <asp:Literal ID="litApps" runat="server" />

@@ -91,7 +91,7 @@ public partial class web_parts_AppPools_Recycling : WebPartUserControl
         cbLogVirtualMemoryUsage.Checked = logEventOnRecycle.HasFlag(RecyclingLogEventOnRecycle.Memory);
         cbLogPrivateMemoryUsage.Checked = logEventOnRecycle.HasFlag(RecyclingLogEventOnRecycle.PrivateMemory);
         cbLogOnDemand.Checked = logEventOnRecycle.HasFlag(RecyclingLogEventOnRecycle.OnDemand);
-        cbLogConfigurationChanged.Checked = logEventOnRecycle.HasFlag(RecyclingLogEventOnRecycle.ConfigChanged);
+        cbLogConfigurationChanged.Checked = logEventOnRecycle.HasFlag(RecyclingLogEventOnRecycle.ConfigChange);
         cbLogUnhealthyIsapi.Checked = logEventOnRecycle.HasFlag(RecyclingLogEventOnRecycle.IsapiUnhealthy);
     }
 

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="AppPoolViewApps.aspx.cs" Inherits="ASP.apppoolviewapps_aspx" ClassName="AppPoolViewAppsPage" %>

@@ -1,0 +1,4 @@
+public partial class web_parts_Apps_Details
+{
+    protected global::System.Web.UI.WebControls.Literal litApps;
+}
