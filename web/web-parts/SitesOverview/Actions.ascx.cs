@@ -5,8 +5,8 @@ using System.Web.UI;
 
 /// <summary>
 /// The sites' actions panel: Add Website and Site Defaults, and for the selected site
-/// (PageViewState["selected_site"]) start, stop, restart and remove, its bindings, basic, advanced
-/// and limits settings, and links to its applications and virtual directories.
+/// (PageViewState["selected_site"]) start, stop, restart, rename and remove, its bindings, basic,
+/// advanced and limits settings, and links to its applications and virtual directories.
 /// </summary>
 public partial class web_parts_SitesOverview_Actions : WebPartUserControl
 {
