@@ -290,31 +290,31 @@ public class SitesTests
         Assert.EndsWith(message, Assert.Single(browser.Messages));
         Assert.Contains("title:\"" + title + "\"", browser.Html);
     }
-}
 
-/// <summary>
-/// A self-signed certificate put in Mono's LocalMachine "My" store on this machine (Mono keeps it
-/// in folders, one per store name; the code opens it as both "MY" and "My", which on Windows are
-/// one store), and taken out again.
-/// </summary>
-public sealed class TestCertificate : IDisposable
-{
-    private static readonly string[] Stores = { "/usr/share/.mono/certs/MY", "/usr/share/.mono/certs/My" };
-    public string Thumbprint { get; }
-
-    public TestCertificate(string subject)
+    /// <summary>
+    /// A self-signed certificate put in Mono's LocalMachine "My" store on this machine (Mono keeps it
+    /// in folders, one per store name; the code opens it as both "MY" and "My", which on Windows are
+    /// one store), and taken out again.
+    /// </summary>
+    private sealed class TestCertificate : IDisposable
     {
-        using var rsa = RSA.Create(2048);
-        var request = new CertificateRequest(subject, rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-        using var certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(30));
-        Thumbprint = certificate.Thumbprint;
-        foreach (string store in Stores)
-            File.WriteAllBytes(Path.Combine(Directory.CreateDirectory(store).FullName, Thumbprint + ".cer"), certificate.Export(X509ContentType.Cert));
-    }
+        private static readonly string[] Stores = { "/usr/share/.mono/certs/MY", "/usr/share/.mono/certs/My" };
+        public string Thumbprint { get; }
 
-    public void Dispose()
-    {
-        foreach (string store in Stores)
-            File.Delete(Path.Combine(store, Thumbprint + ".cer"));
+        public TestCertificate(string subject)
+        {
+            using var rsa = RSA.Create(2048);
+            var request = new CertificateRequest(subject, rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            using var certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(30));
+            Thumbprint = certificate.Thumbprint;
+            foreach (string store in Stores)
+                File.WriteAllBytes(Path.Combine(Directory.CreateDirectory(store).FullName, Thumbprint + ".cer"), certificate.Export(X509ContentType.Cert));
+        }
+
+        public void Dispose()
+        {
+            foreach (string store in Stores)
+                File.Delete(Path.Combine(store, Thumbprint + ".cer"));
+        }
     }
 }
