@@ -183,7 +183,7 @@ public class AppPoolsTests
 
         Assert.EndsWith("/AppPoolViewApps.aspx?poolName=SecondPool", browser.Url.PathAndQuery);
         Assert.Contains("The applications have been filtered by <em>SecondPool</em> application pool.", browser.Html);
-        Assert.Contains("<td>/app1</td><td>/srv/iisadmin/www/default/app1</td><td>Default Web Site</td><td>SecondPool (v2.0)</td>", browser.Html);
+        Assert.Contains($"<td>/app1</td><td>{_site.Www}/default/app1</td><td>Default Web Site</td><td>SecondPool (v2.0)</td>", browser.Html);
 
         MoveApp1(browser, "p-apps");
 
@@ -195,9 +195,9 @@ public class AppPoolsTests
     }
 
     /// <summary>Selects /app1 in the list shown and changes its pool with the modal.</summary>
-    private static void MoveApp1(Browser browser, string pool)
+    private void MoveApp1(Browser browser, string pool)
     {
-        browser.PostBack("rowClick", "/app1|/srv/iisadmin/www/default/app1");
+        browser.PostBack("rowClick", $"/app1|{_site.Www}/default/app1");
         Assert.Contains("Change Application Pool...", browser.Html);
         var option = Regex.Match(Select(browser, "modalChangeAppPool$ddlPools"), "value=\"([^\"]*\\|" + pool + ")\"").Groups[1].Value;
         browser.PostBack("", "", ("modalChangeAppPool$ddlPools", option), ("modalChangeAppPool$btnOK", "OK"));

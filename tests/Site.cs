@@ -43,6 +43,9 @@ public partial class Site : IDisposable
         }
     }
 
+    /// <summary>The folder of the sample's sites in this working copy (serve.sh puts them there).</summary>
+    public string Www => Path.Combine(WorkDir, "www");
+
     /// <summary>The stand-in's applicationHost.config as the site left it.</summary>
     public XDocument AppHost => XDocument.Load(Path.Combine(WorkDir, "applicationHost.config"));
 

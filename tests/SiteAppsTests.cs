@@ -19,8 +19,8 @@ public class SiteAppsTests
     }
 
     [Theory]
-    [InlineData("SiteViewApps.aspx?siteID=1", "Showing applications assigned to site", "/app1|/srv/iisadmin/www/default/app1")]
-    [InlineData("SiteViewVirtualDirs.aspx?siteID=1", "Showing Virtual Directories for site", "/vdir1|/srv/iisadmin/www/vdir1|/")]
+    [InlineData("SiteViewApps.aspx?siteID=1", "Showing applications assigned to site", "/app1|{www}/default/app1")]
+    [InlineData("SiteViewVirtualDirs.aspx?siteID=1", "Showing Virtual Directories for site", "/vdir1|{www}/vdir1|/")]
     public void TheSampleSiteListsItsApplicationsAndVirtualDirectories(string page, string notice, string row)
     {
         var browser = new Browser(_site).LogIn();
@@ -29,7 +29,7 @@ public class SiteAppsTests
 
         Assert.Contains(notice, browser.Html);
         Assert.Contains("Default Web Site</em>", browser.Html);
-        Assert.Contains($"data-name=\"{row}\"", browser.Html);
+        Assert.Contains($"data-name=\"{row.Replace("{www}", _site.Www)}\"", browser.Html);
     }
 
     [Fact]
