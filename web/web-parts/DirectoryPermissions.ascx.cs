@@ -463,7 +463,8 @@ public partial class web_parts_DirectoryPermissions : WebPartUserControl
 
 		ViewState["checkboxclicked"] = false;
 
-		this.CheckGroupAndUserPermissions();
+		this.AllPermissions = new List<PermissionIdentity>();
+		this.ActionWithErrorHandling(() => this.CheckGroupAndUserPermissions(), "");
 		if (this.ViewState["SelectedAccount"] != null)
 		{
 			this.ViewAccountPermissions(this.ViewState["SelectedAccount"].ToString().Trim());

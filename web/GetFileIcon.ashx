@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="GetFileIcon.ashx.cs" Class="GetFileIcon" %>
