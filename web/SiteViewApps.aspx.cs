@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public partial class SiteViewApps : WebPartsHolderPage
+public partial class SiteViewApps : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState
 {
 	protected void Page_Load(object sender, EventArgs e)
 	{
