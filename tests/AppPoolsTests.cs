@@ -203,7 +203,8 @@ public class AppPoolsTests
         browser.PostBack("", "", ("modalChangeAppPool$ddlPools", option), ("modalChangeAppPool$btnOK", "OK"));
     }
 
-    private string App1Pool() => (string)_site.AppHost.Descendants("application").Single(a => (string)a.Attribute("path") == "/app1").Attribute("applicationPool");
+    private string App1Pool() => (string)_site.AppHost.Descendants("site").Single(s => (string)s.Attribute("name") == "Default Web Site")
+        .Elements("application").Single(a => (string)a.Attribute("path") == "/app1").Attribute("applicationPool");
 
     private Browser Open()
     {
