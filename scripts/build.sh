@@ -4,8 +4,9 @@
 # its stand-ins into web/bin/.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
-if ! command -v fastcgi-mono-server4 >/dev/null || ! command -v nginx >/dev/null || ! command -v mcs >/dev/null; then
+packages="mono-complete mono-fastcgi-server4 nginx-light libgdiplus"
+if ! dpkg -s $packages >/dev/null 2>&1; then
     apt-get update -q
-    DEBIAN_FRONTEND=noninteractive apt-get install -y -q mono-complete mono-fastcgi-server4 nginx-light libgdiplus
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -q $packages
 fi
 dotnet build "$root/web/AdminSite.csproj" -nologo -v q
