@@ -10,6 +10,8 @@ port=${1:-8080}
 work=${2:-$(mktemp -d /tmp/iisadmin.XXXXXX)}
 fcgi=${FCGI_PORT:-$((port + 1000))}
 mkdir -p "$work"
+# nginx's workers (www-data) keep large request bodies and responses in folders under it.
+chmod a+x "$work"
 cp "$root/stubs/applicationHost.config" "$work/applicationHost.config"
 cp "$root/stubs/accounts.txt" "$work/accounts.txt"
 grep -o 'physicalPath="[^"]*"' "$work/applicationHost.config" | cut -d'"' -f2 | grep '^/' | xargs -r mkdir -p
