@@ -3,46 +3,12 @@ using Xunit;
 
 /// <summary>
 /// The folder and file browsers, the file icons and the folder permissions dialog (jobs 52 and
-/// 54). The forms that open them belong to other screens, so a small page made for these tests
-/// hosts the three controls as those forms do: a path field, and buttons that tell each dialog its
-/// caller (or its folder) and show it.
+/// 54), opened from the real forms: the Compression module's cache directory, the Error Pages
+/// module's add-error dialog, and the actions panels of a site's applications and virtual directories.
 /// </summary>
 [Collection("site")]
-public class FolderBrowserTests : IClassFixture<FolderBrowserTests.HostPage>
+public class FolderBrowserTests
 {
-    public class HostPage : IDisposable
-    {
-        public const string Name = "FolderBrowserTestHost.aspx";
-        private readonly string _path = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../web", Name));
-
-        public HostPage()
-        {
-            File.WriteAllText(_path, """
-                <%@ Page Language="C#" MasterPageFile="~/Main.master" Inherits="WebPartsHolderPage" %>
-                <%@ Register Src="~/web-parts/DirectoryBrowser.ascx" TagPrefix="uc" TagName="DirectoryBrowser" %>
-                <%@ Register Src="~/web-parts/FileBrowser.ascx" TagPrefix="uc" TagName="FileBrowser" %>
-                <%@ Register Src="~/web-parts/DirectoryPermissions.ascx" TagPrefix="uc" TagName="DirectoryPermissions" %>
-                <script runat="server">
-                	void Show(string modal) { ScriptManager.RegisterStartupScript(this, GetType(), modal, "$('#" + modal + "').modal('show');", true); }
-                	void Folder_Click(object s, EventArgs e) { DirectoryBrowser.CallerType = "tbPath"; Show("modal-directory-browser"); }
-                	void File_Click(object s, EventArgs e) { FileBrowser.CallerType = "tbPath"; FileBrowser.SetControlValues(); Show("modal-file-browser"); }
-                	void Permissions_Click(object s, EventArgs e) { DirectoryPermissions.FolderPath = tbPath.Text; Show("modal-directory-permissions"); }
-                </script>
-                <asp:Content ContentPlaceHolderID="cphMain" runat="server">
-                	<asp:TextBox ID="tbPath" runat="server" ClientIDMode="Static" />
-                	<asp:Button runat="server" Text="Folder" OnClick="Folder_Click" />
-                	<asp:Button runat="server" Text="File" OnClick="File_Click" />
-                	<asp:Button runat="server" Text="Permissions" OnClick="Permissions_Click" />
-                	<uc:DirectoryBrowser ID="DirectoryBrowser" runat="server" />
-                	<uc:FileBrowser ID="FileBrowser" runat="server" />
-                	<uc:DirectoryPermissions ID="DirectoryPermissions" runat="server" />
-                </asp:Content>
-                """);
-        }
-
-        public void Dispose() => File.Delete(_path);
-    }
-
     private readonly Site _site;
     private readonly string _folder;
 
@@ -52,64 +18,80 @@ public class FolderBrowserTests : IClassFixture<FolderBrowserTests.HostPage>
         _folder = Directory.CreateDirectory(Path.Combine(site.WorkDir, "browse-" + Guid.NewGuid().ToString("N")[..8])).FullName;
     }
 
-    /// <summary>Logs in, opens the host page and clicks the button that opens a dialog.</summary>
-    private Browser Open(string button, params (string, string)[] values)
+    /// <summary>
+    /// Logs in and opens a browser from its real form: the folder browser from the Compression
+    /// module's "..." (server scope), the file browser from Error Pages' Add... → Browse...
+    /// </summary>
+    private Browser Open(string control)
     {
         var browser = new Browser(_site).LogIn();
-        browser.Get(HostPage.Name);
-        browser.Click(button, values);
+        if (control == "DirectoryBrowser")
+        {
+            browser.Get("ManageModules.aspx?module=compression");
+            browser.PostBack(browser.FieldName("$linkBtnCacheDirectory"));
+        }
+        else
+        {
+            browser.Get("ManageModules.aspx?module=errorpages");
+            browser.PostBack(browser.FieldName("$linkBtnAdd"));
+            browser.PostBack(browser.FieldName("$linkBtnFile"));
+        }
         return browser;
     }
 
-    /// <summary>Clicks the folders of the path in the tree of the given control, one after another.</summary>
-    private static void GoTo(Browser browser, string control, string path)
+    /// <summary>Clicks the folders of the path in the tree, one after another.</summary>
+    private static void GoTo(Browser browser, string path)
     {
         foreach (string name in path.Split('/').Select((n, i) => i == 0 ? "/" : n).Where(n => n.Length > 0))
-            Select(browser, control, name);
+            Select(browser, name);
     }
 
     /// <summary>Clicks a folder of the tree (it selects and expands it).</summary>
-    private static void Select(Browser browser, string control, string name)
+    private static void Select(Browser browser, string name)
     {
-        var node = Regex.Match(browser.Html, Regex.Escape($"$cphMain${control}$DirectoryChoose&#39;,&#39;sel|") + "([0-9_]+)&#39;\\)\">" + Regex.Escape(name) + "</a>");
-        Assert.True(node.Success, $"{name} is not in the tree of {control}");
-        browser.PostBack($"ctl00$cphMain${control}$DirectoryChoose", "sel|" + node.Groups[1].Value);
+        var node = Regex.Match(browser.Html, "([^;]*\\$DirectoryChoose)&#39;,&#39;sel\\|([0-9_]+)&#39;\\)\">" + Regex.Escape(name) + "</a>");
+        Assert.True(node.Success, $"{name} is not in the tree");
+        browser.PostBack(node.Groups[1].Value, "sel|" + node.Groups[2].Value);
     }
 
     [Fact]
-    public void TheFolderBrowserGoesIntoAFolderAndBackAndHandsTheChosenFolderToTheField()
+    public void TheCompressionCacheDirectoryOpensTheFolderBrowserWhichHandsTheChosenFolderBack()
     {
         Directory.CreateDirectory(Path.Combine(_folder, "inner", "leaf"));
-        var browser = Open("Folder");
+        var browser = Open("DirectoryBrowser");
         Assert.Contains("$('#modal-directory-browser').modal('show')", browser.Html);
         Assert.Contains("alt=\"Expand /\"", browser.Html);
         browser.PostBack("", "", ("DirectoryBrowser$btnOK", "OK"));
         Assert.Equal(new[] { "Select a folder to use" }, browser.Messages);
 
-        GoTo(browser, "DirectoryBrowser", _folder + "/inner");
+        GoTo(browser, _folder + "/inner");
         Assert.Contains("alt=\"Expand leaf\"", browser.Html);
-        Select(browser, "DirectoryBrowser", Path.GetFileName(_folder));
+        Select(browser, Path.GetFileName(_folder));
         browser.PostBack("", "", ("DirectoryBrowser$btnOK", "OK"));
 
-        Assert.Contains("id=\"hfDirectoryBrowserCallerType\" name=\"ctl00$cphMain$DirectoryBrowser$hfDirectoryBrowserCallerType\" value=\"tbPath\"", browser.Html);
+        Assert.Matches("id=\"hfDirectoryBrowserCallerType\" name=\"[^\"]*\\$DirectoryBrowser\\$hfDirectoryBrowserCallerType\" value=\"Compression\"", browser.Html);
         Assert.Contains($"setDirectoryBrowserControlValue(\"{_folder}\"); $('#modal-directory-browser').modal('hide');", browser.Html);
+        Assert.Contains("Compression: 'tbCacheDirectory'", browser.Html);
+        Assert.Contains("id=\"tbCacheDirectory\"", browser.Html);
     }
 
     [Fact]
-    public void TheFileBrowserListsAFoldersFilesWithIconsAndHandsTheChosenFileToTheField()
+    public void TheErrorPagesAddDialogOpensTheFileBrowserWhichListsFilesWithIconsAndHandsTheChosenFileBack()
     {
         File.WriteAllText(Path.Combine(_folder, "page.html"), "<p>page</p>");
         File.WriteAllText(Path.Combine(_folder, "notes.txt"), "notes");
-        var browser = Open("File");
+        var browser = Open("FileBrowser");
         Assert.Contains("$('#modal-file-browser').modal('show')", browser.Html);
 
-        GoTo(browser, "FileBrowser", _folder);
+        GoTo(browser, _folder);
         Assert.Contains($"data-file=\"{_folder}/notes.txt\" data-display=\"notes.txt\" data-filelength=\"5 B\">\n<img src='GetFileIcon.ashx?extension=.txt' />", browser.Html);
         Assert.Contains($"data-file=\"{_folder}/page.html\"", browser.Html);
         browser.PostBack("", "", ("FileBrowser$btnOK", "OK"), ("hfFileManagerSelectedFile", _folder + "/notes.txt"));
 
-        Assert.Contains("id=\"hfFileBrowserCallerType\" name=\"ctl00$cphMain$FileBrowser$hfFileBrowserCallerType\" value=\"tbPath\"", browser.Html);
+        Assert.Matches("id=\"hfFileBrowserCallerType\" name=\"[^\"]*\\$FileBrowser\\$hfFileBrowserCallerType\" value=\"ErrorPagesAddCustomError\"", browser.Html);
         Assert.Contains($"setFileBrowserControlValue(\"{_folder}/notes.txt\"); $('#modal-file-browser').modal('hide');", browser.Html);
+        Assert.Contains("ErrorPagesAddCustomError: 'tbCustomErrorFilePath'", browser.Html);
+        Assert.Contains("id=\"tbCustomErrorFilePath\"", browser.Html);
     }
 
     [Theory]
@@ -118,11 +100,11 @@ public class FolderBrowserTests : IClassFixture<FolderBrowserTests.HostPage>
     public void AFolderThatNoLongerExistsGivesTheCodesMessage(string control)
     {
         Directory.CreateDirectory(Path.Combine(_folder, "gone"));
-        var browser = Open(control == "DirectoryBrowser" ? "Folder" : "File");
-        GoTo(browser, control, _folder);
+        var browser = Open(control);
+        GoTo(browser, _folder);
         Directory.Delete(Path.Combine(_folder, "gone"));
 
-        Select(browser, control, "gone");
+        Select(browser, "gone");
 
         Assert.Contains("Could not find a part of the path", Assert.Single(browser.Messages));
         Assert.Contains($"{_folder}/gone", browser.Messages[0]);
@@ -141,27 +123,34 @@ public class FolderBrowserTests : IClassFixture<FolderBrowserTests.HostPage>
         Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take(4));
     }
 
-    [Fact]
-    public void ThePermissionsDialogListsUsersAndGroupsAndShowsTheErrorOfTheFolderAcl()
+    [Theory]
+    [InlineData("SiteViewApps.aspx?siteID=1", "/app1|")]
+    [InlineData("SiteViewVirtualDirs.aspx?siteID=1", "/vdir1|")]
+    public void ThePermissionsDialogOfTheActionsPanelListsUsersAndGroupsAndShowsTheErrorOfTheFolderAcl(string page, string row)
     {
-        var browser = Open("Permissions", ("tbPath", _folder));
+        var browser = new Browser(_site).LogIn();
+        browser.Get(page);
+        string name = Regex.Match(browser.Html, "data-name=\"(" + Regex.Escape(row) + "[^\"]*)\"").Groups[1].Value;
+        browser.PostBack("rowClick", name);
+        browser.PostBack("ctl00$cphActions$Actions$linkBtnEditPermissions");
+
         Assert.Contains("$('#modal-directory-permissions').modal('show')", browser.Html);
-        Assert.Contains("<strong>Folder:</strong> " + _folder, browser.Html);
+        Assert.Contains("<strong>Folder:</strong> " + name.Split('|')[1], browser.Html);
         Assert.Equal(new[] { "Operation is not supported on this platform." }, browser.Messages);
         Assert.Contains("btn-block'>admin</a>", browser.Html);
         Assert.Contains("btn-block'>guest</a>", browser.Html);
 
-        browser.PostBack("ctl00$cphMain$DirectoryPermissions$cbShowAllAccounts", "", ("cbShowAllAccounts", "on"));
+        browser.PostBack("ctl00$cphActions$Actions$DirectoryPermissions$cbShowAllAccounts", "", ("cbShowAllAccounts", "on"));
         Assert.Contains("btn-block'>Administrators</a>", browser.Html);
         Assert.Contains("btn-block'>Users</a>", browser.Html);
 
-        browser.PostBack("ctl00_cphMain_DirectoryPermissions_updpnl_folder_permissions", "DirPermAccountName:Users");
+        browser.PostBack("ctl00_cphActions_Actions_DirectoryPermissions_updpnl_folder_permissions", "DirPermAccountName:Users");
         Assert.Contains("btn-block btn-primary'>Users</a>", browser.Html);
         Assert.Contains("Permissions for Users", browser.Html);
         browser.PostBack("", "", ("btnApplyPermissions", "Apply"), ("cbAllow5", "on"));
         Assert.Equal(new[] { "Operation is not supported on this platform." }, browser.Messages);
 
-        browser.PostBack("ctl00_cphMain_DirectoryPermissions_updpnl_folder_permissions", "remove-permissions");
+        browser.PostBack("ctl00_cphActions_Actions_DirectoryPermissions_updpnl_folder_permissions", "remove-permissions");
         Assert.Equal(new[] { "Cannot remove permissions as there aren't any permissions for account [Users]" }, browser.Messages);
     }
 }

@@ -2,11 +2,16 @@
 
 <script type="text/javascript">
 	// Puts the chosen folder into the field of the form that opened the browser, named by its
-	// caller type; any other caller type is the id of its field.
+	// caller type: the fields below, else tb<caller>PhysicalPath, else tb<caller>.
 	function setDirectoryBrowserControlValue(path) {
-		var fields = { Compression: 'tbCacheDirectory', SmtpClient: 'tbSmtpPickupDirectory', VirDirAdvanced: 'tbVirDirAdvancedPhysicalPath' };
+		var fields = { Compression: 'tbCacheDirectory', SmtpClient: 'tbSmtpPickupDirectory', SiteAdvanced: 'tbSiteAdvancedPhysicaPath',
+			SiteAdvancedDirectory: 'tbSiteAdvancedDirectory', SiteDefaultsDirectory: 'tbSiteDefaultsDirectory' };
 		var callerType = $('#hfDirectoryBrowserCallerType').val();
-		$('#' + (fields[callerType] || callerType)).val(path);
+		var id = fields[callerType] || 'tb' + callerType + 'PhysicalPath';
+		if ($('#' + id).length == 0) {
+			id = 'tb' + callerType;
+		}
+		$('#' + id).val(path);
 	}
 
 	// A link that opens the browser by itself (data-toggle="modal") tells its caller type.
