@@ -122,7 +122,7 @@ public partial class Browser
     /// </summary>
     public string FieldName(string suffix)
     {
-        var m = Regex.Match(Html, "name=\"([^\"]*" + Regex.Escape(suffix) + ")\"|__doPostBack\\(&#39;([^&']*" + Regex.Escape(suffix) + ")&#39;|__doPostBack\\('([^']*" + Regex.Escape(suffix) + ")'");
+        var m = Regex.Match(Html, "name=\"([^\"]*" + Regex.Escape(suffix) + ")\"|__doPostBack\\(&#39;([^&']*" + Regex.Escape(suffix) + ")&#39;|__doPostBack\\(['\"]([^'\"]*" + Regex.Escape(suffix) + ")['\"]");
         return m.Success ? m.Groups.Values.Skip(1).First(g => g.Success).Value : suffix;
     }
 

@@ -109,7 +109,7 @@ public class SitesTests
 
         browser.Get("SitesOverview.aspx");
         browser.PostBack("rowClick", SiteID("s-bindings"));
-        browser.PostBack("updPnlSiteBindings", "http|*:25104:b.local");
+        browser.PostBack(browser.FieldName("updPnlSiteBindings"), "http|*:25104:b.local");
         browser.Click("Edit...");
         Assert.Contains("value=\"b.local\"", browser.Html);
         Ok(browser, "AddOrEditBinding", ("AddOrEditBinding$tbPort", "25105"));
@@ -117,7 +117,7 @@ public class SitesTests
 
         browser.Get("SitesOverview.aspx");
         browser.PostBack("rowClick", SiteID("s-bindings"));
-        browser.PostBack("updPnlSiteBindings", "http|*:25105:b.local");
+        browser.PostBack(browser.FieldName("updPnlSiteBindings"), "http|*:25105:b.local");
         browser.PostBack("binding-action", "remove-binding");
         Assert.Equal(new[] { "*:25103:" }, SiteConfig("s-bindings").Descendants("binding").Select(b => b.Attribute("bindingInformation").Value));
     }
@@ -132,7 +132,7 @@ public class SitesTests
 
         Ok(browser, "SelectCertificate");
         Assert.Equal(new[] { "Select certificate you want to use" }, browser.Messages);
-        browser.PostBack("updPnlSelectCertificate", certificate.Thumbprint);
+        browser.PostBack(browser.FieldName("updPnlSelectCertificate"), certificate.Thumbprint);
         Ok(browser, "SelectCertificate", ("hfSelectCertificateCaller", "EditBinding"));
         Assert.Contains("editBinding_selectCertificateByThumbprint(\"" + certificate.Thumbprint + "\")", browser.Html);
 
@@ -142,7 +142,7 @@ public class SitesTests
 
         browser.Get("SitesOverview.aspx");
         browser.PostBack("rowClick", SiteID("s-https"));
-        browser.PostBack("updPnlSiteBindings", "https|*:25107:");
+        browser.PostBack(browser.FieldName("updPnlSiteBindings"), "https|*:25107:");
         browser.Click("Edit...");
         browser.PostBack(browser.FieldName("AddOrEditBinding$linkBtnViewCertificate"));
         Assert.Contains("Certificate store for personal certificates", browser.Html);

@@ -17,7 +17,7 @@
 <div id="<%= ModalID %>" class="modal fade" tabindex="-1" role="dialog" aria-labelledby="recyclepool-modalLabel" aria-hidden="true">
 	<div class="modal-dialog">
 		<div class="modal-content">
-			<asp:UpdatePanel ID="updPnlRecycleAppPool" runat="server" ClientIDMode="Static">
+			<asp:UpdatePanel ID="updPnlRecycleAppPool" runat="server">
 				<ContentTemplate>
 					<div class="modal-header">
 						<button type="button" class="close" data-dismiss="modal"><span aria-hidden="true">&times;</span><span class="sr-only">Close</span></button>

@@ -63,6 +63,7 @@
                                         <asp:TextBox ID="tbPort" CssClass="form-control" runat="server"></asp:TextBox>
                                     </div>
                                 </div>
+                                </div>
                                 <div id="addedit-known-protocol">
 
                                     <div class="form-group">

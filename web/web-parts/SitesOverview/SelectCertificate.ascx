@@ -2,8 +2,8 @@
 
 <script>
 	function selectcertificate_rowclick() {
-		$("#updPnlSelectCertificate tr[data-thumbprint]").click(function () {
-			__doPostBack("updPnlSelectCertificate", $(this).attr("data-thumbprint"));
+		$("#<%= updPnlSelectCertificate.ClientID %> tr[data-thumbprint]").click(function () {
+			__doPostBack("<%= updPnlSelectCertificate.ClientID %>", $(this).attr("data-thumbprint"));
 		});
 	}
 </script>
@@ -11,7 +11,7 @@
 <div id="modal-select-certificate" class="modal fade" tabindex="-1" role="dialog">
 	<div class="modal-dialog modal-lg">
 		<div class="modal-content">
-		<asp:UpdatePanel runat="server" ID="updPnlSelectCertificate" ClientIDMode="Static">
+		<asp:UpdatePanel runat="server" ID="updPnlSelectCertificate">
 			<ContentTemplate>
 				<asp:HiddenField ID="hfSelectCertificateCaller" runat="server" ClientIDMode="Static" />
 

@@ -3,7 +3,7 @@
 <%@ Register Src="AddOrEditBinding.ascx" TagName="AddOrEditBinding" TagPrefix="uc1" %>
 
 
-<asp:UpdatePanel ID="updPnlSiteBindings" runat="server" ClientIDMode="Static">
+<asp:UpdatePanel ID="updPnlSiteBindings" runat="server">
     <ContentTemplate>
         <asp:Literal ID="litBindings" runat="server"></asp:Literal>
 
@@ -18,7 +18,7 @@
 <script>
 	function sitebindings_rowclick() {
 		$("tr[sitebindings-data-name]").click(function () {
-			__doPostBack("updPnlSiteBindings", $(this).attr("sitebindings-data-name"));
+			__doPostBack("<%= updPnlSiteBindings.ClientID %>", $(this).attr("sitebindings-data-name"));
 		});
 	}
 

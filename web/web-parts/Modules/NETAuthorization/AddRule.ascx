@@ -3,7 +3,7 @@
 <div id="modal-netauthorization-addrule" class="modal fade">
 	<div class="modal-dialog">
 		<div class="modal-content">
-		<asp:UpdatePanel ID="updPnl" ClientIDMode="Static" runat="server" UpdateMode="Conditional">
+		<asp:UpdatePanel ID="updPnl" runat="server" UpdateMode="Conditional">
 			<ContentTemplate>
 
 				<div class="modal-body">
