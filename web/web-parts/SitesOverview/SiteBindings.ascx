@@ -10,10 +10,10 @@
         <asp:Button ID="btnAddBinding" runat="server" Text="Add..." OnClick="btnAddBinding_Click" />
         <asp:Button ID="btnEditBinding" runat="server" Text="Edit..." OnClick="btnEditBinding_Click" />
         <asp:Button ID="btnRemoveBinding" runat="server" Text="Remove..." OnClientClick="return sitebindings_removeBinding();" />
-
-        <uc1:AddOrEditBinding ID="AddOrEditBinding" runat="server" />
     </ContentTemplate>
 </asp:UpdatePanel>
+
+<uc1:AddOrEditBinding ID="AddOrEditBinding" runat="server" />
 
 <script>
 	function sitebindings_rowclick() {
