@@ -17,7 +17,7 @@ public class web_parts_SitesOverview_ChooseAppPool : WebPartUserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "ddl", "changePoolSelectChanged(); addbtnChooseAppPoolOKHandler();", true);
+        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "ddlChooseAppPool", "changePoolSelectChanged(); addbtnChooseAppPoolOKHandler();", true);
 
         String defaultPoolName;
 

@@ -26,29 +26,19 @@ public class web_parts_SitesOverview_ConnectAs : WebPartUserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "ddl", "selectUsertypeChanged();", true);
+        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "ddlConnectAs", "selectUsertypeChanged();", true);
     }
 
     /// <summary>
-    /// True only when the name resolves to an account SID; names that cannot be mapped return false
-    /// instead of throwing.
+    /// True only when the name is a user account of the store that the password is checked
+    /// against (the domain or the machine); groups and unknown names return false.
     /// </summary>
     private bool UsernameExists(string name)
     {
-        bool result = false;
-
-        try
+        using (PrincipalContext pc = new PrincipalContext(IIS.ServerHasActiveDirectory ? ContextType.Domain : ContextType.Machine))
         {
-            NTAccount account = new NTAccount(name);
-            SecurityIdentifier sid = (SecurityIdentifier)account.Translate(typeof(SecurityIdentifier));
-
-            result = sid.IsAccountSid();
+            return UserPrincipal.FindByIdentity(pc, name) != null;
         }
-        catch (IdentityNotMappedException)
-        {
-        }
-
-        return result;
     }
 
     protected void btnOK_Click(object sender, EventArgs e)
