@@ -1070,23 +1070,12 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
 
 
     private bool UsernameExists(string name) {
-        bool result = false;
-
-        try
+        // A user account of the store that the password is checked against below; groups and
+        // unknown names are not found.
+        using (PrincipalContext pc = new PrincipalContext(IIS.ServerHasActiveDirectory ? ContextType.Domain : ContextType.Machine))
         {
-            NTAccount ntAccount = new NTAccount(name);
-            // Translate throws IdentityNotMappedException when the name does not resolve.
-            // IsAccountSid then rejects well-known group and built-in SIDs that map but are not
-            // accounts.
-            SecurityIdentifier sid = (SecurityIdentifier)ntAccount.Translate(typeof(SecurityIdentifier));
-            result = sid.IsAccountSid();
+            return UserPrincipal.FindByIdentity(pc, name) != null;
         }
-        catch (IdentityNotMappedException)
-        {
-            result = false;
-        }
-
-        return result;
     }
 
 
