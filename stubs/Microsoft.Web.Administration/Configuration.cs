@@ -280,6 +280,7 @@ namespace Microsoft.Web.Administration
         internal string Tag;
         internal XElement Fixed;
         internal Func<bool, XElement> Resolver;
+        internal Action<Node> MakeLocal; // an inherited collection item: copies it to the level written to
         internal Node[] Inherited = new Node[0];
         internal string SchemaPath = "";
         internal bool Local = true;
@@ -317,12 +318,18 @@ namespace Microsoft.Web.Administration
         internal XElement Get(bool create)
         {
             XElement x;
-            if (Fixed != null) x = Fixed;
+            if (Fixed != null)
+            {
+                if (create && !Local && MakeLocal != null) MakeLocal(this);
+                x = Fixed;
+            }
             else if (Resolver != null) x = Resolver(create);
             else
             {
                 XElement p = Parent.Get(create);
                 if (p == null) return null;
+                File = Parent.File;
+                Local = Parent.Local;
                 x = p.Element(Tag);
                 if (x == null && create)
                 {

@@ -96,10 +96,9 @@ namespace Microsoft.Web.Administration
         public void Delete()
         {
             XElement x = _owner.N.Get(false);
-            XAttribute a = x == null ? null : x.Attribute(Name);
-            if (a == null) return;
-            a.Remove();
-            if (_owner.N.File != null) _owner.N.File.Dirty = true;
+            if (x == null || x.Attribute(Name) == null) return;
+            // Get(true) first makes an inherited collection item local, and marks the file changed.
+            _owner.N.Get(true).Attribute(Name).Remove();
         }
     }
 
@@ -279,20 +278,55 @@ namespace Microsoft.Web.Administration
             }
             if (Spec.Keys != null)
             {
-                var rm = new XElement("remove");
-                foreach (string k in Spec.Keys)
-                {
-                    XAttribute a = e.X.Attribute(k);
-                    if (a != null) rm.SetAttributeValue(k, a.Value);
-                }
-                XElement target = N.Get(true);
-                XElement lastMark = target.Elements().LastOrDefault(m => IsMark(m.Name.LocalName));
-                if (lastMark != null) lastMark.AddAfterSelf(rm);
-                else target.AddFirst(rm);
+                AddRemoveMark(e.X);
                 return;
             }
             Materialize(list);
             Entries()[index].X.Remove();
+        }
+
+        /// <summary>Writes &lt;remove&gt; with the key of the inherited item x at this level, after its other marks.</summary>
+        private XElement AddRemoveMark(XElement x)
+        {
+            var rm = new XElement("remove");
+            foreach (string k in Spec.Keys)
+            {
+                XAttribute a = x.Attribute(k);
+                if (a != null) rm.SetAttributeValue(k, a.Value);
+            }
+            XElement target = N.Get(true);
+            XElement lastMark = target.Elements().LastOrDefault(m => IsMark(m.Name.LocalName));
+            if (lastMark != null) lastMark.AddAfterSelf(rm);
+            else target.AddFirst(rm);
+            return rm;
+        }
+
+        /// <summary>
+        /// Makes an inherited item local before it is first changed, as IIS keeps a level's changes
+        /// in that level's file: &lt;remove&gt; of its key and a copy after it, or for a list
+        /// without keys &lt;clear/&gt; and the whole list. The level above stays as it was.
+        /// </summary>
+        private void MakeLocal(Node item)
+        {
+            List<Entry> list = Entries();
+            int index = list.FindIndex(e => e.X == item.Fixed);
+            if (index < 0) return;
+            XElement copy;
+            if (Spec.Keys == null)
+            {
+                Materialize(list);
+                copy = Entries()[index].X;
+            }
+            else
+            {
+                copy = new XElement(item.Fixed);
+                AddRemoveMark(item.Fixed).AddAfterSelf(copy);
+            }
+            T wrapper;
+            if (_wrappers.TryGetValue(item.Fixed, out wrapper)) _wrappers[copy] = wrapper;
+            item.Fixed = copy;
+            item.File = N.File;
+            item.Local = true;
         }
 
         /// <summary>Removes this level's items; inherited ones are shut out with &lt;clear/&gt;.</summary>
@@ -316,7 +350,9 @@ namespace Microsoft.Web.Administration
             T item;
             if (!_wrappers.TryGetValue(e.X, out item))
             {
-                item = Wrap(Node.Item(e.X, e.File, Microsoft.Web.Administration.Schema.ChildPath(N.SchemaPath, e.X.Name.LocalName), e.Local));
+                Node n = Node.Item(e.X, e.File, Microsoft.Web.Administration.Schema.ChildPath(N.SchemaPath, e.X.Name.LocalName), e.Local);
+                if (!e.Local && N.Local) n.MakeLocal = MakeLocal;
+                item = Wrap(n);
                 _wrappers[e.X] = item;
             }
             return item;
