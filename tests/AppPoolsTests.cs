@@ -85,6 +85,27 @@ public class AppPoolsTests
     }
 
     [Fact]
+    public void ACustomIdentityMustBeAMachineAccountAndIsStored()
+    {
+        var browser = Open();
+        AddPool(browser, "p-identity");
+        browser.PostBack("rowClick", "p-identity");
+        LinkClick(browser, "linkBtnAdvancedSettings");
+
+        browser.PostBack("", "", ("tbIdentityUsername", "nosuchuser"), ("tbIdentityPassword", "x"), ("tbIdentityPassword2", "x"), ("btnOkModalIdentity", "OK"));
+        Assert.Equal(new[] { "The specified username does not exist." }, browser.Messages);
+
+        browser.PostBack("", "", ("tbIdentityUsername", "admin"), ("tbIdentityPassword", "admin-pass"), ("tbIdentityPassword2", "admin-pass"), ("btnOkModalIdentity", "OK"));
+        Assert.Empty(browser.Messages);
+        Assert.Contains(">Custom Account (admin)</option>", Select(browser, "modalAdvancedSettings$ddlIdentity"));
+        browser.PostBack("", "", ("modalAdvancedSettings$btnOk", "OK"));
+
+        var processModel = Pool("p-identity").Element("processModel");
+        Assert.Equal("SpecificUser", (string)processModel.Attribute("identityType"));
+        Assert.Equal("admin", (string)processModel.Attribute("userName"));
+    }
+
+    [Fact]
     public void ARecyclingIntervalIsStoredAndShownOnReopening()
     {
         var browser = Open();

@@ -267,6 +267,24 @@ public class IISModulesTests
         Assert.DoesNotContain(Rows(browser), r => r.StartsWith(".md"));
     }
 
+    [Fact]
+    public void AnInheritedMimeTypeEditedAtASiteBecomesTheSitesOwnAndTheServersStays()
+    {
+        var browser = Open("mimetypes&siteID=2");
+        string server = File.ReadAllText(Path.Combine(_site.WorkDir, "applicationHost.config"));
+
+        browser.PostBack("rowClick", Array.FindIndex(Rows(browser), r => r.StartsWith(".css |")).ToString());
+        Link(browser, "linkBtnEdit");
+        browser.Click("OK", ("tbMimeType", "text/x-css"));
+
+        Assert.Equal(server, File.ReadAllText(Path.Combine(_site.WorkDir, "applicationHost.config")));
+        var site = XDocument.Load(Path.Combine(_site.Www, "site2", "web.config")).Root.Element("system.webServer").Element("staticContent");
+        Assert.Equal(new[] { "remove .css", "mimeMap .css text/x-css" },
+            site.Elements().Select(e => (e.Name.LocalName + " " + e.Attribute("fileExtension")?.Value + " " + e.Attribute("mimeType")?.Value).Trim()));
+        browser.Get(browser.Url.PathAndQuery);
+        Assert.Contains(".css | text/x-css | Local", Rows(browser));
+    }
+
     [Theory]
     [InlineData("defaultdocument", "linkBtnAdd", "OK", "tbName= ", "Enter Document Name")]
     [InlineData("defaultdocument", "linkBtnAdd", "OK", "tbName=index.htm",

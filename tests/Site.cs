@@ -105,6 +105,36 @@ public partial class Browser
         return Read(_client.PostAsync(Url, new FormUrlEncodedContent(fields)).Result);
     }
 
+    /// <summary>
+    /// Clicks a button inside an UpdatePanel as ASP.NET AJAX does (a partial postback) and gives
+    /// the parts of its answer (updated panels, startup scripts...); the page stays as it was.
+    /// </summary>
+    public (string Type, string Id, string Content)[] PartialClick(string panel, string button, string caption, params (string Name, string Value)[] values)
+    {
+        var fields = FormFields();
+        foreach (var (name, value) in values)
+            fields[FieldName(name)] = value;
+        string buttonName = FieldName(button);
+        fields[buttonName] = caption;
+        string panelName = Regex.Match(Html, "'t([^']*" + Regex.Escape(panel) + ")'").Groups[1].Value;
+        fields[Regex.Match(Html, @"_initialize\('([^']*)'").Groups[1].Value] = panelName + "|" + buttonName;
+        fields["__EVENTTARGET"] = fields["__EVENTARGUMENT"] = "";
+        fields["__ASYNCPOST"] = "true";
+        var request = new HttpRequestMessage(HttpMethod.Post, Url) { Content = new FormUrlEncodedContent(fields) };
+        request.Headers.Add("X-MicrosoftAjax", "Delta=true");
+        string delta = _client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+        // length|type|id|content| for each part
+        var parts = new List<(string, string, string)>();
+        for (int i = 0; i < delta.Length;)
+        {
+            int type = delta.IndexOf('|', i) + 1, id = delta.IndexOf('|', type) + 1, content = delta.IndexOf('|', id) + 1;
+            int length = int.Parse(delta[i..(type - 1)]);
+            parts.Add((delta[type..(id - 1)], delta[id..(content - 1)], delta.Substring(content, length)));
+            i = content + length + 1;
+        }
+        return parts.ToArray();
+    }
+
     /// <summary>Clicks the button whose caption is given (a submit button or a postback one).</summary>
     public string Click(string caption, params (string Name, string Value)[] values)
     {

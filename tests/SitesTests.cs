@@ -123,6 +123,37 @@ public class SitesTests
     }
 
     [Fact]
+    public void ABadPortKeepsTheBindingDialogOpenWithItsFields()
+    {
+        var browser = AddSite("s-binding-check", 25113);
+        browser.PostBack("rowClick", SiteID("s-binding-check"));
+        browser.Click("Add...");
+
+        var parts = browser.PartialClick("updPnlAddEdditBinding", "AddOrEditBinding$btnOK", "OK", ("AddOrEditBinding$tbPort", "70000"), ("AddOrEditBinding$tbHostName", "kept.local"));
+
+        Assert.Contains(parts, p => p.Content.Contains("bootbox.dialog({message:\"Port number must be valid integer between 1 and 65535\""));
+        Assert.Contains("value=\"kept.local\"", parts.Single(p => p.Id.EndsWith("updPnlAddEdditBinding")).Content);
+        // The dialog itself is not drawn again, which would close it.
+        Assert.DoesNotContain(parts, p => p.Content.Contains("id=\"modal-addeddit-binding\""));
+        Assert.Single(SiteConfig("s-binding-check").Descendants("binding"));
+    }
+
+    [Fact]
+    public void AfterACheckMessageTheChosenPoolReachesTheNewSite()
+    {
+        var browser = new Browser(_site).LogIn();
+        browser.Get("SitesOverview.aspx");
+
+        var parts = browser.PartialClick("updPnlAddWebsite", "AddWebsite$btnOK", "OK");
+        Assert.Contains(parts, p => p.Content.Contains("bootbox.dialog({message:\"Enter Website name\""));
+        // The pool chooser's OK gets its handler again, which fills the pool field.
+        Assert.Contains(parts, p => p.Type == "scriptStartupBlock" && p.Content.Contains("addbtnChooseAppPoolOKHandler();"));
+
+        Ok(browser, "AddWebsite", ("AddWebsite$tbSiteName", "s-pool"), ("tbAddWebsitePhysicalPath", Folder("s-pool")), ("AddWebsite$tbPort", "25114"), ("tbAddWebsiteApplicationPool", "SecondPool"));
+        Assert.Equal("SecondPool", (string)SiteConfig("s-pool").Element("application").Attribute("applicationPool"));
+    }
+
+    [Fact]
     public void AnHttpsBindingPicksTheTestCertificateWhichTheViewDialogShows()
     {
         using var certificate = new TestCertificate("CN=iisadmin-sites-test");
@@ -255,7 +286,10 @@ public class SitesTests
     [InlineData("passthrough", "", "", "", "setUsernamePassword(\"\",\"\")")]
     [InlineData("specific", "", "a", "a", "Enter user name.")]
     [InlineData("specific", "admin", "a", "b", "The specified passwords do not match.")]
-    [InlineData("specific", "admin", "admin-pass", "admin-pass", "The specified username does not exist.")]
+    [InlineData("specific", "nosuchuser", "a", "a", "The specified username does not exist.")]
+    [InlineData("specific", "Administrators", "a", "a", "The specified username does not exist.")]
+    [InlineData("specific", "admin", "wrong", "wrong", "The specified password is invalid. Type a new password")]
+    [InlineData("specific", "admin", "admin-pass", "admin-pass", "setUsernamePassword(\"admin\", \"")]
     public void ConnectAsChecksTheCredentials(string userType, string user, string password, string confirm, string result)
     {
         var browser = new Browser(_site).LogIn();
