@@ -6,7 +6,7 @@ using Xunit;
 /// The IIS modules of ManageModules.aspx (Authorization, CGI, Compression, Directory Browsing, HTTP
 /// Redirect, Default Document, Error Pages, MIME Types), driven through their pages. Changes are
 /// made at server level (the test server's own applicationHost.config) or, for CGI, at an
-/// application's location there; the sites' web.config folders are shared, so they are only read.
+/// application's location there, and one MIME type at a site (its web.config in the working copy).
 /// </summary>
 [Collection("site")]
 public class IISModulesTests
