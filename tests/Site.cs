@@ -97,12 +97,18 @@ public partial class Browser
     /// </summary>
     public string PostBack(string target, string argument = "", params (string Name, string Value)[] values)
     {
+        return Read(_client.PostAsync(Url, new FormUrlEncodedContent(PostBackFields(target, argument, values))).Result);
+    }
+
+    /// <summary>The current page's form fields, with the postback's target and argument and the given values.</summary>
+    private Dictionary<string, string> PostBackFields(string target, string argument, (string Name, string Value)[] values)
+    {
         var fields = FormFields();
         fields["__EVENTTARGET"] = target;
         fields["__EVENTARGUMENT"] = argument;
         foreach (var (name, value) in values)
             fields[FieldName(name)] = value;
-        return Read(_client.PostAsync(Url, new FormUrlEncodedContent(fields)).Result);
+        return fields;
     }
 
     /// <summary>
@@ -111,14 +117,11 @@ public partial class Browser
     /// </summary>
     public (string Type, string Id, string Content)[] PartialClick(string panel, string button, string caption, params (string Name, string Value)[] values)
     {
-        var fields = FormFields();
-        foreach (var (name, value) in values)
-            fields[FieldName(name)] = value;
+        var fields = PostBackFields("", "", values);
         string buttonName = FieldName(button);
         fields[buttonName] = caption;
         string panelName = Regex.Match(Html, "'t([^']*" + Regex.Escape(panel) + ")'").Groups[1].Value;
         fields[Regex.Match(Html, @"_initialize\('([^']*)'").Groups[1].Value] = panelName + "|" + buttonName;
-        fields["__EVENTTARGET"] = fields["__EVENTARGUMENT"] = "";
         fields["__ASYNCPOST"] = "true";
         var request = new HttpRequestMessage(HttpMethod.Post, Url) { Content = new FormUrlEncodedContent(fields) };
         request.Headers.Add("X-MicrosoftAjax", "Delta=true");

@@ -322,11 +322,9 @@ namespace Microsoft.Web.Administration
                 copy = new XElement(item.Fixed);
                 AddRemoveMark(item.Fixed).AddAfterSelf(copy);
             }
-            T wrapper;
-            if (_wrappers.TryGetValue(item.Fixed, out wrapper)) _wrappers[copy] = wrapper;
+            T wrapper = _wrappers[item.Fixed];
             item.Fixed = copy;
-            item.File = N.File;
-            item.Local = true;
+            Adopt(wrapper);
         }
 
         /// <summary>Removes this level's items; inherited ones are shut out with &lt;clear/&gt;.</summary>
