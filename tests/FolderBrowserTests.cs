@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -152,5 +153,31 @@ public class FolderBrowserTests
 
         browser.PostBack("ctl00_cphActions_Actions_DirectoryPermissions_updpnl_folder_permissions", "remove-permissions");
         Assert.Equal(new[] { "Cannot remove permissions as there aren't any permissions for account [Users]" }, browser.Messages);
+    }
+
+    [Fact]
+    public void AnAccountWhoseNameHasAnApostropheAndBracesIsListedAndChosenInThePermissionsDialog()
+    {
+        string accounts = Path.Combine(_site.WorkDir, "accounts.txt");
+        string before = File.ReadAllText(accounts);
+        File.AppendAllText(accounts, "o'neil{x}:pw:Users\n");
+        try
+        {
+            var browser = new Browser(_site).LogIn();
+            browser.Get("SiteViewApps.aspx?siteID=1");
+            string name = Regex.Match(browser.Html, "data-name=\"(/app1\\|[^\"]*)\"").Groups[1].Value;
+            browser.PostBack("rowClick", name);
+            browser.PostBack("ctl00$cphActions$Actions$linkBtnEditPermissions");
+
+            string onclick = Regex.Match(browser.Html, "<a href='#' onclick='([^']*)'[^>]*>o&#39;neil\\{x}</a>").Groups[1].Value;
+            string argument = Regex.Match(WebUtility.HtmlDecode(onclick), "\"(DirPermAccountName:[^\"]*)\"\\); return false;").Groups[1].Value;
+            Assert.Equal("DirPermAccountName:o'neil{x}", Regex.Unescape(argument));
+            browser.PostBack("ctl00_cphActions_Actions_DirectoryPermissions_updpnl_folder_permissions", Regex.Unescape(argument));
+            Assert.Contains("btn-block btn-primary'>o&#39;neil{x}</a>", browser.Html);
+        }
+        finally
+        {
+            File.WriteAllText(accounts, before);
+        }
     }
 }

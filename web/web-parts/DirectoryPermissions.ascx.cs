@@ -227,8 +227,8 @@ public partial class web_parts_DirectoryPermissions : WebPartUserControl
 				string title = accountName.Contains("%hellip%") ? "title='" + po.Name.Replace("'", "") + "'" : "";
 				accountName = Server.HtmlEncode(accountName).Replace("%hellip%", "&hellip;");
 				string classSelected = selected ? " btn-primary" : "";
-				string standard = "<div class='col-md-3'><a href='#' onclick='__doPostBack(\"" + this.updpnl_folder_permissions.ClientID + "\", \"DirPermAccountName:" + po.Name + "\"); return false;' {1} class='data-dirperm-button btn-xs btn-block{2}'>{0}</a></div>\n";
-				sb.AppendFormat(standard, accountName, title, classSelected);
+				string standard = "<div class='col-md-3'><a href='#' onclick='__doPostBack(\"" + this.updpnl_folder_permissions.ClientID + "\", \"DirPermAccountName:{3}\"); return false;' {1} class='data-dirperm-button btn-xs btn-block{2}'>{0}</a></div>\n";
+				sb.AppendFormat(standard, accountName, title, classSelected, Server.HtmlEncode(HttpUtility.JavaScriptStringEncode(po.Name)));
 				i++;
 			}
 			if (i > 0)

@@ -52,7 +52,7 @@ public partial class web_parts_SiteViewApps_Details : UserControl
         if (clause == "") clause = "ISNULL(DELETED,0)=0";
 
         return Server.UrlEncode("{" + 
-            "\"clause\":\"" + clause + "\"" + 
+            "\"clause\":\"" + HttpUtility.JavaScriptStringEncode(clause) + "\"" + 
             "}");
     }
 
@@ -233,21 +233,21 @@ public partial class web_parts_SiteViewApps_Details : UserControl
                         res.Append("</td>");
                         // column>
                         res.Append("<td class='valign-top'>");
-                        res.Append(name.ToString());
+                        res.Append(Server.HtmlEncode(name.ToString()));
                         res.Append("</td>");
                         // column>
                         res.Append("<td class='valign-top'>");
-                        res.Append(company);
+                        res.Append(Server.HtmlEncode(company));
                         res.Append("</td>");
                         // column>
                         res.Append("<td class='valign-top'>");
-                        res.Append(email);
+                        res.Append(Server.HtmlEncode(email));
                         res.Append("</td>");
                         // column>
 
 
                         res.Append("<td class='valign-top'>");
-                        res.Append(dr["HOST"].ToString());
+                        res.Append(Server.HtmlEncode(dr["HOST"].ToString()));
                         res.Append("</td>");
                         // column>
                         res.Append("<td class='valign-top'>");
@@ -289,6 +289,7 @@ public partial class web_parts_SiteViewApps_Details : UserControl
         }
         catch (Exception ex)
         {
+            throw;
         }
         res.Append("</table>");
         return res.ToString();

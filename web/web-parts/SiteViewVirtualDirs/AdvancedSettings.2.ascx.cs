@@ -23,13 +23,14 @@ public partial class web_parts_SiteViewVirtualDirs_AdvancedSettings : BaseUserCo
 		string sResult = "-1";
 
 		// The hidden password field carries an account id or a status code, not a password; only
-		// values other than -2, -1 and 0 are parsed, and Int32.Parse throws on any other
-		// non-numeric text.
+		// values other than -2, -1, 0 and empty (cleared by a previous OK) are parsed, and
+		// Int32.Parse throws on any other non-numeric text.
 		switch (hfVirDirAdvancedConnectAsPassword.Value)
 		{
 			case "-2":
 				tbVirDirAdvancedCredentials.Text = "";
 				break;
+			case "":
 			case "-1":
 			case "0": //set but no value selected.
 				tbVirDirAdvancedCredentials.Text = "";

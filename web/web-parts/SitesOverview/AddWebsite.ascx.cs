@@ -184,7 +184,7 @@ public class web_parts_SitesOverview_AddWebsite : WebPartUserControl
 			{
 				Alert("Enter Application pool name", "Application Message");
 			}
-			else if (!Directory.Exists(physicalPath))
+			else if (!Directory.Exists(Environment.ExpandEnvironmentVariables(physicalPath)))
 			{
 				Alert("Enter valid physical path", "Application Message");
 			}
