@@ -241,6 +241,26 @@ public class IISModulesTests
         Assert.Contains("value=\"/error.aspx\"", browser.Html);
     }
 
+    [Theory]
+    [InlineData("rbExecuteUrl", "tbUrl", "/conflict.aspx", "ExecuteURL")]
+    [InlineData("rbRespond302", "tbAbsoluteUrl", "http://www.example.org/conflict.htm", "Redirect")]
+    public void AnErrorPageKeepsItsUrlWhenClientLanguageWasCheckedForAFileFirst(string mode, string box, string url, string responseMode)
+    {
+        var browser = Open("errorpages");
+        XElement Error409() => WebServer.Element("httpErrors").Elements("error").SingleOrDefault(e => (string)e.Attribute("statusCode") == "409");
+
+        Link(browser, "linkBtnAdd");
+        browser.PostBack(browser.FieldName("cbClientLanguage"), "", ("cbClientLanguage", "on"));
+        browser.PostBack("", "", ("AddCustomError$responseAction", mode));
+        browser.Click("OK", ("tbStatusCode", "409"), (box, url));
+
+        Assert.Equal(new[] { url, responseMode, "" }, new[] { "path", "responseMode", "prefixLanguageFilePath" }.Select(a => (string)Error409().Attribute(a) ?? ""));
+        browser.Get(browser.Url.PathAndQuery);
+        browser.PostBack("rowClick", Array.FindIndex(Rows(browser), r => r.StartsWith("409 |")).ToString());
+        browser.PostBack("error-pages-action", "remove");
+        Assert.Null(Error409());
+    }
+
     [Fact]
     public void MimeTypeIsAddedEditedAndRemoved()
     {

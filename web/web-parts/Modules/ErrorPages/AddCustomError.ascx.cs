@@ -283,9 +283,9 @@ public partial class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserCo
 		}
 		
 		string prefix = "";
-		// With language on, the path and prefix come from the hidden fields, not from the
-		// read-only text box.
-		if (cbClientLanguage.Checked) {
+		// With language on for a static file, the path and prefix come from the hidden fields, not
+		// from the read-only text box.
+		if (rbStaticFile.Checked && cbClientLanguage.Checked) {
 			path = hfLocalizedFilePath.Value.Trim();
 			prefix = hfLocalizedPrefix.Value.Trim();
 		}
