@@ -87,13 +87,13 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 				}
 				httpPath = String.Join("/", strArray);
 				ErrorPages.ErrorCode item;
+				i = 0;
 				foreach (ErrorPages.ErrorCode err_loopVariable in ep.ErrorCodes) {
 					item = err_loopVariable;
 					if (i == 0) {
 						exampleStatusCode = item.StatusCode;
-					} else {
-						i++;
 					}
+					i++;
 				}
 				litTitle.Text = (string) HttpContext.GetGlobalResourceObject("ErrorPages", "AddCustomErrorLblTitle1");
 			}
@@ -102,7 +102,7 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 				exampleFileName = System.IO.Path.GetFileName(hfLocalizedFilePath.Value);
 				if (exampleFileName.Contains(".")) {
 					strArray = exampleFileName.Split(new char[]{'.'});
-					if ((strArray.Length == 2)) {
+					if ((strArray.Length == 2) && IntegerValidator.IsIntegerString(strArray[0])) {
 						exampleStatusCode = Convert.ToInt32(strArray[0]);
 					}
 				}
@@ -166,8 +166,10 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 			}
 
 			tbStatusCode.Attributes["title"] = (string) HttpContext.GetGlobalResourceObject("ErrorPages", "AddCustomErrorLblStatusCode") + ": " + exampleStatusCode.ToString();
-			tbCustomErrorFilePath.Text = hfLocalizedFilePath.Value;
-			tbAbsoluteUrl.Text = ErrorPages.PhysicalToHttpPath(hfLocalizedFilePath.Value, "");
+			if (hfLocalizedFilePath.Value != "") {
+				tbCustomErrorFilePath.Text = hfLocalizedFilePath.Value;
+				tbAbsoluteUrl.Text = ErrorPages.PhysicalToHttpPath(hfLocalizedFilePath.Value, "");
+			}
 		}
 	}
 
@@ -255,7 +257,7 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 								break;
 							}
 						}
-						if (arFileFound == false) break;
+						if (arFileFound) break;
 					}
 				}
 			}
@@ -330,7 +332,7 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 		}
 
 		ddsPath = CurrentPage.ErrorPagesLocalizeDirectoryApi.FindDynamicDeploymentVariableEx(tbCustomErrorFilePath.Text);
-		if (ddsPath.Length == 0) {
+		if (rbStaticFile.Checked && ddsPath.Length == 0) {
 			if (String.IsNullOrEmpty(tbCustomErrorFilePath.Text.Trim())) {
 				Alert((string) HttpContext.GetGlobalResourceObject("ErrorPages", "ErrMsgEnterFilePath"), "Application Message");
 				return;
@@ -343,7 +345,7 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 			}
 		}
 
-		if (tbAbsoluteUrl.Text == "") {
+		if (rbRespond302.Checked && tbAbsoluteUrl.Text == "") {
 			Alert((string) HttpContext.GetGlobalResourceObject("ErrorPages", "ErrMsgEnterAbsoluteUrl302"), "Application Message");
 			return;
 		} else {
@@ -361,6 +363,9 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 
 		if (rbStaticFile.Checked) {
 			responseMode = "File";
+			if (ddsPath.Length == 0) {
+				ddsPath = tbCustomErrorFilePath.Text;
+			}
 		} else if (rbExecuteUrl.Checked) {
 			responseMode = "ExecuteURL";
 			if (tbUrl.Text == "") {
@@ -370,7 +375,7 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
             
 			ddsPath = CurrentPage.ErrorPagesLocalizeDirectoryApi.FindDynamicDeploymentVariableEx(tbUrl.Text);
 			if (ddsPath.Length == 0) {
-				foreach (char err_loopVariable in "*%<>?&:;\'\"\\+,/!#$^|`{}[]()='".ToCharArray()) {
+				foreach (char err_loopVariable in "*%<>?&:;\'\"\\+,!#$^|`{}[]()='".ToCharArray()) {
 					string ch = err_loopVariable.ToString();
 					if ((tbUrl.Text.Contains(ch))) {
 						string errMsgInvalidUrl = (string) HttpContext.GetGlobalResourceObject("ErrorPages", "ErrMsgInvalidUrl");
@@ -392,6 +397,7 @@ public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 			}
 		} else {
 			responseMode = "Redirect";
+			ddsPath = tbAbsoluteUrl.Text;
 		}
 
 		if ((m == null)) {
