@@ -39,8 +39,8 @@ public partial class web_parts_Modules_NETAuthentication_Details : WebPartUserCo
       ddlBatchCompilations.Items.FindByValue(net_compilation.BatchCompilations.ToString()).Selected = true;
       tbMaxFileSize.Text = net_compilation.MaximumFileSize.ToString();
       tbMaxSizeBatch.Text = net_compilation.MaximumSizeOfBatch.ToString();
-      // Days of the TimeSpan are not shown, so a time-out of 1 day 2 hours displays as "02:00:00".
-      tbTimeout.Text = string.Format("{0}:{1}:{2}", pad(net_compilation.TimeOut.Hours), pad(net_compilation.TimeOut.Minutes), pad(net_compilation.TimeOut.Seconds));
+      // Days are shown as hours, so a time-out of 1 day 2 hours displays as "26:00:00".
+      tbTimeout.Text = string.Format("{0}:{1}:{2}", pad((int)net_compilation.TimeOut.TotalHours), pad(net_compilation.TimeOut.Minutes), pad(net_compilation.TimeOut.Seconds));
       ddlDebug.SelectedIndex = -1;
       ddlDebug.Items.FindByValue(net_compilation.Debug.ToString()).Selected = true;
       ddlEnablePrefetch.SelectedIndex = -1;
