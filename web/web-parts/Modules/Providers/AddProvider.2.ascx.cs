@@ -38,9 +38,9 @@ public partial class web_parts_Modules_Providers_AddProvider : System.Web.UI.Use
                 provider.Parameters["enablePasswordRetrieval"] = ddlEnablePasswordRetrieval.SelectedValue;
                 provider.Parameters["requiresQuestionAndAnswer"] = ddlRequiresQuestionAndAnswer.SelectedValue;
                 provider.Parameters["requiresUniqueEmail"] = ddlRequiresUniqueEmail.SelectedValue;
-                // The True choice stores passwords as Encrypted and False as Hashed, so the saved
-                // value is always one of those two format names and never Clear.
-                provider.Parameters["passwordFormat"] = (ddlStorePasswordInSecureFormat.SelectedValue == "True") ? MembershipPasswordFormat.Encrypted.ToString() : MembershipPasswordFormat.Hashed.ToString();
+                // The True choice stores passwords as Hashed and False as Clear, the same two format
+                // names that the edit form reads back.
+                provider.Parameters["passwordFormat"] = (ddlStorePasswordInSecureFormat.SelectedValue == "True") ? MembershipPasswordFormat.Hashed.ToString() : MembershipPasswordFormat.Clear.ToString();
                 provider.Parameters["connectionStringName"] = ddlConnectionString2.SelectedValue;
                 provider.Parameters["applicationName"] = tbApplicationName2.Text;
                 provider.Parameters["description"] = tbDescription2.Text;

@@ -184,21 +184,21 @@ public partial class web_parts_Modules_SessionState_Details : System.Web.UI.User
 
             // sql server settings
             attribs.SqlConnectionString = tbConnStrSqlServer.Text;
-            attribs.Timeout = tbTimeoutSqlServer.Text;
+            if (attribs.Mode == SessionStateMode.SQLServer) attribs.Timeout = tbTimeoutSqlServer.Text;
             attribs.SQLConnectionRetryInterval = tbConnectionRetry.Text;
             attribs.AllowCustomSqlDatabase = cbEnableCustomDatabase.Checked;
-            attribs.EnableCompression = cbEnableCompressionSqlServer.Checked;
+            if (attribs.Mode == SessionStateMode.SQLServer) attribs.EnableCompression = cbEnableCompressionSqlServer.Checked;
 
 
             // cookie settings
             attribs.CookieMode = ddlUseCookie.SelectedValue;
             // Cookie name, time-out and regenerate are copied only for the two cookie modes whose
-            // fields are shown.
+            // fields are shown; the time-out only in InProc and Custom, the modes that show them.
             if (attribs.CookieMode.Equals("AutoDetect") ||
                 attribs.CookieMode.Equals("UseCookies"))
             {
                 attribs.CookieName = tbCookieName.Text;
-                attribs.Timeout = tbTimeoutCookie.Text;
+                if (attribs.Mode == SessionStateMode.InProc || attribs.Mode == SessionStateMode.Custom) attribs.Timeout = tbTimeoutCookie.Text;
                 attribs.RegenerateSessionID = cbRegenerate.Checked;
             }
 
