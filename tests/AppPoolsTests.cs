@@ -103,6 +103,47 @@ public class AppPoolsTests
         var processModel = Pool("p-identity").Element("processModel");
         Assert.Equal("SpecificUser", (string)processModel.Attribute("identityType"));
         Assert.Equal("admin", (string)processModel.Attribute("userName"));
+        Assert.Equal("admin-pass", (string)processModel.Attribute("password"));
+
+        // Saving other settings later keeps the account's password.
+        browser.PostBack("rowClick", "p-identity");
+        LinkClick(browser, "linkBtnAdvancedSettings");
+        browser.PostBack("", "", ("modalAdvancedSettings$tbQueueLength", "2000"), ("modalAdvancedSettings$btnOk", "OK"));
+        Assert.Equal("admin-pass", (string)Pool("p-identity").Element("processModel").Attribute("password"));
+    }
+
+    [Fact]
+    public void TextThatIsNoNumberInACpuFieldIsRefusedAndTheSettingsStillSave()
+    {
+        var browser = Open();
+        AddPool(browser, "p-cpu");
+        browser.PostBack("rowClick", "p-cpu");
+        LinkClick(browser, "linkBtnAdvancedSettings");
+
+        browser.PostBack(browser.FieldName("modalAdvancedSettings$tbLimitPercent"), "", ("modalAdvancedSettings$tbLimitPercent", "ten"));
+        Assert.Equal(new[] { "The value must be a valid integer between 0 and 100." }, browser.Messages);
+        browser.PostBack("", "", ("modalAdvancedSettings$btnOk", "OK"));
+
+        Assert.Equal("100000", (string)Pool("p-cpu").Element("cpu").Attribute("limit"));
+    }
+
+    [Fact]
+    public void APoolWhoseIntervalsAreNotWholeMinutesSavesItsAdvancedSettings()
+    {
+        var browser = Open();
+        AddPool(browser, "p-minutes");
+        var config = _site.AppHost;
+        config.Descendants("applicationPools").Elements("add").Single(p => (string)p.Attribute("name") == "p-minutes").Add(
+            new XElement("processModel", new XAttribute("idleTimeout", "00:20:30")),
+            new XElement("recycling", new XElement("periodicRestart", new XAttribute("time", "00:01:30"))));
+        config.Save(Path.Combine(_site.WorkDir, "applicationHost.config"));
+
+        browser.PostBack("rowClick", "p-minutes");
+        LinkClick(browser, "linkBtnAdvancedSettings");
+        browser.PostBack("", "", ("modalAdvancedSettings$btnOk", "OK"));
+
+        Assert.Equal("00:20:00", (string)Pool("p-minutes").Element("processModel").Attribute("idleTimeout"));
+        Assert.Equal("00:01:00", (string)Pool("p-minutes").Element("recycling").Element("periodicRestart").Attribute("time"));
     }
 
     [Fact]

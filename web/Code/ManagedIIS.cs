@@ -814,6 +814,7 @@ public class ManagedIIS
     /// <param name="idleTimeoutReached">Indicates whether to log an event when an application pool's process shuts down due to inactivity.</param>
     /// <param name="identity">The type of identity of the account under which the application runs.</param>
     /// <param name="identityUsername">The username in 'domain\username' format.</param>
+    /// <param name="identityPassword">The password of that user.</param>
     /// <param name="idleTimeout">The time, in minutes, that an application pool stays active waiting for requests before it shuts itself down.</param>
     /// <param name="idleTimeoutAction">The action to take when the process idle time-out value elapses.</param>
     /// <param name="loadUserProfile">Indicates whether IIS loads the user profile for the identity under which the application pool process runs.</param>
@@ -849,7 +850,7 @@ public class ManagedIIS
     /// <param name="logMemory">Gets or sets a value that indicates whether the worker process logs a recycle event due to virtual memory limits.</param>
     public void AdvancedSettingsApplicationPool(string name, string clrVersion, bool enable32Bit, ManagedPipelineMode pipelineMode,
         long queueLength, StartMode startMode, long limitPercent, ProcessorAction processorAction, long limitInterval, bool affinityEnabled, long affinityMask, long affinityMask64,
-        bool idleTimeoutReached, ProcessModelIdentityType identity, string identityUsername, TimeSpan idleTimeout, IdleTimeoutAction idleTimeoutAction, bool loadUserProfile, long maxWorkerProcesses,
+        bool idleTimeoutReached, ProcessModelIdentityType identity, string identityUsername, string identityPassword, TimeSpan idleTimeout, IdleTimeoutAction idleTimeoutAction, bool loadUserProfile, long maxWorkerProcesses,
         bool pingEnabled, TimeSpan pingMaxResponseTime, TimeSpan pingPeriod, TimeSpan shutdownTimeLimit, TimeSpan startupTimeLimit,
         bool orphaning, string orphanExecutable, string orphanExeParams, LoadBalancerCapabilities serviceUnavailableResponse, bool rapidFailProtectionEnabled,
         TimeSpan failureInterval, long maxFailures, string shutdownExecutable, string shutdownExeParams,
@@ -879,9 +880,10 @@ public class ManagedIIS
             ap.ProcessModel.IdleTimeout = idleTimeout;
             ap.ProcessModel.IdleTimeoutAction = idleTimeoutAction;
             ap.ProcessModel.IdentityType = identity;
-            // The user name is only written for SpecificUser; other identity types keep whatever
-            // name is already stored.
+            // The user name and password are only written for SpecificUser; other identity types
+            // keep whatever account is already stored.
             if (identity == ProcessModelIdentityType.SpecificUser) ap.ProcessModel.UserName = identityUsername;
+            if (identity == ProcessModelIdentityType.SpecificUser) ap.ProcessModel.Password = identityPassword;
             ap.ProcessModel.LoadUserProfile = loadUserProfile;
             ap.ProcessModel.MaxProcesses = maxWorkerProcesses;
             ap.ProcessModel.PingingEnabled = pingEnabled;
@@ -924,6 +926,7 @@ public class ManagedIIS
     /// <param name="idleTimeoutReached">Indicates whether to log an event when an application pool's process shuts down due to inactivity.</param>
     /// <param name="identity">The type of identity of the account under which the application runs.</param>
     /// <param name="identityUsername">The username in 'domain\username' format.</param>
+    /// <param name="identityPassword">The password of that user.</param>
     /// <param name="idleTimeout">The time, in minutes, that an application pool stays active waiting for requests before it shuts itself down.</param>
     /// <param name="idleTimeoutAction">The action to take when the process idle time-out value elapses.</param>
     /// <param name="loadUserProfile">Indicates whether IIS loads the user profile for the identity under which the application pool process runs.</param>
@@ -959,7 +962,7 @@ public class ManagedIIS
     /// <param name="logMemory">Gets or sets a value that indicates whether the worker process logs a recycle event due to virtual memory limits.</param>
     public void SetApplicatinPoolDefaults(string clrVersion, bool enable32Bit, ManagedPipelineMode pipelineMode,
         long queueLength, StartMode startMode, long limitPercent, ProcessorAction processorAction, long limitInterval, bool affinityEnabled, long affinityMask, long affinityMask64,
-        bool idleTimeoutReached, ProcessModelIdentityType identity, string identityUsername, TimeSpan idleTimeout, IdleTimeoutAction idleTimeoutAction, bool loadUserProfile, long maxWorkerProcesses,
+        bool idleTimeoutReached, ProcessModelIdentityType identity, string identityUsername, string identityPassword, TimeSpan idleTimeout, IdleTimeoutAction idleTimeoutAction, bool loadUserProfile, long maxWorkerProcesses,
         bool pingEnabled, TimeSpan pingMaxResponseTime, TimeSpan pingPeriod, TimeSpan shutdownTimeLimit, TimeSpan startupTimeLimit,
         bool orphaning, string orphanExecutable, string orphanExeParams, LoadBalancerCapabilities serviceUnavailableResponse, bool rapidFailProtectionEnabled,
         TimeSpan failureInterval, long maxFailures, string shutdownExecutable, string shutdownExeParams,
@@ -989,6 +992,7 @@ public class ManagedIIS
             manager.ApplicationPoolDefaults.ProcessModel.IdleTimeoutAction = idleTimeoutAction;
             manager.ApplicationPoolDefaults.ProcessModel.IdentityType = identity;
             if (identity == ProcessModelIdentityType.SpecificUser) manager.ApplicationPoolDefaults.ProcessModel.UserName = identityUsername;
+            if (identity == ProcessModelIdentityType.SpecificUser) manager.ApplicationPoolDefaults.ProcessModel.Password = identityPassword;
             manager.ApplicationPoolDefaults.ProcessModel.LoadUserProfile = loadUserProfile;
             manager.ApplicationPoolDefaults.ProcessModel.MaxProcesses = maxWorkerProcesses;
             manager.ApplicationPoolDefaults.ProcessModel.PingingEnabled = pingEnabled;

@@ -26,6 +26,7 @@
 						<asp:HiddenField ID="hfAdvancedSelectedAccordion" runat="server" />
 						<asp:HiddenField ID="hfSelectedAppPool" runat="server" />
 						<asp:HiddenField ID="hfCustomAccountIdentity" runat="server" />
+						<asp:HiddenField ID="hfCustomAccountPassword" runat="server" />
 
 						<ul id="advpool-tabs" class="nav nav-tabs" role="tablist">
 							<li class="active"><a href="#advpool-general" role="tab" data-toggle="tab">General</a></li>

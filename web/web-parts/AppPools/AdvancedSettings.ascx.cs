@@ -143,7 +143,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
                 break;
         }
 
-        tbLimitInterval.Text = resetInterval.TotalMinutes.ToString();
+        tbLimitInterval.Text = ((long)resetInterval.TotalMinutes).ToString();
 
         if (affinityEnabled)
         {
@@ -209,10 +209,11 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
                 ddlIdentity.SelectedIndex = 4;
                 ddlIdentity.Items[4].Text = "Custom Account (" + identityUsername + ")";
                 hfCustomAccountIdentity.Value = identityUsername;
+                hfCustomAccountPassword.Value = new SimpleAES().Encrypt(p.ProcessModel.Password);
                 break;
         }
 
-        tbIdleTimeoutMinutes.Text = idleTimeoutMinutes.TotalMinutes.ToString();
+        tbIdleTimeoutMinutes.Text = ((long)idleTimeoutMinutes.TotalMinutes).ToString();
 
         if (idleTimeoutAction)
         {
@@ -294,7 +295,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
             ddlRapidFailProtectionEnabled.SelectedIndex = 1;
         } // end if
 
-        tbFailureInterval.Text           = failureInterval.TotalMinutes.ToString();
+        tbFailureInterval.Text           = ((long)failureInterval.TotalMinutes).ToString();
         tbMaximumFailures.Text           = maxFailures.ToString();
         tbShutdownExecutable.Text        = shutdownFilepath;
         tbShutdownExecutableParams.Text  = shutdownFileParams;
@@ -341,7 +342,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         } // end if
 
         tbPrivateMemoryLimit.Text  = privateMemoryLimit.ToString();
-        tbRegularTimeInterval.Text = recycleTimeInterval.TotalMinutes.ToString();
+        tbRegularTimeInterval.Text = ((long)recycleTimeInterval.TotalMinutes).ToString();
         tbRequestLimit.Text        = requestLimit.ToString();
         tbVirtualMemoryLimit.Text  = virtualMemoryLimit.ToString();
         tbSpecificTimes.Text       = getSchedules(specificTimes);
@@ -515,7 +516,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
                 break;
         }
 
-        tbLimitInterval.Text = resetInterval.TotalMinutes.ToString();
+        tbLimitInterval.Text = ((long)resetInterval.TotalMinutes).ToString();
 
         if (affinityEnabled)
         {
@@ -579,10 +580,11 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
                 ddlIdentity.SelectedIndex = 4;
                 ddlIdentity.Items[4].Text = "Custom Account (" + identityUsername + ")";
                 hfCustomAccountIdentity.Value = identityUsername;
+                hfCustomAccountPassword.Value = new SimpleAES().Encrypt(ap.ProcessModel.Password);
                 break;
         }
 
-        tbIdleTimeoutMinutes.Text = idleTimeoutMinutes.TotalMinutes.ToString();
+        tbIdleTimeoutMinutes.Text = ((long)idleTimeoutMinutes.TotalMinutes).ToString();
 
         if (idleTimeoutAction)
         {
@@ -664,7 +666,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
             ddlRapidFailProtectionEnabled.SelectedIndex = 1;
         } // end if
 
-        tbFailureInterval.Text           = failureInterval.TotalMinutes.ToString();
+        tbFailureInterval.Text           = ((long)failureInterval.TotalMinutes).ToString();
         tbMaximumFailures.Text           = maxFailures.ToString();
         tbShutdownExecutable.Text        = shutdownFilepath;
         tbShutdownExecutableParams.Text  = shutdownFileParams;
@@ -709,7 +711,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         } // end if
 
         tbPrivateMemoryLimit.Text  = privateMemoryLimit.ToString();
-        tbRegularTimeInterval.Text = recycleTimeInterval.TotalMinutes.ToString();
+        tbRegularTimeInterval.Text = ((long)recycleTimeInterval.TotalMinutes).ToString();
         tbRequestLimit.Text        = requestLimit.ToString();
         tbVirtualMemoryLimit.Text  = virtualMemoryLimit.ToString();
         tbSpecificTimes.Text       = getSchedules(specificTimes);
@@ -848,6 +850,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         bool idleTimeoutReached  = (ddlIdleTimeoutReached.SelectedValue.Trim().ToLower() == "true");
         ProcessModelIdentityType identity;
         string identityUsername  = string.Empty;
+        string identityPassword  = string.Empty;
 
         switch (ddlIdentity.SelectedIndex)
         {
@@ -869,6 +872,8 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
             case 4:
                 identity = ProcessModelIdentityType.SpecificUser;
                 identityUsername = hfCustomAccountIdentity.Value;
+                if (hfCustomAccountPassword.Value.Length > 0)
+                    identityPassword = new SimpleAES().Decrypt(hfCustomAccountPassword.Value);
                 // The item text gains "(name)" only after the identity dialog validates an account
                 // or the loaded pool already runs as a specific user. Without it, selecting
                 // "Custom Account" has no username behind it, so the save falls back to
@@ -884,9 +889,8 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
                 break;
         }
 
-        // These minute fields pass through int, so text that would overflow Int32 throws here
-        // instead of relying on the TextChanged range checks. Non-numeric text throws
-        // FormatException before ActionWithErrorHandling is reached.
+        // These minute fields pass through int; the TextChanged range checks have already replaced
+        // typed text that is not a whole number in range.
         TimeSpan idleTimeout     = new TimeSpan(0, Convert.ToInt32(tbIdleTimeoutMinutes.Text.Trim()), 0);
 
         IdleTimeoutAction idleTimeoutAction = (ddlIdleTimeoutAction.SelectedValue.Trim().ToLower() == "suspend") ? IdleTimeoutAction.Suspend : IdleTimeoutAction.Terminate;
@@ -962,6 +966,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
                 idleTimeoutReached,
                 identity,
                 identityUsername,
+                identityPassword,
                 idleTimeout,
                 idleTimeoutAction,
                 loadUserProfile,
@@ -1015,6 +1020,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
                 idleTimeoutReached,
                 identity,
                 identityUsername,
+                identityPassword,
                 idleTimeout,
                 idleTimeoutAction,
                 loadUserProfile,
@@ -1058,6 +1064,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
             hfCustomIdentityOpened.Value               = "0";
             hfAdvancedAppPoolSelTab.Value              = "0";
             hfCustomAccountIdentity.Value              = "";
+            hfCustomAccountPassword.Value              = "";
             hfSelectedAppPool.Value                    = "";
             // The custom account is taken to be the last item of ddlIdentity, while the load code
             // uses index 4. Both stay correct only while the list holds exactly five items in this
@@ -1125,14 +1132,15 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
             return;
         }
 
-        // The entered credentials are cleared from the text boxes once validated. Only the
-        // username is kept, in hfCustomAccountIdentity, and the password is not passed to the save
-        // call.
+        // The entered credentials are cleared from the text boxes once validated. The username is
+        // kept in hfCustomAccountIdentity and the password, encrypted, in hfCustomAccountPassword,
+        // for the save call.
         tbIdentityUsername.Text = "";
         tbIdentityPassword.Text = "";
         tbIdentityPassword2.Text = "";
 
         hfCustomAccountIdentity.Value = username;
+        hfCustomAccountPassword.Value = new SimpleAES().Encrypt(password);
 
         // Showing the name in the item text is also what btnOk_Click checks (the "(") to decide
         // that a custom account was really chosen.
@@ -1158,14 +1166,13 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     }
 
     /// <summary>
-    /// Non-numeric input parses to 0, which is inside 0..100 and is accepted as 0 instead of being
-    /// rejected.
+    /// Non-numeric input fails TryParse and is rejected like a value outside 0..100, though 0 itself
+    /// is inside the range.
     /// </summary>
     protected void tbLimitPercent_TextChanged(object sender, EventArgs e) {
         string lp = tbLimitPercent.Text.Trim();
         long l;
-        long.TryParse(lp, out l);
-        if (l < 0 || l > 100) {
+        if (!long.TryParse(lp, out l) || l < 0 || l > 100) {
             tbLimitPercent.Text = (100).ToString();
             Alert("The value must be a valid integer between 0 and 100.", "Application Message");
         } // end if
@@ -1174,8 +1181,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     protected void tbLimitInterval_TextChanged(object sender, EventArgs e) {
         string li = tbLimitInterval.Text.Trim();
         long l;
-        long.TryParse(li, out l);
-        if (l < 0 || l > 1440) {
+        if (!long.TryParse(li, out l) || l < 0 || l > 1440) {
             tbLimitInterval.Text = (1440).ToString();
             Alert("The valid range is 0 to 1440.", "Application Message");
         } // end if
@@ -1183,13 +1189,12 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
 
     /// <summary>
     /// The mask is limited to the unsigned 32-bit range, 0..4294967295. A value outside it, or
-    /// non-numeric text (parsed as 0 and kept), is handled as in the other range checks.
+    /// non-numeric text, is handled as in the other range checks.
     /// </summary>
     protected void tbProcessorAffinityMask_TextChanged(object sender, EventArgs e) {
         string lp = tbProcessorAffinityMask.Text.Trim();
         long l;
-        long.TryParse(lp, out l);
-        if (l < 0 || l > 4294967295L) {
+        if (!long.TryParse(lp, out l) || l < 0 || l > 4294967295L) {
             tbProcessorAffinityMask.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
@@ -1198,8 +1203,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     protected void tbProcessorAffinityMask64_TextChanged(object sender, EventArgs e) {
         string lp = tbProcessorAffinityMask64.Text.Trim();
         long l;
-        long.TryParse(lp, out l);
-        if (l < 0 || l > 4294967295L) {
+        if (!long.TryParse(lp, out l) || l < 0 || l > 4294967295L) {
             tbProcessorAffinityMask64.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
@@ -1208,8 +1212,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     protected void tbIdleTimeoutMinutes_TextChanged(object sender, EventArgs e) {
         string ql = tbIdleTimeoutMinutes.Text.Trim();
         long l;
-        long.TryParse(ql, out l);
-        if (l < 0 || l > 43200) {
+        if (!long.TryParse(ql, out l) || l < 0 || l > 43200) {
             tbIdleTimeoutMinutes.Text = (43200).ToString();
             Alert("The valid range is 0 to 43200.", "Application Message");
         } // end if
@@ -1218,8 +1221,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     protected void tbMaxWorkProcesses_TextChanged(object sender, EventArgs e) {
         string ql = tbMaxWorkProcesses.Text.Trim();
         long l;
-        long.TryParse(ql, out l);
-        if (l < 0 || l > 2147483647) {
+        if (!long.TryParse(ql, out l) || l < 0 || l > 2147483647) {
             tbMaxWorkProcesses.Text = (2147483647).ToString();
             Alert("The value must be a valid integer between 0 and 2147483647.", "Application Message");
         } // end if
@@ -1303,22 +1305,20 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         TextBox o     = (TextBox)sender;
         string number = o.Text.Trim();
         long l;
-        long.TryParse(number, out l);
-        if (l < 0 || l > 4294967295L) {
+        if (!long.TryParse(number, out l) || l < 0 || l > 4294967295L) {
             o.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
     }
 
     /// <summary>
-    /// The interval is in minutes; 0 is allowed, and bad text parses to 0 and is kept.
+    /// The interval is in minutes; 0 is allowed, and bad text is rejected.
     /// </summary>
     protected void tbRegularTimeInterval_TextChanged(object sender, EventArgs e) {
         TextBox o     = (TextBox)sender;
         string number = o.Text.Trim();
         long l;
-        long.TryParse(number, out l);
-        if (l < 0 || l > 432000) {
+        if (!long.TryParse(number, out l) || l < 0 || l > 432000) {
             o.Text = (432000).ToString();
             Alert("The valid range is 0 to 432000.", "Application Message");
         } // end if
@@ -1328,8 +1328,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         TextBox o     = (TextBox)sender;
         string number = o.Text.Trim();
         long l;
-        long.TryParse(number, out l);
-        if (l < 0 || l > 4294967295L) {
+        if (!long.TryParse(number, out l) || l < 0 || l > 4294967295L) {
             o.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
@@ -1367,8 +1366,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         TextBox o = (TextBox)sender;
         string number = o.Text.Trim();
         long l;
-        long.TryParse(number, out l);
-        if (l < 0 || l > 4294967295L) {
+        if (!long.TryParse(number, out l) || l < 0 || l > 4294967295L) {
             o.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if

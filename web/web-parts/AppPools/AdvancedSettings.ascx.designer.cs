@@ -46,6 +46,15 @@ public partial class web_parts_AppPools_AdvancedSettings {
     protected global::System.Web.UI.WebControls.HiddenField hfCustomAccountIdentity;
     
     /// <summary>
+    /// hfCustomAccountPassword control.
+    /// </summary>
+    /// <remarks>
+    /// Auto-generated field.
+    /// To modify move field declaration from designer file to code-behind file.
+    /// </remarks>
+    protected global::System.Web.UI.WebControls.HiddenField hfCustomAccountPassword;
+    
+    /// <summary>
     /// ddlClrVersion control.
     /// </summary>
     /// <remarks>
