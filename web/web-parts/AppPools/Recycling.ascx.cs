@@ -38,9 +38,9 @@ public partial class web_parts_AppPools_Recycling : WebPartUserControl
         ApplicationPoolPeriodicRestart periodicRestart = pool.Recycling.PeriodicRestart;
         RecyclingLogEventOnRecycle logEventOnRecycle = pool.Recycling.LogEventOnRecycle;
         
-        // Minutes may be fractional, e.g. 90 s shows as "1.5". A zero value in any field is shown
-        // blank so its checkbox starts unchecked.
-        tbTimeInterval.Text = periodicRestart.Time.TotalMinutes.ToString();
+        // Whole minutes, as the field is read and saved, e.g. 90 s shows as "1". A zero value in
+        // any field is shown blank so its checkbox starts unchecked.
+        tbTimeInterval.Text = ((long)periodicRestart.Time.TotalMinutes).ToString();
         
         if (tbTimeInterval.Text == "0") 
             tbTimeInterval.Text = "";
