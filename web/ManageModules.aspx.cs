@@ -68,9 +68,9 @@
                 return ModuleType.Overview;
             }
             
-            // The ToLower call uses the current culture. The case labels must stay lowercase to
-            // match.
-            switch(module.ToLower().Trim()) {
+            // The ToLowerInvariant call does not depend on the server's culture. The case labels
+            // must stay lowercase to match.
+            switch(module.ToLowerInvariant().Trim()) {
                 case "netauthorization":
                     return ModuleType.NETAuthorization;
                 case "netcompilation":
