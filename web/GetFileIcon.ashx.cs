@@ -32,6 +32,10 @@ public class GetFileIcon : IHttpHandler
         }
         Bitmap bitmap = ico.ToBitmap();
         byte[] b = ImageToByte2(bitmap);
+        bitmap.Dispose();
+        // The shared system icon stays undisposed for later requests.
+        if (ico != System.Drawing.SystemIcons.WinLogo)
+            ico.Dispose();
 
         context.Response.BinaryWrite(b);
     }
