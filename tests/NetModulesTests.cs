@@ -92,14 +92,17 @@ public class NetModulesTests
         Assert.Contains("<li class='active'>.NET Compilation</li>", browser.Html);
         Assert.Contains("System.Web, Version=4.0.0.0", browser.Html);
 
-        browser.Click("Apply Changes", ("ddlDefaultLanguage", "c#"), ("tbMaxFileSize", "2000"));
+        browser.Click("Apply Changes", ("ddlDefaultLanguage", "c#"), ("tbMaxFileSize", "2000"), ("ddlEnableProfiling", "None"));
 
         Assert.Equal(new[] { ".NET Compilation configuration changes saved" }, browser.Messages);
         XElement compilation = ServerSection("system.web/compilation");
         Assert.Equal("c#", (string)compilation.Attribute("defaultLanguage"));
         Assert.Equal("2000", (string)compilation.Attribute("maxBatchGeneratedFileSize"));
+        Assert.Equal("None", (string)compilation.Attribute("profileGuidedOptimizations"));
         browser.Get("ManageModules.aspx?module=netcompilation");
         Assert.Contains("<option selected=\"selected\" value=\"c#\">", browser.Html);
+        Assert.Contains("<option selected=\"selected\" value=\"None\">", browser.Html);
+        Assert.Matches("<input[^>]*value=\"2000\"[^>]*tbMaxFileSize", browser.Html);
     }
 
     [Fact]
@@ -123,10 +126,14 @@ public class NetModulesTests
         // The feature settings, at server scope.
         browser.Get("ManageModules.aspx?module=neterrorpages");
         ClickLink(browser, "linkBtnEditFeature");
-        browser.PostBack("", "", ("Settings$mode", "rbModeOn"), ("tbUrl", "/oops.aspx"), ("Settings$btnOK", "OK"));
+        browser.PostBack("", "", ("Settings$mode", "rbModeOn"), ("tbUrl", "/oops.aspx"), ("ddlRedirectMode", "ResponseRewrite"), ("Settings$btnOK", "OK"));
         XElement customErrors = ServerSection("system.web/customErrors");
         Assert.Equal("On", (string)customErrors.Attribute("mode"));
         Assert.Equal("/oops.aspx", (string)customErrors.Attribute("defaultRedirect"));
+        Assert.Equal("ResponseRewrite", (string)customErrors.Attribute("redirectMode"));
+        browser.Get("ManageModules.aspx?module=neterrorpages");
+        ClickLink(browser, "linkBtnEditFeature");
+        Assert.Contains("<option selected=\"selected\" value=\"ResponseRewrite\">", browser.Html);
     }
 
     [Fact]
@@ -201,6 +208,25 @@ public class NetModulesTests
         SelectRow(browser, name);
         browser.PostBack("connstr-action", "remove");
         Assert.DoesNotContain(name, browser.Html);
+        Assert.DoesNotContain(name, WebConfig("default/app1"));
+    }
+
+    [Theory]
+    [InlineData("Data Source=sql1;Initial Catalog=shop;User ID=sa;Password=secret1")]
+    [InlineData("Server=sql1;Database=shop;User ID=sa;Pwd=secret1")]
+    public void ACustomConnectionStringIsListedWithItsPasswordHidden(string connStr)
+    {
+        string name = Unique("db");
+        var browser = Open("connectionstrings", App1);
+
+        ClickLink(browser, "linkBtnAdd");
+        browser.PostBack("", "", ("tbName", name), ("connStrType", "rbCustom"), ("tbConnStr", connStr), ("AddConnStr$btnOK", "OK"));
+        browser.Get("ManageModules.aspx?module=connectionstrings" + App1);
+        Assert.Contains("<td>" + name + "</td><td>Server=sql1;Database=shop;User ID=sa;Password=\u25cf\u25cf\u25cf\u25cf\u25cf\u25cf\u25cf</td>", browser.Html);
+        Assert.DoesNotContain("secret1", browser.Html);
+
+        SelectRow(browser, name);
+        browser.PostBack("connstr-action", "remove");
         Assert.DoesNotContain(name, WebConfig("default/app1"));
     }
 

@@ -558,13 +558,13 @@ namespace Microsoft.Web.Administration
             E("system.web/authorization/allow", "users:s", "roles:s", "verbs:s");
             E("system.web/authorization/deny", "users:s", "roles:s", "verbs:s");
             E("system.web/compilation", "batch:b=true", "batchTimeout:ts=900", "debug:b=false", "defaultLanguage:s=vb",
-                "enablePrefetchOptimization:b=false", "explicit:b=true", "maxBatchGeneratedFileSize:i=1000",
-                "maxBatchSize:i=1000", "numRecompilesBeforeAppRestart:i=15", "optimizeCompilations:b=false",
-                "profileGuidedOptimizations:s=All", "strict:b=false", "tempDirectory:s", "urlLinePragmas:b=false",
+                "enablePrefetchOptimization:b=false", "explicit:b=true", "maxBatchGeneratedFileSize:u=1000",
+                "maxBatchSize:u=1000", "numRecompilesBeforeAppRestart:u=15", "optimizeCompilations:b=false",
+                "profileGuidedOptimizations:e(None=0,All=2147483647)=All", "strict:b=false", "tempDirectory:s", "urlLinePragmas:b=false",
                 "targetFramework:s");
             E("system.web/compilation/assemblies/add", "assembly:s");
             E("system.web/customErrors", "allowNestedErrors:b=false", "defaultRedirect:s",
-                "mode:e(RemoteOnly=0,On=1,Off=2)=RemoteOnly", "redirectMode:s=ResponseRedirect");
+                "mode:e(RemoteOnly=0,On=1,Off=2)=RemoteOnly", "redirectMode:e(ResponseRedirect=0,ResponseRewrite=1)=ResponseRedirect");
             E("system.web/customErrors/error", "statusCode:i", "redirect:s");
             E("system.web/globalization", "culture:s", "enableClientBasedCulture:b=false", "fileEncoding:s",
                 "requestEncoding:s=utf-8", "responseEncoding:s=utf-8", "responseHeaderEncoding:s=utf-8", "uiCulture:s");

@@ -24,12 +24,10 @@ public class ConnectionStringsModule : IISModule
         {
             var conStrBuilder = new SqlConnectionStringBuilder(connString);
 
-            string[] tokens = connString.Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-
-            bool server = tokens.Where(s => s.Replace(" ", "").ToLower().Contains("server")).Count() > 0;
-            bool database = tokens.Where(s => s.Replace(" ", "").ToLower().Contains("database")).Count() > 0;
-            bool user = tokens.Where(s => s.Replace(" ", "").ToLower().Contains("userid")).Count() > 0;
-            bool password = tokens.Where(s => s.Replace(" ", "").ToLower().Contains("password")).Count() > 0;
+            bool server = conStrBuilder.DataSource.Length > 0;
+            bool database = conStrBuilder.InitialCatalog.Length > 0;
+            bool user = conStrBuilder.UserID.Length > 0;
+            bool password = conStrBuilder.Password.Length > 0;
             bool integrated = conStrBuilder.IntegratedSecurity;
 
             if (!server)
@@ -141,13 +139,13 @@ public class ConnectionStringsModule : IISModule
 
     public static string HidePassword(string connStr)
     {
-        if(!connStr.Replace(" ","").ToLower().Contains("password"))
-            return connStr;
-
         if (!StaticIsSqlServer(connStr))
             return connStr;
 
         var csb = new SqlConnectionStringBuilder(connStr);
+        if (csb.Password.Length == 0)
+            return connStr;
+
         return string.Format("Server={0};Database={1};User ID={2};Password={3}", csb.DataSource, csb.InitialCatalog, csb.UserID, new string('●', csb.Password.Length));
     }
 }

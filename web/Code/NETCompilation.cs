@@ -54,16 +54,16 @@ public class NETCompilation : IISModule
             getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
 
             this.BatchCompilations = (bool)section.Attributes["batch"].Value;
-            this.MaximumFileSize = (int)section.Attributes["maxBatchGeneratedFileSize"].Value;
-            this.MaximumFileSize = (int)section.Attributes["maxBatchGeneratedFileSize"].Value;
-            this.MaximumSizeOfBatch = (int)section.Attributes["maxBatchSize"].Value;
+            this.MaximumFileSize = Convert.ToInt32(section.Attributes["maxBatchGeneratedFileSize"].Value);
+            this.MaximumFileSize = Convert.ToInt32(section.Attributes["maxBatchGeneratedFileSize"].Value);
+            this.MaximumSizeOfBatch = Convert.ToInt32(section.Attributes["maxBatchSize"].Value);
             // batchTimeout unboxes straight to TimeSpan, so the attribute must be stored as that
             // type.
             this.TimeOut = (TimeSpan)section.Attributes["batchTimeout"].Value;
             this.Debug = (bool)section.Attributes["debug"].Value;
             this.EnablePrefetch = (bool)section.Attributes["enablePrefetchOptimization"].Value;
-            this.EnableProfilingOptimizations = (string)section.Attributes["profileGuidedOptimizations"].Value;
-            this.NumberOfRecompiles = (int)section.Attributes["numRecompilesBeforeAppRestart"].Value;
+            this.EnableProfilingOptimizations = Convert.ToInt32(section.Attributes["profileGuidedOptimizations"].Value) == 0 ? "None" : "All";
+            this.NumberOfRecompiles = Convert.ToInt32(section.Attributes["numRecompilesBeforeAppRestart"].Value);
             this.OptimizeCompilations = (bool)section.Attributes["optimizeCompilations"].Value;
             this.UrlLinePragmas = (bool)section.Attributes["urlLinePragmas"].Value;
             this.ExplicitCompileOption = (bool)section.Attributes["explicit"].Value;

@@ -55,9 +55,9 @@ public class NETErrorPages : IISModule
                     break;
             }
 
-            // Enum.Parse needs the stored text to match an ErrorPageRedirectMode name exactly, or
-            // it throws.
-            RedirectMode = (ErrorPageRedirectMode)Enum.Parse(typeof(ErrorPageRedirectMode), (string)section.Attributes["redirectMode"].Value);
+            // The enumeration attribute comes back as a boxed number; Enum.Parse reads its digits
+            // as the ErrorPageRedirectMode of the same value (ResponseRedirect 0, ResponseRewrite 1).
+            RedirectMode = (ErrorPageRedirectMode)Enum.Parse(typeof(ErrorPageRedirectMode), section.Attributes["redirectMode"].Value.ToString());
 
             foreach (ConfigurationElement e in collection)
             {
@@ -117,7 +117,7 @@ public class NETErrorPages : IISModule
             }
 
             section.Attributes["mode"].Value = mode;
-            // The name is stored as text, which is the form Load parses back.
+            // The name is stored as text; Load reads it back as the enumeration's number.
             section.Attributes["redirectMode"].Value = RedirectMode.ToString();
 
             sm.CommitChanges();
