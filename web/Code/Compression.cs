@@ -44,8 +44,8 @@ public class Compression : IISModule
                 //server configurations only
                 ConfigurationSection serverSection = manager.GetApplicationHostConfiguration().GetSection("system.webServer/httpCompression");
 
-                MinFileSizeForCompression = (long)serverSection.GetAttributeValue("minFileSizeForComp");
-                MaxDiskSpaceUsage = (long)serverSection.GetAttributeValue("maxDiskSpaceUsage");
+                MinFileSizeForCompression = System.Convert.ToInt64(serverSection.GetAttributeValue("minFileSizeForComp"));
+                MaxDiskSpaceUsage = System.Convert.ToInt64(serverSection.GetAttributeValue("maxDiskSpaceUsage"));
                 CacheDirectory = (string)serverSection.GetAttributeValue("directory");
                 DoDiskSpaceLimiting = (bool)serverSection.GetAttributeValue("doDiskSpaceLimiting");
             }

@@ -151,7 +151,7 @@ public class ErrorPages : IISModule
             {
                 if (element.Schema.Name == "error")
                 {
-                    long statusCode = (long)element.GetAttributeValue("statusCode");
+                    long statusCode = Convert.ToInt64(element.GetAttributeValue("statusCode"));
                     int subStatusCode = (int)element.GetAttributeValue("subStatusCode");
                     string path = (string)element.GetAttributeValue("path");
                     string prefixLanguageFilePath = (string)element.GetAttributeValue("prefixLanguageFilePath");
