@@ -50,6 +50,23 @@ public class SiteAppsTests
     }
 
     [Fact]
+    public void AnApplicationWhosePoolIsGoneIsStillListed()
+    {
+        var browser = new Browser(_site).LogIn();
+        browser.Get("SiteViewApps.aspx?siteID=2");
+        string folder = Folder("poolgone");
+        browser.PostBack("", "", ("AddApplication$btnOK", "OK"), ("AddApplication$tbAlias", "poolgone"),
+            ("tbAddApplicationApplicationPool", "GonePool"), ("tbAddApplicationPhysicalPath", folder));
+
+        browser.Get("SiteViewApps.aspx?siteID=2");
+
+        Assert.Contains($"data-name=\"/poolgone|{folder}\"", browser.Html);
+        Select(browser, "/poolgone|");
+        browser.PostBack("action", "remove-application");
+        Assert.Null(Application(2, "/poolgone"));
+    }
+
+    [Fact]
     public void AnApplicationsBasicSettingsChangeAndShowAgain()
     {
         var browser = new Browser(_site).LogIn();

@@ -308,7 +308,7 @@ public class ManagedIIS
                 appDetail.Site = site.Name;
                 appDetail.ApplicationPool = app.ApplicationPoolName;
                 ApplicationPool pool = GetApplicationPoolByName(app.ApplicationPoolName);
-                appDetail.ApplicationPoolClrVersion = pool.ManagedRuntimeVersion;
+                appDetail.ApplicationPoolClrVersion = pool != null ? pool.ManagedRuntimeVersion : string.Empty;
                 // The root application "/" still gets a detail built, but it is only added to the
                 // list when excludeRootApps is false.
                 if (appDetail.VirtualPath != "/" || !excludeRootApps)
@@ -1142,8 +1142,8 @@ public class ManagedIIS
             if (protocol.ToLower() == "https")
             {
                 // For https the default binding is removed and re-added with the certificate. If
-                // the thumbprint is empty or no certificate in the LocalMachine store matches it,
-                // the site is left without a binding.
+                // the thumbprint is empty or no certificate in the LocalMachine store named by
+                // certStoreName matches it, the site is left without a binding.
                 site.Bindings.RemoveAt(0);
                 SslFlags sslFlags;
                 if(requireServerNameIndication) sslFlags=SslFlags.Sni;
@@ -1151,7 +1151,7 @@ public class ManagedIIS
 
                 if (certThumbprint != "")
                 {
-                    X509Store certStore = new X509Store(StoreLocation.LocalMachine);
+                    X509Store certStore = new X509Store(certStoreName, StoreLocation.LocalMachine);
                     certStore.Open(OpenFlags.ReadOnly);
                     foreach (X509Certificate2 cert in certStore.Certificates)
                     {
@@ -1383,7 +1383,7 @@ public class ManagedIIS
                 else sslFlags = SslFlags.None;
                 if (certThumbprint != "")
                 {
-                    X509Store certStore = new X509Store(StoreLocation.LocalMachine);
+                    X509Store certStore = new X509Store(certStoreName, StoreLocation.LocalMachine);
                     certStore.Open(OpenFlags.ReadOnly);
                     foreach (X509Certificate2 cert in certStore.Certificates)
                     {
@@ -1487,7 +1487,7 @@ public class ManagedIIS
                 else sslFlags = SslFlags.None;
                 if (certThumbprint != "")
                 {
-                    X509Store certStore = new X509Store(StoreLocation.LocalMachine);
+                    X509Store certStore = new X509Store(certStoreName, StoreLocation.LocalMachine);
                     certStore.Open(OpenFlags.ReadOnly);
                     foreach (X509Certificate2 cert in certStore.Certificates)
                     {
@@ -1783,18 +1783,13 @@ public class ManagedIIS
     {
         using (ServerManager manager = new ServerManager())
         {
-            // Any failure, including an unknown ID, is swallowed and the commit still runs.
-            try
-            {
-                Site site = manager.Sites.Single(s => s.Id == siteID);
-                site.Stop();
-                // The short pause lets the stop settle before the start.
-                Thread.Sleep(ThreadSleepMs);
-                site.Start();
-            }
-            catch
-            {
-            }
+            // Single throws if no site has this ID; that and a failure to stop or start reach the
+            // caller.
+            Site site = manager.Sites.Single(s => s.Id == siteID);
+            site.Stop();
+            // The short pause lets the stop settle before the start.
+            Thread.Sleep(ThreadSleepMs);
+            site.Start();
             manager.CommitChanges();
             Thread.Sleep(ThreadSleepMs);
         }
