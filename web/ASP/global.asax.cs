@@ -24,7 +24,8 @@ namespace ASP
 
         void Session_Start(Object sender, EventArgs e)
         {
-            this.Application["managed-iis"] = new ManagedIIS();
+            if (this.Application["managed-iis"] == null)
+                this.Application["managed-iis"] = new ManagedIIS();
         }
 
         void Session_End(Object sender, EventArgs e)

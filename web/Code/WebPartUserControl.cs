@@ -144,7 +144,7 @@ public class WebPartUserControl : System.Web.UI.UserControl
                         HtmlTableCell td = new HtmlTableCell("td");
 
                         string tdText = "";
-                        tdText = item.GetType().GetProperty(headerProperty).GetValue(item).ToString();
+                        tdText = Convert.ToString(item.GetType().GetProperty(headerProperty).GetValue(item));
 
                         if(overrideValue != null)
                         {

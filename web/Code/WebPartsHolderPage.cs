@@ -42,7 +42,7 @@ public class WebPartsHolderPage : System.Web.UI.Page
 
     public void ShowAppMessageAutoHide(string message)
     {
-        string msgScript = "$('#app-message-autohide').show('fast');";
+        string msgScript = "$('#app-message-autohide').html(\"" + HttpUtility.JavaScriptStringEncode(message.Replace("\n", "<br/>")) + "\").show('fast');";
         System.Web.UI.ScriptManager.RegisterStartupScript(Page, GetType(), "app-message-autohide", msgScript, true);
     }
 }
