@@ -113,18 +113,24 @@ public class Providers : IISModule
         {
             try
             {
-                // GetTypes throws when some dependencies are missing; the whole assembly's types
-                // are then dropped, not only the failing ones.
+                // GetTypes throws when some dependencies are missing; the types that did load are
+                // then taken from the exception.
                 var exportedTypes = assem.GetTypes();
                 // Only direct subclasses match: a class deriving from another provider class
                 // rather than from baseType itself is not returned.
                 foreach (var t in exportedTypes.Where(t => t.BaseType == baseType))
                 {
                     // The same type can arrive through both the compilation list and a file on
-                    // disk; Contains keeps each Type once.
-                    if (!types.Contains(t))
+                    // disk, or from two copies of one library; its full name keeps each type once.
+                    if (!types.Any(x => x.AssemblyQualifiedName == t.AssemblyQualifiedName))
                         types.Add(t);
                 }
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                foreach (var t in ex.Types.Where(t => t != null && t.BaseType == baseType))
+                    if (!types.Any(x => x.AssemblyQualifiedName == t.AssemblyQualifiedName))
+                        types.Add(t);
             }
             catch
             {
@@ -240,13 +246,13 @@ public class Providers : IISModule
                     description = (string)element.GetAttributeValue("description");
                     bool isLocal = element.IsLocallyStored;
 
-                    // A flag counts as set only when stored exactly as lowercase "true"; an absent
+                    // A flag counts as set when stored as "true" in any letter case; an absent
                     // or other value reads as false.
-                    enablePasswordReset = ((string)element.GetAttributeValue("enablePasswordReset") == "true");
-                    enablePasswordRetrieval = ((string)element.GetAttributeValue("enablePasswordRetrieval") == "true");
+                    enablePasswordReset = string.Equals((string)element.GetAttributeValue("enablePasswordReset"), "true", StringComparison.OrdinalIgnoreCase);
+                    enablePasswordRetrieval = string.Equals((string)element.GetAttributeValue("enablePasswordRetrieval"), "true", StringComparison.OrdinalIgnoreCase);
                     passwordFormat = (string)element.GetAttributeValue("passwordFormat");
-                    requiresQuestionAndAnswer = ((string)element.GetAttributeValue("requiresQuestionAndAnswer") == "true");
-                    requiresUniqueEmail = ((string)element.GetAttributeValue("requiresUniqueEmail") == "true");
+                    requiresQuestionAndAnswer = string.Equals((string)element.GetAttributeValue("requiresQuestionAndAnswer"), "true", StringComparison.OrdinalIgnoreCase);
+                    requiresUniqueEmail = string.Equals((string)element.GetAttributeValue("requiresUniqueEmail"), "true", StringComparison.OrdinalIgnoreCase);
 
                     var section2 = new MembershipProviderSection(name, type, connectionStringName, applicationName, description, enablePasswordReset, enablePasswordRetrieval, passwordFormat, requiresQuestionAndAnswer, requiresUniqueEmail, isLocal);
                     MembershipProviders.Add(section2);
