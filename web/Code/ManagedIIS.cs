@@ -1787,13 +1787,19 @@ public class ManagedIIS
     {
         using (ServerManager manager = new ServerManager())
         {
-            // Single throws if no site has this ID; that and a failure to stop or start reach the
-            // caller.
-            Site site = manager.Sites.Single(s => s.Id == siteID);
-            site.Stop();
-            // The short pause lets the stop settle before the start.
-            Thread.Sleep(ThreadSleepMs);
-            site.Start();
+            // Any failure, including an unknown ID, reaches the caller.
+            try
+            {
+                Site site = manager.Sites.Single(s => s.Id == siteID);
+                site.Stop();
+                // The short pause lets the stop settle before the start.
+                Thread.Sleep(ThreadSleepMs);
+                site.Start();
+            }
+            catch
+            {
+                throw;
+            }
             manager.CommitChanges();
             Thread.Sleep(ThreadSleepMs);
         }
