@@ -79,8 +79,7 @@ public class AppPoolsTests
         Assert.Equal("p-settings|Started|v2.0|Classic|NetworkService|0", Row(browser, "p-settings"));
         Assert.Equal("2000", (string)Pool("p-settings").Attribute("queueLength"));
         Assert.Equal("NetworkService", (string)Pool("p-settings").Element("processModel").Attribute("identityType"));
-        browser.PostBack("rowClick", "p-settings");
-        LinkClick(browser, "linkBtnAdvancedSettings");
+        OpenAdvancedSettings(browser, "p-settings");
         Assert.Contains("value=\"2000\"", Input(browser, "modalAdvancedSettings$tbQueueLength"));
     }
 
@@ -89,8 +88,7 @@ public class AppPoolsTests
     {
         var browser = Open();
         AddPool(browser, "p-identity");
-        browser.PostBack("rowClick", "p-identity");
-        LinkClick(browser, "linkBtnAdvancedSettings");
+        OpenAdvancedSettings(browser, "p-identity");
 
         browser.PostBack("", "", ("tbIdentityUsername", "nosuchuser"), ("tbIdentityPassword", "x"), ("tbIdentityPassword2", "x"), ("btnOkModalIdentity", "OK"));
         Assert.Equal(new[] { "The specified username does not exist." }, browser.Messages);
@@ -106,8 +104,7 @@ public class AppPoolsTests
         Assert.Equal("admin-pass", (string)processModel.Attribute("password"));
 
         // Saving other settings later keeps the account's password.
-        browser.PostBack("rowClick", "p-identity");
-        LinkClick(browser, "linkBtnAdvancedSettings");
+        OpenAdvancedSettings(browser, "p-identity");
         browser.PostBack("", "", ("modalAdvancedSettings$tbQueueLength", "2000"), ("modalAdvancedSettings$btnOk", "OK"));
         Assert.Equal("admin-pass", (string)Pool("p-identity").Element("processModel").Attribute("password"));
     }
@@ -117,8 +114,7 @@ public class AppPoolsTests
     {
         var browser = Open();
         AddPool(browser, "p-cpu");
-        browser.PostBack("rowClick", "p-cpu");
-        LinkClick(browser, "linkBtnAdvancedSettings");
+        OpenAdvancedSettings(browser, "p-cpu");
 
         browser.PostBack(browser.FieldName("modalAdvancedSettings$tbLimitPercent"), "", ("modalAdvancedSettings$tbLimitPercent", "ten"));
         Assert.Equal(new[] { "The value must be a valid integer between 0 and 100." }, browser.Messages);
@@ -138,8 +134,7 @@ public class AppPoolsTests
             new XElement("recycling", new XElement("periodicRestart", new XAttribute("time", "00:01:30"))));
         config.Save(Path.Combine(_site.WorkDir, "applicationHost.config"));
 
-        browser.PostBack("rowClick", "p-minutes");
-        LinkClick(browser, "linkBtnAdvancedSettings");
+        OpenAdvancedSettings(browser, "p-minutes");
         browser.PostBack("", "", ("modalAdvancedSettings$btnOk", "OK"));
 
         Assert.Equal("00:20:00", (string)Pool("p-minutes").Element("processModel").Attribute("idleTimeout"));
@@ -284,6 +279,13 @@ public class AppPoolsTests
     private static void LinkClick(Browser browser, string id)
     {
         browser.PostBack(Regex.Match(browser.Html, "__doPostBack\\(&#39;([^&]*\\$" + id + ")&#39;").Groups[1].Value);
+    }
+
+    /// <summary>Selects the pool's row and opens its Advanced Settings dialog.</summary>
+    private static void OpenAdvancedSettings(Browser browser, string pool)
+    {
+        browser.PostBack("rowClick", pool);
+        LinkClick(browser, "linkBtnAdvancedSettings");
     }
 
     /// <summary>The cells of a pool's row, joined with '|'.</summary>

@@ -882,8 +882,11 @@ public class ManagedIIS
             ap.ProcessModel.IdentityType = identity;
             // The user name and password are only written for SpecificUser; other identity types
             // keep whatever account is already stored.
-            if (identity == ProcessModelIdentityType.SpecificUser) ap.ProcessModel.UserName = identityUsername;
-            if (identity == ProcessModelIdentityType.SpecificUser) ap.ProcessModel.Password = identityPassword;
+            if (identity == ProcessModelIdentityType.SpecificUser)
+            {
+                ap.ProcessModel.UserName = identityUsername;
+                ap.ProcessModel.Password = identityPassword;
+            }
             ap.ProcessModel.LoadUserProfile = loadUserProfile;
             ap.ProcessModel.MaxProcesses = maxWorkerProcesses;
             ap.ProcessModel.PingingEnabled = pingEnabled;
@@ -991,8 +994,11 @@ public class ManagedIIS
             manager.ApplicationPoolDefaults.ProcessModel.IdleTimeout = idleTimeout;
             manager.ApplicationPoolDefaults.ProcessModel.IdleTimeoutAction = idleTimeoutAction;
             manager.ApplicationPoolDefaults.ProcessModel.IdentityType = identity;
-            if (identity == ProcessModelIdentityType.SpecificUser) manager.ApplicationPoolDefaults.ProcessModel.UserName = identityUsername;
-            if (identity == ProcessModelIdentityType.SpecificUser) manager.ApplicationPoolDefaults.ProcessModel.Password = identityPassword;
+            if (identity == ProcessModelIdentityType.SpecificUser)
+            {
+                manager.ApplicationPoolDefaults.ProcessModel.UserName = identityUsername;
+                manager.ApplicationPoolDefaults.ProcessModel.Password = identityPassword;
+            }
             manager.ApplicationPoolDefaults.ProcessModel.LoadUserProfile = loadUserProfile;
             manager.ApplicationPoolDefaults.ProcessModel.MaxProcesses = maxWorkerProcesses;
             manager.ApplicationPoolDefaults.ProcessModel.PingingEnabled = pingEnabled;

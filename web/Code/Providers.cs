@@ -115,7 +115,15 @@ public class Providers : IISModule
             {
                 // GetTypes throws when some dependencies are missing; the types that did load are
                 // then taken from the exception.
-                var exportedTypes = assem.GetTypes();
+                Type[] exportedTypes;
+                try
+                {
+                    exportedTypes = assem.GetTypes();
+                }
+                catch (ReflectionTypeLoadException ex)
+                {
+                    exportedTypes = ex.Types.Where(t => t != null).ToArray();
+                }
                 // Only direct subclasses match: a class deriving from another provider class
                 // rather than from baseType itself is not returned.
                 foreach (var t in exportedTypes.Where(t => t.BaseType == baseType))
@@ -125,12 +133,6 @@ public class Providers : IISModule
                     if (!types.Any(x => x.AssemblyQualifiedName == t.AssemblyQualifiedName))
                         types.Add(t);
                 }
-            }
-            catch (ReflectionTypeLoadException ex)
-            {
-                foreach (var t in ex.Types.Where(t => t != null && t.BaseType == baseType))
-                    if (!types.Any(x => x.AssemblyQualifiedName == t.AssemblyQualifiedName))
-                        types.Add(t);
             }
             catch
             {
