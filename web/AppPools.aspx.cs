@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 /// <summary>
 /// Code-behind for the application pools page.
 /// </summary>
-public class _AppPools : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState
+public partial class _AppPools : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState
 {
     protected global::web_parts_AppPools_Details Details;
 

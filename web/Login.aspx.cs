@@ -7,7 +7,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public class Login : System.Web.UI.Page
+public partial class Login : System.Web.UI.Page
 {
     protected TextBox tbUsername;
     protected TextBox tbPassword;

@@ -14,7 +14,7 @@
     /// Loads one configuration-area panel and its optional actions panel at run time, chosen by the
     /// "module" query string.
     /// </summary>
-    public class ManageModules : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState {
+    public partial class ManageModules : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState {
         
         protected global::System.Web.UI.WebControls.PlaceHolder phMain;
         

@@ -10,7 +10,7 @@ using System.Web.UI.WebControls.WebParts;
 /// Code-behind for the sites overview. The details and actions panels come entirely from the
 /// markup.
 /// </summary>
-public class SitesOverview : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState
+public partial class SitesOverview : WebPartsHolderPage, System.Web.SessionState.IRequiresSessionState
 {   
     protected global::web_parts_SitesOverview_Actions Actions;
 
