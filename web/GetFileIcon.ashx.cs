@@ -8,7 +8,7 @@ using System.Drawing.Imaging;
 
 public class GetFileIcon : IHttpHandler
 {
-    public static byte[] ImageToByte2(Image img)
+    public static byte[] ImageToByte(Image img)
     {
         byte[] byteArray = new byte[0];
         using (MemoryStream stream = new MemoryStream())
@@ -31,13 +31,13 @@ public class GetFileIcon : IHttpHandler
             ico = System.Drawing.SystemIcons.WinLogo;
         }
         Bitmap bitmap = ico.ToBitmap();
-        byte[] b = ImageToByte2(bitmap);
+        byte[] bytes = ImageToByte(bitmap);
         bitmap.Dispose();
         // The shared system icon stays undisposed for later requests.
         if (ico != System.Drawing.SystemIcons.WinLogo)
             ico.Dispose();
 
-        context.Response.BinaryWrite(b);
+        context.Response.BinaryWrite(bytes);
     }
 
     public bool IsReusable

@@ -40,25 +40,25 @@ public partial class web_parts_Apps_Details : WebPartUserControl
 
             // Index -1 builds the header row of th cells; indexes 0 to Count-1 build one data row
             // each.
-            for (int loopTwo = -1; loopTwo < appList.Count(); loopTwo++)
+            for (int rowIndex = -1; rowIndex < appList.Count(); rowIndex++)
             {
-                var loopTwoLine = loopTwo != -1 ? appList.ElementAt(loopTwo) : null;
+                var app = rowIndex != -1 ? appList.ElementAt(rowIndex) : null;
                 HtmlTableRow row = new HtmlTableRow();
 
-                if (loopTwo > -1)
+                if (rowIndex > -1)
                 {
                     // The row key is "virtualPath|physicalPath"; a click posts it back as the
                     // event argument and Page_Load checks it against this list.
-                    row.Attributes.Add("data-name", loopTwoLine.VirtualPath + "|" + loopTwoLine.PhysicalPath);
+                    row.Attributes.Add("data-name", app.VirtualPath + "|" + app.PhysicalPath);
 
                     string css = string.Empty;
 
-                    if (_selectedApp == (loopTwoLine.VirtualPath + "|" + loopTwoLine.PhysicalPath))
+                    if (_selectedApp == (app.VirtualPath + "|" + app.PhysicalPath))
                     {
                         css = "info";
                         // Records the pool of the highlighted application so the change-pool
                         // dialog can preselect it.
-                        CurrentPage.PageViewState["selected_app_pool"] = loopTwoLine.ApplicationPool;
+                        CurrentPage.PageViewState["selected_app_pool"] = app.ApplicationPool;
                     }
 
                     row.Attributes.Add("class", css);
@@ -66,7 +66,7 @@ public partial class web_parts_Apps_Details : WebPartUserControl
 
                 foreach (string col in columns)
                 {
-                    if (loopTwo == -1)
+                    if (rowIndex == -1)
                     {
                         HtmlTableCell cell = new HtmlTableCell("th");
                         cell.InnerText = col;
@@ -79,22 +79,22 @@ public partial class web_parts_Apps_Details : WebPartUserControl
                         switch (col)
                         {
                             case "Virtual Path":
-                                cellVal = (loopTwoLine.VirtualPath == "/") ? "Root Application" : loopTwoLine.VirtualPath;
+                                cellVal = (app.VirtualPath == "/") ? "Root Application" : app.VirtualPath;
                                 break;
                             case "Physical Path":
-                                cellVal = loopTwoLine.PhysicalPath;
+                                cellVal = app.PhysicalPath;
                                 break;
                             case "Site":
-                                cellVal = loopTwoLine.Site;
+                                cellVal = app.Site;
                                 break;
                             case "Application Pool":
-                                var version = loopTwoLine.ApplicationPoolClrVersion;
+                                var version = app.ApplicationPoolClrVersion;
                                 // An empty CLR version is shown as "No Managed Code", for example
                                 // "MyPool (No Managed Code)".
                                 if (version.Length == 0) {
                                     version = "No Managed Code";
                                 }
-                                cellVal = loopTwoLine.ApplicationPool + " (" + version + ")";
+                                cellVal = app.ApplicationPool + " (" + version + ")";
                                 break;
                         }
                         cell.InnerText = cellVal;

@@ -37,16 +37,16 @@ public partial class web_parts_AppPools_Details : WebPartUserControl
         var colNames = new string[] { "Name", "Status", ".NET CLR Version", "Managed Pipeline Mode", "Identity", "Applications" };
         // The query is deferred, so Count() and ElementAt() re-enumerate it on every pass; each
         // row is O(n), making the table O(n²) in pool count.
-        var ap = IIS.AppPools.OrderBy(sortBy => sortBy.Name);
+        var pools = IIS.AppPools.OrderBy(sortBy => sortBy.Name);
 
         using (HtmlTable table = new HtmlTable())
         {
             table.Attributes.Add("class", "table table-striped table-hover");
 
             // Index -1 is the header pass; with no pools only the header row is emitted.
-            for (var i = -1; i < ap.Count(); i++)
+            for (var i = -1; i < pools.Count(); i++)
             {
-                var pool = (i != -1 ? ap.ElementAt(i) : null);
+                var pool = (i != -1 ? pools.ElementAt(i) : null);
                 var row = new HtmlTableRow();
                 
                 if (i > -1)
@@ -83,40 +83,40 @@ public partial class web_parts_AppPools_Details : WebPartUserControl
                     else
                     {
                         var cell = new HtmlTableCell("td");
-                        var cv = "";
+                        var cellValue = "";
                         
                         switch (col)
                         {
                             case "Name":
-                                cv = pool.Name;
+                                cellValue = pool.Name;
                                 break;
                             
                             case "Status":
-                                cv = pool.State.ToString();
+                                cellValue = pool.State.ToString();
                                 break;
                             
                             case ".NET CLR Version":
                                 // An empty runtime version means the pool runs no managed code.
-                                cv = (pool.ManagedRuntimeVersion.Length > 0 ? pool.ManagedRuntimeVersion : "No Managed Code");
+                                cellValue = (pool.ManagedRuntimeVersion.Length > 0 ? pool.ManagedRuntimeVersion : "No Managed Code");
                                 break;
                             
                             case "Managed Pipeline Mode":
-                                cv = pool.ManagedPipelineMode.ToString();
+                                cellValue = pool.ManagedPipelineMode.ToString();
                                 break;
                             
                             case "Identity":
                                 // Only a SpecificUser identity shows the account name; built-in
                                 // identities show the enum name.
-                                cv = (pool.ProcessModel.IdentityType != ProcessModelIdentityType.SpecificUser ? pool.ProcessModel.IdentityType.ToString() : pool.ProcessModel.UserName);
+                                cellValue = (pool.ProcessModel.IdentityType != ProcessModelIdentityType.SpecificUser ? pool.ProcessModel.IdentityType.ToString() : pool.ProcessModel.UserName);
                                 break;
                             
                             case "Applications":
                                 // This queries the server once per pool row.
-                                cv = IIS.GetApplicationsForAppPool(pool.Name).Count().ToString();
+                                cellValue = IIS.GetApplicationsForAppPool(pool.Name).Count().ToString();
                                 break;
                         }
 
-                        cell.InnerText = cv;
+                        cell.InnerText = cellValue;
                         
                         row.Cells.Add(cell);
                     }
