@@ -30,27 +30,27 @@ public partial class Main : System.Web.UI.MasterPage
 
     public string GetSelectedApplicationPath()
     {
-        string phsPath = string.Empty;
+        string physicalPath = string.Empty;
         if (!string.IsNullOrWhiteSpace(Request.QueryString["siteID"]))
         {
             string appName = "";
             string sId = Request.QueryString["siteID"].Trim();
             var siteInfo = IIS.GetSiteInfo(Convert.ToInt64(sId));
-            phsPath = siteInfo.Applications[0].VirtualDirectories[0].PhysicalPath;
+            physicalPath = siteInfo.Applications[0].VirtualDirectories[0].PhysicalPath;
             if (!string.IsNullOrWhiteSpace(Request.QueryString["app"]))
                 appName = Request.QueryString["app"].Trim();
 
             if (appName.Length > 0)
-                phsPath = siteInfo.Applications[appName].VirtualDirectories[0].PhysicalPath;
+                physicalPath = siteInfo.Applications[appName].VirtualDirectories[0].PhysicalPath;
         }
 
-        return this.Server.HtmlEncode(phsPath);
+        return this.Server.HtmlEncode(physicalPath);
     }
 
     public string GetItemCssClass(ManageItemType item)
     { 
         string url = Request.Url.AbsoluteUri.ToLower();
-        bool btActive = url.Contains("apppools.aspx");
+        bool btAppPoolsActive = url.Contains("apppools.aspx");
         bool btModulesActive = url.Contains("managemodules.aspx");
         bool btSitesActive = url.Contains("sitesoverview.aspx");
         if (btModulesActive)
@@ -65,7 +65,7 @@ public partial class Main : System.Web.UI.MasterPage
                 cssActive = (btModulesActive) ? " active" : "";
                 break;
             case ManageItemType.ApplicationPools:
-                cssActive = (btActive) ? " active" : "";
+                cssActive = (btAppPoolsActive) ? " active" : "";
                 break;
             case ManageItemType.Sites:
                 cssActive = (btSitesActive) ? " active" : "";
@@ -85,18 +85,15 @@ public partial class Main : System.Web.UI.MasterPage
                 try
                 {
                     userLogin = Request.Cookies["UserID"].Value;
-                    string userDec = new SimpleAES().Decrypt(userLogin);
-                    userLogin = userDec;
+                    userLogin = new SimpleAES().Decrypt(userLogin);
                 }
                 catch { }
                 ViewState["UserLogin"] = userLogin;
             }
 
             userLogin = ViewState["UserLogin"].ToString();
-            string hs = string.Format(fmt, Server.HtmlEncode(IIS.MachineName),
+            return string.Format(fmt, Server.HtmlEncode(IIS.MachineName),
                 Server.HtmlEncode(userLogin));
-            
-            return hs;
         }
     }
 

@@ -49,8 +49,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     private string getSchedules(ScheduleCollection sc) {
         StringBuilder sb = new StringBuilder();
         foreach (Schedule s in sc) {
-            DateTime dt = DateTime.MinValue;
-            DateTime time = dt.Add(s.Time);
+            DateTime time = DateTime.MinValue.Add(s.Time);
             sb.Append(time.ToShortTimeString() + ";");
         }
 
@@ -1156,9 +1155,8 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     /// by the upper bound 65535.
     /// </summary>
     protected void tbQueueLength_TextChanged(object sender, EventArgs e) {
-        string ql = tbQueueLength.Text.Trim();
         long l;
-        long.TryParse(ql, out l);
+        long.TryParse(tbQueueLength.Text.Trim(), out l);
         if (l < 10 || l > 65535) {
             tbQueueLength.Text = (65535).ToString();
             Alert("The value must be a valid integer between 10 and 65535.", "Application Message");
@@ -1170,18 +1168,16 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     /// is inside the range.
     /// </summary>
     protected void tbLimitPercent_TextChanged(object sender, EventArgs e) {
-        string lp = tbLimitPercent.Text.Trim();
         long l;
-        if (!long.TryParse(lp, out l) || l < 0 || l > 100) {
+        if (!long.TryParse(tbLimitPercent.Text.Trim(), out l) || l < 0 || l > 100) {
             tbLimitPercent.Text = (100).ToString();
             Alert("The value must be a valid integer between 0 and 100.", "Application Message");
         } // end if
     }
 
     protected void tbLimitInterval_TextChanged(object sender, EventArgs e) {
-        string li = tbLimitInterval.Text.Trim();
         long l;
-        if (!long.TryParse(li, out l) || l < 0 || l > 1440) {
+        if (!long.TryParse(tbLimitInterval.Text.Trim(), out l) || l < 0 || l > 1440) {
             tbLimitInterval.Text = (1440).ToString();
             Alert("The valid range is 0 to 1440.", "Application Message");
         } // end if
@@ -1192,36 +1188,32 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     /// non-numeric text, is handled as in the other range checks.
     /// </summary>
     protected void tbProcessorAffinityMask_TextChanged(object sender, EventArgs e) {
-        string lp = tbProcessorAffinityMask.Text.Trim();
         long l;
-        if (!long.TryParse(lp, out l) || l < 0 || l > 4294967295L) {
+        if (!long.TryParse(tbProcessorAffinityMask.Text.Trim(), out l) || l < 0 || l > 4294967295L) {
             tbProcessorAffinityMask.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
     }
 
     protected void tbProcessorAffinityMask64_TextChanged(object sender, EventArgs e) {
-        string lp = tbProcessorAffinityMask64.Text.Trim();
         long l;
-        if (!long.TryParse(lp, out l) || l < 0 || l > 4294967295L) {
+        if (!long.TryParse(tbProcessorAffinityMask64.Text.Trim(), out l) || l < 0 || l > 4294967295L) {
             tbProcessorAffinityMask64.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
     }
 
     protected void tbIdleTimeoutMinutes_TextChanged(object sender, EventArgs e) {
-        string ql = tbIdleTimeoutMinutes.Text.Trim();
         long l;
-        if (!long.TryParse(ql, out l) || l < 0 || l > 43200) {
+        if (!long.TryParse(tbIdleTimeoutMinutes.Text.Trim(), out l) || l < 0 || l > 43200) {
             tbIdleTimeoutMinutes.Text = (43200).ToString();
             Alert("The valid range is 0 to 43200.", "Application Message");
         } // end if
     }
 
     protected void tbMaxWorkProcesses_TextChanged(object sender, EventArgs e) {
-        string ql = tbMaxWorkProcesses.Text.Trim();
         long l;
-        if (!long.TryParse(ql, out l) || l < 0 || l > 2147483647) {
+        if (!long.TryParse(tbMaxWorkProcesses.Text.Trim(), out l) || l < 0 || l > 2147483647) {
             tbMaxWorkProcesses.Text = (2147483647).ToString();
             Alert("The value must be a valid integer between 0 and 2147483647.", "Application Message");
         } // end if
@@ -1233,45 +1225,41 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     /// below the minimum of 1, so bad text is reset to the maximum.
     /// </summary>
     protected void tbShutdownTimeLimit_TextChanged(object sender, EventArgs e) {
-        TextBox o     = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        long.TryParse(number, out l);
+        long.TryParse(textBox.Text.Trim(), out l);
         if (l < 1 || l > 4294967) {
-            o.Text = (4294967).ToString();
+            textBox.Text = (4294967).ToString();
             Alert("The valid range is 1 to 4294967.", "Application Message");
         } // end if
     }
 
     protected void tbStartupTimeLimit_TextChanged(object sender, EventArgs e) {
-        TextBox o = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        long.TryParse(number, out l);
+        long.TryParse(textBox.Text.Trim(), out l);
         if (l < 1 || l > 4294967) {
-            o.Text = (4294967).ToString();
+            textBox.Text = (4294967).ToString();
             Alert("The valid range is 1 to 4294967.", "Application Message");
         } // end if
     }
 
     protected void tbPingMaxResponseTime_TextChanged(object sender, EventArgs e) {
-        TextBox o = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        long.TryParse(number, out l);
+        long.TryParse(textBox.Text.Trim(), out l);
         if (l < 1 || l > 4294967) {
-            o.Text = (4294967).ToString();
+            textBox.Text = (4294967).ToString();
             Alert("The valid range is 1 to 4294967.", "Application Message");
         } // end if
     }
 
     protected void tbPingPeriod_TextChanged(object sender, EventArgs e) {
-        TextBox o = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        long.TryParse(number, out l);
+        long.TryParse(textBox.Text.Trim(), out l);
         if (l < 1 || l > 4294967) {
-            o.Text = (4294967).ToString();
+            textBox.Text = (4294967).ToString();
             Alert("The valid range is 1 to 4294967.", "Application Message");
         } // end if
     }
@@ -1280,33 +1268,30 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     /// The interval is in minutes, and bad text parses to 0, below 1, so it is reset to 144000.
     /// </summary>
     protected void tbFailureInterval_TextChanged(object sender, EventArgs e) {
-        TextBox o     = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        long.TryParse(number, out l);
+        long.TryParse(textBox.Text.Trim(), out l);
         if (l < 1 || l > 144000) {
-            o.Text = (144000).ToString();
+            textBox.Text = (144000).ToString();
             Alert("The valid range is 1 to 144000.", "Application Message");
         } // end if
     }
 
     protected void tbMaximumFailures_TextChanged(object sender, EventArgs e) {
-        TextBox o = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        long.TryParse(number, out l);
+        long.TryParse(textBox.Text.Trim(), out l);
         if (l < 1 || l > 2147483647) {
-            o.Text = (2147483647).ToString();
+            textBox.Text = (2147483647).ToString();
             Alert("The value must be a valid integer between 1 and 2147483647.", "Application Message");
         } // end if
     }
 
     protected void tbPrivateMemoryLimit_TextChanged(object sender, EventArgs e) {
-        TextBox o     = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        if (!long.TryParse(number, out l) || l < 0 || l > 4294967295L) {
-            o.Text = (4294967295L).ToString();
+        if (!long.TryParse(textBox.Text.Trim(), out l) || l < 0 || l > 4294967295L) {
+            textBox.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
     }
@@ -1315,21 +1300,19 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     /// The interval is in minutes; 0 is allowed, and bad text is rejected.
     /// </summary>
     protected void tbRegularTimeInterval_TextChanged(object sender, EventArgs e) {
-        TextBox o     = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        if (!long.TryParse(number, out l) || l < 0 || l > 432000) {
-            o.Text = (432000).ToString();
+        if (!long.TryParse(textBox.Text.Trim(), out l) || l < 0 || l > 432000) {
+            textBox.Text = (432000).ToString();
             Alert("The valid range is 0 to 432000.", "Application Message");
         } // end if
     }
 
     protected void tbRequestLimit_TextChanged(object sender, EventArgs e) {
-        TextBox o     = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        if (!long.TryParse(number, out l) || l < 0 || l > 4294967295L) {
-            o.Text = (4294967295L).ToString();
+        if (!long.TryParse(textBox.Text.Trim(), out l) || l < 0 || l > 4294967295L) {
+            textBox.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
     }
@@ -1354,8 +1337,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
             sb.Append(dt.ToShortTimeString() + ";");
         }
 
-        string result = sb.ToString().TrimEnd(";".ToCharArray());
-        tbSpecificTimes.Text = result;
+        tbSpecificTimes.Text = sb.ToString().TrimEnd(";".ToCharArray());
 
         if (error) {
             Alert("Specified schedule string is invalid. Type a valid schedule.", "Application Message");
@@ -1363,11 +1345,10 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
     }
 
     protected void tbVirtualMemoryLimit_TextChanged(object sender, EventArgs e) {
-        TextBox o = (TextBox)sender;
-        string number = o.Text.Trim();
+        TextBox textBox = (TextBox)sender;
         long l;
-        if (!long.TryParse(number, out l) || l < 0 || l > 4294967295L) {
-            o.Text = (4294967295L).ToString();
+        if (!long.TryParse(textBox.Text.Trim(), out l) || l < 0 || l > 4294967295L) {
+            textBox.Text = (4294967295L).ToString();
             Alert("The value must be a valid integer between 0 and 4294967295.", "Application Message");
         } // end if
 

@@ -36,11 +36,9 @@ public partial class web_parts_AppPools_EditBasic : WebPartUserControl
 
         // Dropdown order is assumed to be v4, v2, then no managed code; any other version string
         // selects index 2.
-        var selIndex = pool.ManagedRuntimeVersion.Contains("v4")
+        ddlNetClrVersion.SelectedIndex = pool.ManagedRuntimeVersion.Contains("v4")
                             ? 0
                             : (pool.ManagedRuntimeVersion.Contains("v2") ? 1 : 2);
-        
-        ddlNetClrVersion.SelectedIndex = selIndex;
 
         switch (pool.ManagedPipelineMode)
         {

@@ -66,16 +66,11 @@ public partial class web_parts_AppPools_Recycling : WebPartUserControl
         {
             // Schedule entries are TimeSpans; adding one to DateTime.MinValue lets them format as
             // times of day, e.g. 03:00 as "3:00 AM" in an en-US culture.
-            DateTime baseDate = DateTime.MinValue;
-            DateTime dt = baseDate.Add(schedule.Time);
-            
-            schedules.Append(dt.ToShortTimeString() + ";");
+            schedules.Append(DateTime.MinValue.Add(schedule.Time).ToShortTimeString() + ";");
         }
 
         // Entries are joined with ";", the same separator the TextChanged handler splits on.
-        string schds = schedules.ToString().TrimEnd(";".ToCharArray());
-
-        tbSpecificTimes.Text = schds;
+        tbSpecificTimes.Text = schedules.ToString().TrimEnd(";".ToCharArray());
 
         // Each trigger checkbox follows whether its box got a value, so these lines must come
         // after the zero blanking.
