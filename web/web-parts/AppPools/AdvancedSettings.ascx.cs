@@ -64,9 +64,9 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         phName.Visible = false;
         string runtimeVersion = p.ManagedRuntimeVersion;
         bool enable32Bit      = p.Enable32BitAppOnWin64;
-        bool pipelineMode     = (p.ManagedPipelineMode == ManagedPipelineMode.Integrated);
+        bool integratedMode   = (p.ManagedPipelineMode == ManagedPipelineMode.Integrated);
         long queueLength      = p.QueueLength;
-        bool startMode        = (p.StartMode == StartMode.OnDemand);
+        bool startOnDemand    = (p.StartMode == StartMode.OnDemand);
        
         // The runtime string is matched by substring, so "v4.0" maps to index 0 and "v2.0" to
         // index 1. Anything else, including an empty string for no managed code, maps to index 2.
@@ -93,7 +93,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         } // end if
 
 
-        if (pipelineMode)
+        if (integratedMode)
         {
             ddlManagedPipeline.SelectedIndex = 0;
         }
@@ -106,7 +106,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
        
         tbQueueLength.Text = queueLength.ToString();
         
-        if (startMode)
+        if (startOnDemand)
         {
             ddlStartMode.SelectedIndex = 0;
         }
@@ -162,7 +162,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         bool idleTimeoutReachedLogging           = (p.ProcessModel.LogEventOnProcessModel == ProcessModelLogEventOnProcessModel.IdleTimeout);
         ProcessModelIdentityType identityType    = p.ProcessModel.IdentityType;
         TimeSpan idleTimeoutMinutes              = p.ProcessModel.IdleTimeout;
-        bool idleTimeoutAction                   = (p.ProcessModel.IdleTimeoutAction == IdleTimeoutAction.Terminate);
+        bool idleTimeoutTerminate                = (p.ProcessModel.IdleTimeoutAction == IdleTimeoutAction.Terminate);
         bool loadUserProfile                     = p.ProcessModel.LoadUserProfile;
         long maxWorkerProcesses                  = p.ProcessModel.MaxProcesses;
         bool pingingEnabled                      = p.ProcessModel.PingingEnabled;
@@ -214,7 +214,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
 
         tbIdleTimeoutMinutes.Text = ((long)idleTimeoutMinutes.TotalMinutes).ToString();
 
-        if (idleTimeoutAction)
+        if (idleTimeoutTerminate)
         {
             ddlIdleTimeoutAction.SelectedIndex = 0;
         }
@@ -439,9 +439,9 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
             ApplicationPool ap = IIS.GetApplicationPoolByName(name);
             string runtimeVersion = ap.ManagedRuntimeVersion;
             bool enable32Bit      = ap.Enable32BitAppOnWin64;
-            bool pipelineMode     = (ap.ManagedPipelineMode == ManagedPipelineMode.Integrated);
+            bool integratedMode   = (ap.ManagedPipelineMode == ManagedPipelineMode.Integrated);
             long queueLength      = ap.QueueLength;
-            bool startMode        = (ap.StartMode == StartMode.OnDemand);
+            bool startOnDemand    = (ap.StartMode == StartMode.OnDemand);
        
         // From here on this block repeats getApplicationPoolDefaults for a named pool. The index
         // mappings in both places and in btnOk_Click must change together.
@@ -468,7 +468,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         } // end if
 
 
-        if (pipelineMode)
+        if (integratedMode)
         {
             ddlManagedPipeline.SelectedIndex = 0;
         }
@@ -481,7 +481,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
        
         tbQueueLength.Text = queueLength.ToString();
         
-        if (startMode)
+        if (startOnDemand)
         {
             ddlStartMode.SelectedIndex = 0;
         }
@@ -535,7 +535,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         bool idleTimeoutReachedLogging           = (ap.ProcessModel.LogEventOnProcessModel == ProcessModelLogEventOnProcessModel.IdleTimeout);
         ProcessModelIdentityType identityType    = ap.ProcessModel.IdentityType;
         TimeSpan idleTimeoutMinutes              = ap.ProcessModel.IdleTimeout;
-        bool idleTimeoutAction                   = (ap.ProcessModel.IdleTimeoutAction == IdleTimeoutAction.Terminate);
+        bool idleTimeoutTerminate                = (ap.ProcessModel.IdleTimeoutAction == IdleTimeoutAction.Terminate);
         bool loadUserProfile                     = ap.ProcessModel.LoadUserProfile;
         long maxWorkerProcesses                  = ap.ProcessModel.MaxProcesses;
         bool pingingEnabled                      = ap.ProcessModel.PingingEnabled;
@@ -585,7 +585,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
 
         tbIdleTimeoutMinutes.Text = ((long)idleTimeoutMinutes.TotalMinutes).ToString();
 
-        if (idleTimeoutAction)
+        if (idleTimeoutTerminate)
         {
             ddlIdleTimeoutAction.SelectedIndex = 0;
         }
