@@ -11,7 +11,7 @@ using Microsoft.Web.Administration;
 /// Modal listing saved configurations; one list serves both restore and delete, chosen by
 /// ActionType.
 /// </summary>
-public class web_parts_ModulesOverview_ServerBackupList : WebPartUserControl
+public partial class web_parts_ModulesOverview_ServerBackupList : WebPartUserControl
 {
 	protected Literal litTitle;
 	protected DropDownList ddlBackups;

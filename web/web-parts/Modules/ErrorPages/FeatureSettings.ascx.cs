@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 
-public class web_parts_Modules_ErrorPages_FeatureSettings : WebPartUserControl {
+public partial class web_parts_Modules_ErrorPages_FeatureSettings : WebPartUserControl {
 
 	protected System.Web.UI.WebControls.RadioButton rbCustomErrorPages;
 	protected System.Web.UI.WebControls.RadioButton rbDetailedErrors;

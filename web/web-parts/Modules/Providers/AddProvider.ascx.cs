@@ -4,7 +4,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public class web_parts_Modules_Providers_AddProvider : WebPartUserControl
+public partial class web_parts_Modules_Providers_AddProvider : WebPartUserControl
 {
     protected Literal litTitle;
     protected DropDownList ddlType;

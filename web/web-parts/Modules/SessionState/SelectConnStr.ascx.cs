@@ -8,7 +8,7 @@ using System.Security.Cryptography;
 
 
 
-public class web_parts_Modules_SessionState_SelectConnStr : System.Web.UI.UserControl
+public partial class web_parts_Modules_SessionState_SelectConnStr : System.Web.UI.UserControl
 {
     protected HiddenField hfModalConnStrCallerType;
     protected DropDownList ddlConnStr;

@@ -10,7 +10,7 @@ using System.Xml;
 using Microsoft.Web.Administration;
 
 
-public class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
+public partial class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserControl {
 
 	protected System.Web.UI.WebControls.HiddenField hfLocalizedPrefix;
 

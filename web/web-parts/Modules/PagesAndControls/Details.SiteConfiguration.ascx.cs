@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 /// Edits one site's page and control settings; the form is filled once on first load and written
 /// back only when Apply is pressed.
 /// </summary>
-public class web_parts_Modules_PagesAndControls_Details : WebPartUserControl
+public partial class web_parts_Modules_PagesAndControls_Details : WebPartUserControl
 {
 	protected DropDownList ddlBuffer;
 	protected DropDownList ddlClientIDMode;
