@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Actions.cs" Inherits="web_parts_Modules_NETAuthorization_Actions" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Actions.ascx.cs" Inherits="web_parts_Modules_NETAuthorization_Actions" %>
 <%@ Register Src="AddRule.ascx" TagPrefix="uc1" TagName="AddRule" %>
 
 

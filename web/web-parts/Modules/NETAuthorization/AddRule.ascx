@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="AddRule.cs" Inherits="web_parts_Modules_NETAuthorization_AddRule" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="AddRule.ascx.cs" Inherits="web_parts_Modules_NETAuthorization_AddRule" %>
 
 <div id="modal-netauthorization-addrule" class="modal fade">
 	<div class="modal-dialog">

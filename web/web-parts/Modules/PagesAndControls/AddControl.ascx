@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="_code/AddControl.ascx.cs" Inherits="web_parts_Modules_PagesAndControls_AddControl" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="AddControl.ascx.cs" Inherits="web_parts_Modules_PagesAndControls_AddControl" %>
 
 
 <div id="modal-pagescontrols-addcontrol" class="modal fade" tabindex="-1" role="dialog">

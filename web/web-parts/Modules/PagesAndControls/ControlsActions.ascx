@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="_code/ControlsActions.ascx.cs" Inherits="web_parts_Modules_PagesAndControls_ControlsActions" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ControlsActions.ascx.cs" Inherits="web_parts_Modules_PagesAndControls_ControlsActions" %>
 
 <%@ Register Src="~/web-parts/Modules/PagesAndControls/AddControl.ascx" TagPrefix="uc1" TagName="AddControl" %>
 

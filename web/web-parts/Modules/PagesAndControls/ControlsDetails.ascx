@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="_code/ControlsDetails.ascx.cs" Inherits="web_parts_Modules_PagesAndControls_ControlsDetails" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="ControlsDetails.ascx.cs" Inherits="web_parts_Modules_PagesAndControls_ControlsDetails" %>
 
 <%= GetModuleTitle("Controls") %>
 
