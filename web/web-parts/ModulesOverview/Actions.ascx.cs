@@ -87,8 +87,8 @@ public class web_parts_ModulesOverview_Actions : WebPartUserControl
 	    // A non-empty form without __EVENTTARGET makes StartsWith throw on null.
 	    if (Request.Form.Count > 0 && Request.Form["__EVENTTARGET"].StartsWith("modules-action"))
 	    {
-		    var eventArgument = (String)Request.Form["__EVENTARGUMENT"];
-		    var eventTarget = (String)Request.Form["__EVENTTARGET"];
+		    var eventArgument = Request.Form["__EVENTARGUMENT"];
+		    var eventTarget = Request.Form["__EVENTTARGET"];
 			    
 	    	// Add-backup carries the backup name in the event argument, so it is handled before
 	    	// the argument is read as an action.

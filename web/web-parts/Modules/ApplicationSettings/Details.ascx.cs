@@ -42,9 +42,8 @@ public partial class web_parts_Modules_ApplicationSettings_Details : WebPartUser
 
 		// draw data grid
 		string[] headers = { "Name|Key", "Value" };
-		var appsettings = this.AppSettings;
 
-		html = DrawHtmlTableFromPoco(appsettings.ToArray(), headers, selected, null, true);
+		html = DrawHtmlTableFromPoco(this.AppSettings.ToArray(), headers, selected, null, true);
 
 		return html;
 	}

@@ -20,10 +20,10 @@ public partial class web_parts_Modules_Authorization_Actions : WebPartUserContro
 				case "remove":
 					// The selection is stored as the row index string set by the details table's
 					// rowClick handler.
-					int rule = Convert.ToInt32( CurrentPage.PageViewState[ "AuthorizationSettings.Selected" ] );
+					int ruleIndex = Convert.ToInt32( CurrentPage.PageViewState[ "AuthorizationSettings.Selected" ] );
 					ActionWithErrorHandling( () =>
 					{
-						new Authorization().DeleteAccessRule( rule );
+						new Authorization().DeleteAccessRule( ruleIndex );
 						// After the delete, setting Rebuild and clearing the cached list makes the
 						// details table reload rules on this request. Clearing the selection hides
 						// the selected-row actions.
@@ -64,9 +64,9 @@ public partial class web_parts_Modules_Authorization_Actions : WebPartUserContro
 
 	protected void linkBtnEdit_Click(object sender, EventArgs e)
 	{
-		int rule = Convert.ToInt32( CurrentPage.PageViewState[ "AuthorizationSettings.Selected" ] );
+		int ruleIndex = Convert.ToInt32( CurrentPage.PageViewState[ "AuthorizationSettings.Selected" ] );
 		// Loads the selected rule into the shared add/edit dialog before it opens.
-		AddRule.SetControlValues( rule );
+		AddRule.SetControlValues( ruleIndex );
 		OpenModal( "ModalAuthEditRule", "modal-auth-addrule" );
 	}
 }

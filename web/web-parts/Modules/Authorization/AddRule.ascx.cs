@@ -118,7 +118,7 @@ public partial class web_parts_Modules_Authorization_AddRule : WebPartUserContro
     {
         // Removes the attribute only when present. Attributes.Add on the else branches sets the
         // attribute again on every render.
-        Action<WebControl, string> setReadOnlyTB = delegate(WebControl control, string attributeName)
+        Action<WebControl, string> removeAttribute = delegate(WebControl control, string attributeName)
         {
             if (control.Attributes[attributeName] != null)
                 control.Attributes.Remove(attributeName);
@@ -128,19 +128,19 @@ public partial class web_parts_Modules_Authorization_AddRule : WebPartUserContro
         // Otherwise the browser renders it read-only.
         if (rbSpecifiedRoles.Checked)
         {
-            setReadOnlyTB(tbRolesGroups, "readonly");
+            removeAttribute(tbRolesGroups, "readonly");
         }
         else
             tbRolesGroups.Attributes.Add("readonly", "readonly");
         if (rbSpecifiedUsers.Checked)
         {
-            setReadOnlyTB(tbSpecifiedUsers, "readonly");
+            removeAttribute(tbSpecifiedUsers, "readonly");
         }
         else
             tbSpecifiedUsers.Attributes.Add("readonly", "readonly");
         if (cbVerbs.Checked)
         {
-            setReadOnlyTB(tbVerbs, "readonly");
+            removeAttribute(tbVerbs, "readonly");
         }
         else
             tbVerbs.Attributes.Add("readonly", "readonly");

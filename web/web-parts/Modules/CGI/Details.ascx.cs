@@ -41,19 +41,19 @@ public partial class web_parts_Modules_CGI_Details : WebPartUserControl
 		if (!IsPostBack)
 		{
 			// CGI Settings
-			CGI s = new CGI();
+			CGI cgi = new CGI();
 
 			// get CGI settings
-			this.tbTimeout.Text = this.getTimespan(s.Timeout);
+			this.tbTimeout.Text = this.getTimespan(cgi.Timeout);
 
 			// Clear any earlier selection first; a dropdown list cannot have two items selected.
 			this.ddlUseNewConsole.SelectedIndex = -1;
 			// The items have only Text, so their values are "True" and "False", matching
 			// bool.ToString(); any other value makes FindByValue return null.
-			this.ddlUseNewConsole.Items.FindByValue(s.UseNewConsoleForEachInvocation.ToString()).Selected = true;
+			this.ddlUseNewConsole.Items.FindByValue(cgi.UseNewConsoleForEachInvocation.ToString()).Selected = true;
 
 			this.ddlImpersonateUser.SelectedIndex = -1;
-			this.ddlImpersonateUser.Items.FindByValue(s.ImpersonateUser.ToString()).Selected = true;
+			this.ddlImpersonateUser.Items.FindByValue(cgi.ImpersonateUser.ToString()).Selected = true;
 		}
 	}
 
@@ -76,11 +76,11 @@ public partial class web_parts_Modules_CGI_Details : WebPartUserControl
 		// save
 		this.ActionWithErrorHandling(() =>
 		{
-			CGI s = new CGI();
-			s.Timeout = timeout;
-			s.UseNewConsoleForEachInvocation = useNewConsole;
-			s.ImpersonateUser = impersonate;
-			s.Save();
+			CGI cgi = new CGI();
+			cgi.Timeout = timeout;
+			cgi.UseNewConsoleForEachInvocation = useNewConsole;
+			cgi.ImpersonateUser = impersonate;
+			cgi.Save();
 			this.Alert("CGI configuration changes saved", "Application Message");
 		});
 

@@ -162,18 +162,18 @@ public class web_parts_Modules_ConnectionStrings_AddConnStr : WebPartUserControl
 		}
 
 		// check for duplicate key
-		var ar = (List<IISModule.KeyValue>)CurrentPage.PageViewState["ConnectionStrings"];
+		var connectionStrings = (List<IISModule.KeyValue>)CurrentPage.PageViewState["ConnectionStrings"];
 		if (ModeAdd) {
-			if (ar.Where(k => k.Key.ToLower() == name.ToLower()).Count() > 0)
+			if (connectionStrings.Where(k => k.Key.ToLower() == name.ToLower()).Count() > 0)
 			{
 				Alert("A connection string with this name already exists.", "Application Message");
 				return;
 			}
 		} else {
-			var cs = Convert.ToInt32(CurrentPage.PageViewState["ConnectionStrings.Selected"]);
+			var selIndex = Convert.ToInt32(CurrentPage.PageViewState["ConnectionStrings.Selected"]);
 
-			for (var i = 0; i < ar.Count; i++) {
-				if (i != cs && ar[i].Key.ToLower() == name.ToLower()) {
+			for (var i = 0; i < connectionStrings.Count; i++) {
+				if (i != selIndex && connectionStrings[i].Key.ToLower() == name.ToLower()) {
 					Alert("A connection string with this name already exists.", "Application Message");
 					return;
 				}

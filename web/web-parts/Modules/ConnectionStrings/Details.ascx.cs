@@ -7,7 +7,7 @@ public class web_parts_Modules_ConnectionStrings_Details : WebPartUserControl
 {
 	protected Literal litDetails;
 
-	public List<IISModule.KeyValue> AppSettings {
+	public List<IISModule.KeyValue> ConnectionStrings {
 		get {
 			if (CurrentPage.PageViewState["Rebuild"] != null) {
 				CurrentPage.PageViewState["Rebuild"] = null;
@@ -27,8 +27,7 @@ public class web_parts_Modules_ConnectionStrings_Details : WebPartUserControl
 
 		var headers = new [] { "Name|Key", "Connection String|Value" };
 
-		var list = AppSettings;
-		return DrawHtmlTableFromPoco(list.ToArray(), headers, selected, delegate(string key, string value) {
+		return DrawHtmlTableFromPoco(ConnectionStrings.ToArray(), headers, selected, delegate(string key, string value) {
 			return (key == "Connection String") ? ConnectionStringsModule.HidePassword(value) : value;
 		}, true);
 	}

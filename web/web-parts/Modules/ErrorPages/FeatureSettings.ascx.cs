@@ -66,9 +66,9 @@ public partial class web_parts_Modules_ErrorPages_FeatureSettings : WebPartUserC
 	}
 
 	protected void linkBtnPath_Click(object sender, System.EventArgs e) {
-		web_parts_FileBrowser o = CurrentPage.SharedControl as web_parts_FileBrowser;
-		o.CallerType = "ErrorPagesFeatureSettings";
-		o.SetControlValues();
+		web_parts_FileBrowser fileBrowser = CurrentPage.SharedControl as web_parts_FileBrowser;
+		fileBrowser.CallerType = "ErrorPagesFeatureSettings";
+		fileBrowser.SetControlValues();
 		OpenModal("FileBrowser", "modal-file-browser", "");
 	}
 
@@ -77,22 +77,22 @@ public partial class web_parts_Modules_ErrorPages_FeatureSettings : WebPartUserC
 	}
 
 	protected void btnOK_Click(object sender, System.EventArgs e) {
-		string m = tbErrorPagesFeatureSettingsPath.Text.Trim();
-		if (ddlPathType.SelectedIndex == 0 && FileExists(m) != true) {
+		string path = tbErrorPagesFeatureSettingsPath.Text.Trim();
+		if (ddlPathType.SelectedIndex == 0 && FileExists(path) != true) {
 			Alert("Enter valid file path", "Application Message");
 			return;
 		}
 		if ((ddlPathType.SelectedIndex == 1)) {
-			string str = "@&=<>\":";
-			foreach (char c in m.ToCharArray()) {
-				if (str.Contains(c.ToString())) {
-					string errMsgInvalidUrl = "The specified URL is invalid. It cannot contain any of the following characters:<br/><br/>" + String.Join(", ", str.ToCharArray()) + ".";
+			string invalidChars = "@&=<>\":";
+			foreach (char c in path.ToCharArray()) {
+				if (invalidChars.Contains(c.ToString())) {
+					string errMsgInvalidUrl = "The specified URL is invalid. It cannot contain any of the following characters:<br/><br/>" + String.Join(", ", invalidChars.ToCharArray()) + ".";
 					errMsgInvalidUrl = errMsgInvalidUrl.Replace(@"\", @"\\").Replace(@"""", @"&quot;");
 					Alert(errMsgInvalidUrl, "Application Message");
 					return;
 				}
 			}
-			if (!(m.StartsWith("/"))) {
+			if (!(path.StartsWith("/"))) {
 				Alert("The specified URL is invalid. It must be a relative URL path that begins with &quot;/&quot;", "Application Message");
 				return;
 			}
@@ -105,7 +105,7 @@ public partial class web_parts_Modules_ErrorPages_FeatureSettings : WebPartUserC
 		} else if (rbDetailedErrorsLocal.Checked) {
 			ep.ErrorMode = ErrorPages.HttpErrorMode.DetailedLocalOnly;
 		}
-		ep.DefaultPath = m;
+		ep.DefaultPath = path;
 		switch (ddlPathType.SelectedIndex) {
 			case 0:
 				ep.ResponseMode = ErrorPages.HttpResponseMode.File;

@@ -46,14 +46,14 @@ public partial class web_parts_Modules_PagesAndControls_ControlsActions : WebPar
 	#region On Page PreRender
 	protected void Page_PreRender(object sender, EventArgs e)
 	{
-		bool showSelectionLardBtns = Convert.ToBoolean(CurrentPage.PageViewState["RegisteredControls.Selected"] != null);
-		if (showSelectionLardBtns)
+		bool showSelectionButtons = CurrentPage.PageViewState["RegisteredControls.Selected"] != null;
+		if (showSelectionButtons)
 		{
 			// A selection without a cached list hides edit and remove, since the index cannot be
 			// checked.
 			if (CurrentPage.PageViewState["RegisteredControls"] == null)
 			{
-				showSelectionLardBtns = false;
+				showSelectionButtons = false;
 			}
 			else
 			{
@@ -61,11 +61,11 @@ public partial class web_parts_Modules_PagesAndControls_ControlsActions : WebPar
 				int selected = Convert.ToInt32(CurrentPage.PageViewState["RegisteredControls.Selected"]);
 				// Edit and remove are offered only for registrations where IsLocal is true.
 				if (!registeredControls[selected].IsLocal)
-					showSelectionLardBtns = false;
+					showSelectionButtons = false;
 			}
 		}
 
-		phSelectionOnly.Visible = showSelectionLardBtns;
+		phSelectionOnly.Visible = showSelectionButtons;
 	}
 	#endregion
 

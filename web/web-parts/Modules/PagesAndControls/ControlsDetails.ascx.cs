@@ -31,11 +31,10 @@ public class web_parts_Modules_PagesAndControls_ControlsDetails : WebPartUserCon
 	private string DrawTable()
 	{
 		string html = String.Empty;
-		var s = ( CurrentPage.PageViewState["RegisteredControls.Selected"] == null ? "" : CurrentPage.PageViewState["RegisteredControls.Selected"].ToString() );
+		var selected = ( CurrentPage.PageViewState["RegisteredControls.Selected"] == null ? "" : CurrentPage.PageViewState["RegisteredControls.Selected"].ToString() );
 		string[] fields = { "Tag", "Source Or Assembly|Desc", "Entry Type|EntryType" };
 
-		var mv = RegisteredControls;
-		html = DrawHtmlTableFromPoco( mv.ToArray(), fields, s, null, true );
+		html = DrawHtmlTableFromPoco( RegisteredControls.ToArray(), fields, selected, null, true );
 		return html;
 	}
 

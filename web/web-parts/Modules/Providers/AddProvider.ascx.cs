@@ -193,29 +193,29 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
         ddlConnectionString2.SelectedIndex = 0;
         ddlConnectionString3.SelectedIndex = 0;
 
-        List<Type> providerSettings = null;
+        List<Type> providerTypes = null;
 
         switch (providerType)
         {
             case 0:       // Roles
-                providerSettings = RoleProviders;
+                providerTypes = RoleProviders;
                 phProviderType0.Visible = true;
                 break;
             case 1:       // Membership
-                providerSettings = MembershipProviders;
+                providerTypes = MembershipProviders;
                 phProviderType1.Visible = true;
                 break;
             case 2:       // Profiles
-                providerSettings = ProfileProviders;
+                providerTypes = ProfileProviders;
                 phProviderType2.Visible = true;
                 break;
         }
 
-        foreach (Type providerSetting in providerSettings)
+        foreach (Type provider in providerTypes)
         {
-            string provName = providerSetting.Name;
-            string provType = providerSetting.FullName;
-            string[] provVer = providerSetting.Assembly.FullName.Split(',');
+            string provName = provider.Name;
+            string provType = provider.FullName;
+            string[] provVer = provider.Assembly.FullName.Split(',');
             string versionN = provVer.Single(d => d.Contains("Version")).Split('=')[1];
             string provInfo = string.Format("{0} ({1}, {2})", provName, provType, versionN);
 
@@ -238,80 +238,80 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
                 case 0:       // Roles
                     // The selected index and the section list are expected to be stored in the
                     // page view state by the provider list before this runs in edit mode.
-                    int selectedIndex = Convert.ToInt32(CurrentPage.PageViewState["RoleProviders.Selected"]);
-                    var providerSettings2 = (List<Providers.RoleProviderSection>)CurrentPage.PageViewState["RoleProviders"];
+                    int roleIndex = Convert.ToInt32(CurrentPage.PageViewState["RoleProviders.Selected"]);
+                    var roleSections = (List<Providers.RoleProviderSection>)CurrentPage.PageViewState["RoleProviders"];
 
-                    Providers.RoleProviderSection rolesProvider2 = providerSettings2[selectedIndex];
+                    Providers.RoleProviderSection roleSection = roleSections[roleIndex];
 
-                    int findIndex = findDdlIndex(0, rolesProvider2.Type);
-                    if (findIndex == -1)
+                    int roleTypeIndex = findDdlIndex(0, roleSection.Type);
+                    if (roleTypeIndex == -1)
                     {
                         // The configured type is not among the discovered role provider types, so
                         // its raw string is shown at the top; this shifts every other entry down
                         // by one relative to RoleProviders.
-                        ddlType.Items.Insert(0, rolesProvider2.Type);
+                        ddlType.Items.Insert(0, roleSection.Type);
                         ddlType.SelectedIndex = 0;
                     }
                     else
-                        ddlType.SelectedIndex = findIndex;
+                        ddlType.SelectedIndex = roleTypeIndex;
 
-                    tbName.Text = rolesProvider2.Name;
-                    tbApplicationName.Text = rolesProvider2.ApplicationName;
-                    tbDescription.Text = rolesProvider2.Description;
+                    tbName.Text = roleSection.Name;
+                    tbApplicationName.Text = roleSection.ApplicationName;
+                    tbDescription.Text = roleSection.Description;
 
-                    if (ddlConnectionString.Items.FindByValue(rolesProvider2.ConnectionStringName) != null)
+                    if (ddlConnectionString.Items.FindByValue(roleSection.ConnectionStringName) != null)
                     {
                         // The previous selection is cleared before marking the found item, since a
                         // DropDownList allows only one selected item. A connection string name
                         // that no longer exists leaves the empty entry selected.
                         ddlConnectionString.SelectedIndex = -1;
-                        ddlConnectionString.Items.FindByValue(rolesProvider2.ConnectionStringName).Selected = true;
+                        ddlConnectionString.Items.FindByValue(roleSection.ConnectionStringName).Selected = true;
                     }
                     break;
 
                 case 1:       // Membership
-                    int selectedIndex2 = Convert.ToInt32(CurrentPage.PageViewState["MembershipProviders.Selected"]);
-                    var providerSettings3 = (List<Providers.MembershipProviderSection>)CurrentPage.PageViewState["MembershipProviders"];
+                    int membershipIndex = Convert.ToInt32(CurrentPage.PageViewState["MembershipProviders.Selected"]);
+                    var membershipSections = (List<Providers.MembershipProviderSection>)CurrentPage.PageViewState["MembershipProviders"];
 
-                    Providers.MembershipProviderSection membProvider2 = providerSettings3[selectedIndex2];
+                    Providers.MembershipProviderSection membershipSection = membershipSections[membershipIndex];
 
-                    int findIndex2 = findDdlIndex(1, membProvider2.Type);
-                    if (findIndex2 == -1)
+                    int membershipTypeIndex = findDdlIndex(1, membershipSection.Type);
+                    if (membershipTypeIndex == -1)
                     {
-                        ddlType.Items.Insert(0, membProvider2.Type);
+                        ddlType.Items.Insert(0, membershipSection.Type);
                         ddlType.SelectedIndex = 0;
                     }
                     else
-                        ddlType.SelectedIndex = findIndex2;
+                        ddlType.SelectedIndex = membershipTypeIndex;
 
-                    tbName.Text = membProvider2.Name;
+                    tbName.Text = membershipSection.Name;
 
-                    tbApplicationName2.Text = membProvider2.ApplicationName;
-                    tbDescription2.Text = membProvider2.Description;
+                    tbApplicationName2.Text = membershipSection.ApplicationName;
+                    tbDescription2.Text = membershipSection.Description;
 
-                    if (ddlConnectionString2.Items.FindByValue(membProvider2.ConnectionStringName) != null)
+                    if (ddlConnectionString2.Items.FindByValue(membershipSection.ConnectionStringName) != null)
                     {
                         ddlConnectionString2.SelectedIndex = -1;
-                        ddlConnectionString2.Items.FindByValue(membProvider2.ConnectionStringName).Selected = true;
+                        ddlConnectionString2.Items.FindByValue(membershipSection.ConnectionStringName).Selected = true;
                     }
 
                     ddlEnablePasswordReset.SelectedIndex = -1;
                     // FindByValue is given "True" or "False" from bool.ToString, so the list
                     // values must match that casing or this dereferences null.
-                    ddlEnablePasswordReset.Items.FindByValue(membProvider2.EnablePasswordReset.ToString()).Selected = true;
+                    ddlEnablePasswordReset.Items.FindByValue(membershipSection.EnablePasswordReset.ToString()).Selected = true;
 
                     ddlEnablePasswordRetrieval.SelectedIndex = -1;
-                    ddlEnablePasswordRetrieval.Items.FindByValue(membProvider2.EnablePasswordRetrieval.ToString()).Selected = true;
+                    ddlEnablePasswordRetrieval.Items.FindByValue(membershipSection.EnablePasswordRetrieval.ToString()).Selected = true;
 
                     ddlRequiresQuestionAndAnswer.SelectedIndex = -1;
-                    ddlRequiresQuestionAndAnswer.Items.FindByValue(membProvider2.RequiresQuestionAndAnswer.ToString()).Selected = true;
+                    ddlRequiresQuestionAndAnswer.Items.FindByValue(membershipSection.RequiresQuestionAndAnswer.ToString()).Selected = true;
 
                     ddlRequiresUniqueEmail.SelectedIndex = -1;
-                    ddlRequiresUniqueEmail.Items.FindByValue(membProvider2.RequiresUniqueEmail.ToString()).Selected = true;
+                    ddlRequiresUniqueEmail.Items.FindByValue(membershipSection.RequiresUniqueEmail.ToString()).Selected = true;
 
                     // Index 1 means the password is stored in clear text, any other format is
                     // shown as the secure choice at index 0.
-                    if (membProvider2.PasswordFormat == "Clear")
+                    if (membershipSection.PasswordFormat == "Clear")
                         ddlStorePasswordInSecureFormat.SelectedIndex = 1;
                     else
                         ddlStorePasswordInSecureFormat.SelectedIndex = 0;
@@ -319,29 +319,29 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
                     break;
 
                 case 2:       // Profiles
-                    int selectedIndex3 = Convert.ToInt32(CurrentPage.PageViewState["ProfileProviders.Selected"]);
-                    var providerSettings4 = (List<Providers.ProfileProviderSection>)CurrentPage.PageViewState["ProfileProviders"];
+                    int profileIndex = Convert.ToInt32(CurrentPage.PageViewState["ProfileProviders.Selected"]);
+                    var profileSections = (List<Providers.ProfileProviderSection>)CurrentPage.PageViewState["ProfileProviders"];
 
-                    Providers.ProfileProviderSection profProvider2 = providerSettings4[selectedIndex3];
+                    Providers.ProfileProviderSection profileSection = profileSections[profileIndex];
 
-                    int findIndex3 = findDdlIndex(2, profProvider2.Type);
-                    if (findIndex3 == -1)
+                    int profileTypeIndex = findDdlIndex(2, profileSection.Type);
+                    if (profileTypeIndex == -1)
                     {
-                        ddlType.Items.Insert(0, profProvider2.Type);
+                        ddlType.Items.Insert(0, profileSection.Type);
                         ddlType.SelectedIndex = 0;
                     }
                     else
-                        ddlType.SelectedIndex = findIndex3;
+                        ddlType.SelectedIndex = profileTypeIndex;
 
-                    tbName.Text = profProvider2.Name;
+                    tbName.Text = profileSection.Name;
 
-                    tbApplicationName3.Text = profProvider2.ApplicationName;
-                    tbDescription3.Text = profProvider2.Description;
+                    tbApplicationName3.Text = profileSection.ApplicationName;
+                    tbDescription3.Text = profileSection.Description;
 
-                    if (ddlConnectionString3.Items.FindByValue(profProvider2.ConnectionStringName) != null)
+                    if (ddlConnectionString3.Items.FindByValue(profileSection.ConnectionStringName) != null)
                     {
                         ddlConnectionString3.SelectedIndex = -1;
-                        ddlConnectionString3.Items.FindByValue(profProvider2.ConnectionStringName).Selected = true;
+                        ddlConnectionString3.Items.FindByValue(profileSection.ConnectionStringName).Selected = true;
                     }
 
                     break;

@@ -116,10 +116,10 @@ public partial class web_parts_Modules_SessionState_Details : WebPartUserControl
         }
 
         Int32 value;
-        bool flag = Int32.TryParse(timeout, out value);
+        bool parsed = Int32.TryParse(timeout, out value);
         // TryParse rejects empty, decimal and out-of-Int32 text. For example, "0", "1.5" and "abc"
         // all fail here.
-        if (!flag || value < 1 || value > 35791394)
+        if (!parsed || value < 1 || value > 35791394)
         {
             Alert("Invalid value for cookie-timeout. The value must be a positive integer between 1 and 35791394", "Application Message");
             return false;
@@ -137,8 +137,8 @@ public partial class web_parts_Modules_SessionState_Details : WebPartUserControl
         }
 
         Int32 value;
-        bool flag = Int32.TryParse(stateTimeout, out value);
-        if (!flag || value < 1 || value > 35791394)
+        bool parsed = Int32.TryParse(stateTimeout, out value);
+        if (!parsed || value < 1 || value > 35791394)
         {
             Alert("Invalid value for State Server timeout", "Application Message");
             return false;
@@ -157,8 +157,8 @@ public partial class web_parts_Modules_SessionState_Details : WebPartUserControl
         }
 
         Int32 value;
-        bool flag = Int32.TryParse(sqlTimeout, out value);
-        if (!flag || value < 1 || value > 35791394)
+        bool parsed = Int32.TryParse(sqlTimeout, out value);
+        if (!parsed || value < 1 || value > 35791394)
         {
             Alert("Invalid value for SQL Server timeout", "Application Message");
             return false;
@@ -166,8 +166,8 @@ public partial class web_parts_Modules_SessionState_Details : WebPartUserControl
 
         // On success, TryParse overwrites this value.
         value = -1;
-        flag = Int32.TryParse(connRetry, out value);
-        if (!flag || value < 1 || value > 35791394)
+        parsed = Int32.TryParse(connRetry, out value);
+        if (!parsed || value < 1 || value > 35791394)
         {
             Alert("Invalid value for SQL Server Connection Retry Interval", "Application Message");
             return false;
