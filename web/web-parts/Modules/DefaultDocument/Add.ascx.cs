@@ -10,9 +10,9 @@ public partial class web_parts_Modules_DefaultDocument_Add : WebPartUserControl
 
 	}
 
-	public void SetControlValues(string s)
+	public void SetControlValues(string name)
 	{
-		tbName.Text = s;
+		tbName.Text = name;
 	}
 
 

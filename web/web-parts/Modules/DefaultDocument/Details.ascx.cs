@@ -41,8 +41,8 @@ public partial class web_parts_Modules_DefaultDocument_Details : WebPartUserCont
 		// marks no row.
 		var selected = (CurrentPage.PageViewState["DefaultDocument.Selected"] == null ? "" : CurrentPage.PageViewState["DefaultDocument.Selected"].ToString());
 
-		var klist = new string[] { "Name|DocumentName", "Entry Type|EntryType" };
-		return DrawHtmlTableFromPoco(Documents.ToArray(), klist, selected);
+		var headers = new string[] { "Name|DocumentName", "Entry Type|EntryType" };
+		return DrawHtmlTableFromPoco(Documents.ToArray(), headers, selected);
 	}
 
 	protected void Page_Load(object sender, EventArgs e)

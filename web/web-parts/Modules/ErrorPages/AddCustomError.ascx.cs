@@ -80,8 +80,8 @@ public partial class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserCo
 		
 		// Set actual values
 		List<ErrorPages.ErrorPage> errorPages = (List<ErrorPages.ErrorPage>)CurrentPage.PageViewState["ErrorPages"];
-		int i = Convert.ToInt32(CurrentPage.PageViewState["ErrorPages.Selected"]);
-		ErrorPages.ErrorPage ep = errorPages[i];
+		int selIndex = Convert.ToInt32(CurrentPage.PageViewState["ErrorPages.Selected"]);
+		ErrorPages.ErrorPage ep = errorPages[selIndex];
 		
 		// Entries that are not local get a read-only status code, so only the path and response
 		// type can change.
@@ -175,8 +175,7 @@ public partial class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserCo
 	{
 		// Variables such as %SystemDrive% are expanded before the check, since stored paths may
 		// contain them.
-		string normPath = Environment.ExpandEnvironmentVariables(path);
-		return System.IO.File.Exists(normPath);
+		return System.IO.File.Exists(Environment.ExpandEnvironmentVariables(path));
 	}
     
 
@@ -294,12 +293,12 @@ public partial class web_parts_Modules_ErrorPages_AddCustomError : WebPartUserCo
 		ErrorPages.ErrorPage newErrorPage = new ErrorPages.ErrorPage(status, substatus, path, mode, prefix, true);
 
 		ActionWithErrorHandling(delegate() {
-			ErrorPages errorPages2 = new ErrorPages();
+			ErrorPages errorPagesConfig = new ErrorPages();
 
-			if (ModeAdd) errorPages2.AddErrorPage(newErrorPage);
+			if (ModeAdd) errorPagesConfig.AddErrorPage(newErrorPage);
 			else {
 				int index = Convert.ToInt32(CurrentPage.PageViewState["ErrorPages.Selected"]);
-				errorPages2.EditErrorPage(index, newErrorPage);
+				errorPagesConfig.EditErrorPage(index, newErrorPage);
 			}
 
 			// The cached list and selection are cleared and Rebuild is set, so the next load reads

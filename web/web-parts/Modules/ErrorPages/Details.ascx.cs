@@ -39,9 +39,8 @@ public partial class web_parts_Modules_ErrorPages_Details : WebPartUserControl
 
 		// Each entry is "column title|getter name", split on the pipe.
 		string[] header = { "Status Code|GetStatusCode", "Path|GetPath", "Type|GetResponseMode", "Entry Type|GetEntryType" };
-		var errorList = ErrorPages;
 
-		htmlTable = DrawHtmlTableFromPoco(errorList.ToArray(), header, selected);
+		htmlTable = DrawHtmlTableFromPoco(ErrorPages.ToArray(), header, selected);
 
 		return htmlTable;
 	}

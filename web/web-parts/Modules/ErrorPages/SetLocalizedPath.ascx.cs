@@ -21,33 +21,33 @@ public partial class web_parts_Modules_ErrorPages_SetLocalizedPath : WebPartUser
 
 	protected void btnOK_Click(object sender, EventArgs e)
 	{
-		string tempDirectoryPath = "";
-		string tempRelativePath = "";
+		string directoryPath = "";
+		string relativePath = "";
 
 		// Forward slashes become backslashes, then spaces and backslashes are trimmed from both
 		// ends, so " d:/errors/ " becomes "d:\errors".
-		tempDirectoryPath = tbDirectoryPath.Text.Replace("/", "\\").Trim(" \\".ToCharArray());
-		tempRelativePath = tbRelativePath.Text.Replace("/", "\\").Trim(" \\".ToCharArray());
+		directoryPath = tbDirectoryPath.Text.Replace("/", "\\").Trim(" \\".ToCharArray());
+		relativePath = tbRelativePath.Text.Replace("/", "\\").Trim(" \\".ToCharArray());
 
 		// The check runs after trimming, so input made only of spaces or slashes is also rejected.
-		if (tempDirectoryPath.Length == 0)
+		if (directoryPath.Length == 0)
 		{
 			Alert("Enter directory path", "Application Message"); return;
 		}
 
-		if (tempRelativePath.Length == 0)
+		if (relativePath.Length == 0)
 		{
 			Alert("Enter relative file path", "Application Message"); return;
 		}
 
-		string formattedTempDirectoryPath = HttpUtility.JavaScriptStringEncode(tempDirectoryPath);
+		string encodedDirectoryPath = HttpUtility.JavaScriptStringEncode(directoryPath);
 		// JavaScriptStringEncode escapes quotes and backslashes, so "d:\errors" reaches the script
 		// as a valid JavaScript string literal.
-		string formattedTempRelativePath = HttpUtility.JavaScriptStringEncode(tempRelativePath);
+		string encodedRelativePath = HttpUtility.JavaScriptStringEncode(relativePath);
 
 		string script = "setLocalizedPathControlValue(" +
-							"\"" + formattedTempDirectoryPath + "\", " +
-							"\"" + formattedTempRelativePath + "\"" +
+							"\"" + encodedDirectoryPath + "\", " +
+							"\"" + encodedRelativePath + "\"" +
 							"); $('#modal-errorpages-setlocalizedpath').modal('hide');";
 
 		// The script runs after the partial postback; it passes both paths to

@@ -29,8 +29,8 @@ public partial class web_parts_Modules_MIMETypes_Details : WebPartUserControl
 	{
 		var selected = (CurrentPage.PageViewState["MIMETypes.Selected"] == null ? "" : CurrentPage.PageViewState["MIMETypes.Selected"].ToString());
 
-		var klist = new string[] { "File Name Extension|FileExtensions", "MIME Type|MimeType", "Entry Type|GetEntryType" };
-		return DrawHtmlTableFromPoco(MimeMaps.ToArray(), klist, selected);
+		var headers = new string[] { "File Name Extension|FileExtensions", "MIME Type|MimeType", "Entry Type|GetEntryType" };
+		return DrawHtmlTableFromPoco(MimeMaps.ToArray(), headers, selected);
 	}
 
 	protected void Page_Load(object sender, EventArgs e)

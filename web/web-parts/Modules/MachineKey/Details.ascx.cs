@@ -118,11 +118,8 @@ public partial class web_parts_Modules_MachineKey_Details : WebPartUserControl
         cbValidationAutoGenerate.Checked = false;
 
         // 24 random bytes become 48 hex characters; 64 bytes become 128 hex characters.
-        var decryptionKeyValue = CreateKey(24);
-        var validationKeyValue = CreateKey(64);
-
-        tbDecryptionKey.Text = decryptionKeyValue;
-        tbValidationKey.Text = validationKeyValue;
+        tbDecryptionKey.Text = CreateKey(24);
+        tbValidationKey.Text = CreateKey(64);
     }
 
     protected void btnOK_Click(object sender, EventArgs e)

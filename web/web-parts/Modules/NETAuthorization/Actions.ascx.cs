@@ -12,9 +12,9 @@ public partial class web_parts_Modules_NETAuthorization_Actions : WebPartUserCon
 		// Runs only for the "netauth-action" postback raised by the Remove confirm dialog, and
 		// only while a rule is selected, so the index read below is never null.
 		if (Request.Form.Count > 0 && Request.Form["__EVENTTARGET"] == "netauth-action" && CurrentPage.PageViewState["NETAuthorization.Selected"] != null) {
-			var value = Request.Form["__EVENTARGUMENT"];
+			var action = Request.Form["__EVENTARGUMENT"];
 
-			switch (value) {
+			switch (action) {
 
 				case "remove":
 					var sel = Convert.ToInt32(CurrentPage.PageViewState["NETAuthorization.Selected"]);

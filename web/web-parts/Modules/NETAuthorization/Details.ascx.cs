@@ -15,13 +15,13 @@ public partial class web_parts_Modules_NETAuthorization_Details : WebPartUserCon
     {
         if (Request.Form.AllKeys.Count() > 0)
         {
-            string controlName = Request.Form["__EVENTTARGET"];
-            string controlContext = Request.Form["__EVENTARGUMENT"];
+            string eventTarget = Request.Form["__EVENTTARGET"];
+            string eventArgument = Request.Form["__EVENTARGUMENT"];
 
             // Other postbacks on the page leave the stored selection unchanged.
-            if ((controlName != null) && (controlName == "rowClick"))
+            if ((eventTarget != null) && (eventTarget == "rowClick"))
             {
-                CurrentPage.PageViewState["NETAuthorization.Selected"] = controlContext.Trim();
+                CurrentPage.PageViewState["NETAuthorization.Selected"] = eventArgument.Trim();
             }
         }
     }
