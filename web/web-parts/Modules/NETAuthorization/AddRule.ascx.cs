@@ -66,11 +66,11 @@ public partial class web_parts_Modules_NETAuthorization_AddRule : WebPartUserCon
 	public void SetControlValues(int selIndex) {
 		SelIndex = selIndex;
 
-		var arule = new NETAuthorization();
+		var authorization = new NETAuthorization();
 
 		// The index is a position in the rule sequence, so it is valid only while the list matches
 		// the one the user selected from.
-		var rule = arule.GetRules().ElementAt(selIndex);
+		var rule = authorization.GetRules().ElementAt(selIndex);
 
 
 		AddRule = false;

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Modules_NETAuthentication_Details" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Details.ascx.cs" Inherits="web_parts_Modules_NETCompilation_Details" %>
 <%@ Register Src="~/web-parts/DirectoryBrowser.ascx" TagPrefix="uc1" TagName="DirectoryBrowser" %>
 <%= GetModuleTitle(".NET Compilation") %>
 

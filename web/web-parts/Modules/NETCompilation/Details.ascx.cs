@@ -6,7 +6,7 @@ using System.Management.Automation;
 //ApplicationHost.config
 using Microsoft.Web.Administration;
 
-public partial class web_parts_Modules_NETAuthentication_Details : WebPartUserControl
+public partial class web_parts_Modules_NETCompilation_Details : WebPartUserControl
 {
   protected System.Web.Profile.DefaultProfile Profile
 	{

@@ -2,7 +2,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-    public partial class web_parts_Modules_NETAuthentication_Details : global::WebPartUserControl {
+    public partial class web_parts_Modules_NETCompilation_Details : global::WebPartUserControl {
         
         /// <summary>
         /// Auto-generated field.

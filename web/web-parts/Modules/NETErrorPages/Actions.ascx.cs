@@ -50,8 +50,8 @@ public partial class web_parts_Modules_NETErrorPages_Actions : WebPartUserContro
                             var selected = Convert.ToInt32(CurrentPage.PageViewState["NETCustomErrors.Selected"]);
                             ActionWithErrorHandling(() =>
                             {
-                                var NETErrorPages = new NETErrorPages();
-                                NETErrorPages.DeleteCustomError(selected);
+                                var netErrorPages = new NETErrorPages();
+                                netErrorPages.DeleteCustomError(selected);
                                 // Rebuild forces the Details list to reload from the configuration
                                 // once, and clearing the cached list and the selection keeps stale
                                 // indices from being used after the delete.

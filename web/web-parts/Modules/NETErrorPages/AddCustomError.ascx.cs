@@ -117,13 +117,13 @@ public partial class web_parts_Modules_NETErrorPages_AddCustomError : WebPartUse
 
         ActionWithErrorHandling(() =>
         {
-            var NETErrorPages = new NETErrorPages();
+            var netErrorPages = new NETErrorPages();
             if (ModeAdd)
-               NETErrorPages.AddCustomError(newCustomError);
+               netErrorPages.AddCustomError(newCustomError);
             else
             {
                 var selected = Convert.ToInt32(CurrentPage.PageViewState["NETCustomErrors.Selected"]);
-                NETErrorPages.EditCustomError(selected, newCustomError);
+                netErrorPages.EditCustomError(selected, newCustomError);
             }
             // Same reset as for remove: reload once, drop the cache and the selection, then make a
             // full postback so every panel redraws.

@@ -35,10 +35,9 @@ public partial class web_parts_Modules_NETErrorPages_Details : WebPartUserContro
             "Status Code|StatusCode",
             "Redirect"
         };
-        var data = CustomErrors;
         // The selected value is the row index posted by the client script, so the highlighted row
         // matches the index used for edit and remove.
-        return DrawHtmlTableFromPoco(data.ToArray(), tableColumns, selected, null, true);
+        return DrawHtmlTableFromPoco(CustomErrors.ToArray(), tableColumns, selected, null, true);
     }
 
     // Bind events

@@ -69,9 +69,9 @@ public partial class web_parts_Modules_PagesAndControls_Details : WebPartUserCon
 
             StringBuilder namespaces = new StringBuilder();
 
-            foreach (string str in pc.Namespaces)
+            foreach (string ns in pc.Namespaces)
             {
-                namespaces.AppendLine(str.Trim());
+                namespaces.AppendLine(ns.Trim());
             }
 
             // AppendLine leaves a trailing newline; the outer Trim removes it so the box shows no
@@ -93,9 +93,9 @@ public partial class web_parts_Modules_PagesAndControls_Details : WebPartUserCon
         // The field length is the only free-text numeric setting. A non-integer value stops the
         // whole save before any other value is read or written. Negative numbers still pass this
         // check.
-        bool bStatus = int.TryParse(this.tbMaxPageStateFieldLength.Text.Trim(), out iMaxPageStateFieldLength);
+        bool parsed = int.TryParse(this.tbMaxPageStateFieldLength.Text.Trim(), out iMaxPageStateFieldLength);
 
-        if (!bStatus)
+        if (!parsed)
         {
             Alert("Enter valid numeric value for [Maximum Page State Field Length]", "Application Message");
             return;
@@ -145,9 +145,9 @@ public partial class web_parts_Modules_PagesAndControls_Details : WebPartUserCon
         // The namespace list is replaced rather than merged, so any namespace removed from the
         // text box is dropped from the configuration.
         pc.Namespaces.Clear();
-        foreach (string str in Namespaces)
+        foreach (string ns in Namespaces)
         {
-            pc.Namespaces.Add(str);
+            pc.Namespaces.Add(ns);
         }
 
         // Nothing is persisted until this call; all properties set above are written together.

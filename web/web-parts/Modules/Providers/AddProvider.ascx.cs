@@ -118,13 +118,13 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
 
         switch (providerType)
         {
-            case 0:
+            case (int)Providers.Feature.Role:
                 items = RoleProviders;
                 break;
-            case 1:
+            case (int)Providers.Feature.Membership:
                 items = MembershipProviders;
                 break;
-            case 2:
+            case (int)Providers.Feature.Profile:
                 items = ProfileProviders;
                 break;
         }
@@ -197,15 +197,15 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
 
         switch (providerType)
         {
-            case 0:       // Roles
+            case (int)Providers.Feature.Role:       // Roles
                 providerTypes = RoleProviders;
                 phProviderType0.Visible = true;
                 break;
-            case 1:       // Membership
+            case (int)Providers.Feature.Membership:       // Membership
                 providerTypes = MembershipProviders;
                 phProviderType1.Visible = true;
                 break;
-            case 2:       // Profiles
+            case (int)Providers.Feature.Profile:       // Profiles
                 providerTypes = ProfileProviders;
                 phProviderType2.Visible = true;
                 break;
@@ -235,7 +235,7 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
 
             switch (providerType)
             {
-                case 0:       // Roles
+                case (int)Providers.Feature.Role:       // Roles
                     // The selected index and the section list are expected to be stored in the
                     // page view state by the provider list before this runs in edit mode.
                     int roleIndex = Convert.ToInt32(CurrentPage.PageViewState["RoleProviders.Selected"]);
@@ -243,7 +243,7 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
 
                     Providers.RoleProviderSection roleSection = roleSections[roleIndex];
 
-                    int roleTypeIndex = findDdlIndex(0, roleSection.Type);
+                    int roleTypeIndex = findDdlIndex((int)Providers.Feature.Role, roleSection.Type);
                     if (roleTypeIndex == -1)
                     {
                         // The configured type is not among the discovered role provider types, so
@@ -269,13 +269,13 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
                     }
                     break;
 
-                case 1:       // Membership
+                case (int)Providers.Feature.Membership:       // Membership
                     int membershipIndex = Convert.ToInt32(CurrentPage.PageViewState["MembershipProviders.Selected"]);
                     var membershipSections = (List<Providers.MembershipProviderSection>)CurrentPage.PageViewState["MembershipProviders"];
 
                     Providers.MembershipProviderSection membershipSection = membershipSections[membershipIndex];
 
-                    int membershipTypeIndex = findDdlIndex(1, membershipSection.Type);
+                    int membershipTypeIndex = findDdlIndex((int)Providers.Feature.Membership, membershipSection.Type);
                     if (membershipTypeIndex == -1)
                     {
                         ddlType.Items.Insert(0, membershipSection.Type);
@@ -318,13 +318,13 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
 
                     break;
 
-                case 2:       // Profiles
+                case (int)Providers.Feature.Profile:       // Profiles
                     int profileIndex = Convert.ToInt32(CurrentPage.PageViewState["ProfileProviders.Selected"]);
                     var profileSections = (List<Providers.ProfileProviderSection>)CurrentPage.PageViewState["ProfileProviders"];
 
                     Providers.ProfileProviderSection profileSection = profileSections[profileIndex];
 
-                    int profileTypeIndex = findDdlIndex(2, profileSection.Type);
+                    int profileTypeIndex = findDdlIndex((int)Providers.Feature.Profile, profileSection.Type);
                     if (profileTypeIndex == -1)
                     {
                         ddlType.Items.Insert(0, profileSection.Type);
@@ -384,7 +384,7 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
             return;
         }
 
-        if (providerType == 0)
+        if (providerType == (int)Providers.Feature.Role)
         {
             // Provider Type
             string type = RoleProviders[ddlType.SelectedIndex].AssemblyQualifiedName;
@@ -423,7 +423,7 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
                 }, "");
         }
 
-        if (providerType == 1)
+        if (providerType == (int)Providers.Feature.Membership)
         {
             // Provider Type
             string type = MembershipProviders[ddlType.SelectedIndex].AssemblyQualifiedName;
@@ -466,7 +466,7 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
                 }, "");
         }
 
-        if (providerType == 2)
+        if (providerType == (int)Providers.Feature.Profile)
         {
             // Provider Type
             string type = ProfileProviders[ddlType.SelectedIndex].AssemblyQualifiedName;

@@ -72,7 +72,7 @@ public partial class web_parts_Modules_Providers_Details : WebPartUserControl
 
 	private string DrawTable ()
 	{
-		string [] Parts = new string []
+		string [] headers = new string []
 		{
 			"Name",
 			"Type",
@@ -84,22 +84,22 @@ public partial class web_parts_Modules_Providers_Details : WebPartUserControl
 		switch ((int) CurrentPage.PageViewState ["Providers.Feature"])
 		{
 			default:
-			case 0: // roles
+			case (int)Providers.Feature.Role: // roles
 				// The stored selected row, or an empty string when none is chosen, is passed on as
 				// the row class for the table.
-				string rowClass = (CurrentPage.PageViewState ["RoleProviders.Selected"] == null) ? "" : CurrentPage.PageViewState ["RoleProviders.Selected"].ToString ();
+				string selected = (CurrentPage.PageViewState ["RoleProviders.Selected"] == null) ? "" : CurrentPage.PageViewState ["RoleProviders.Selected"].ToString ();
 
-				return DrawHtmlTableFromPoco (RoleProviders.ToArray (), Parts, rowClass);
+				return DrawHtmlTableFromPoco (RoleProviders.ToArray (), headers, selected);
 
-			case 1: // users
-				rowClass = (CurrentPage.PageViewState ["MembershipProviders.Selected"] == null) ? "" : CurrentPage.PageViewState ["MembershipProviders.Selected"].ToString ();
+			case (int)Providers.Feature.Membership: // users
+				selected = (CurrentPage.PageViewState ["MembershipProviders.Selected"] == null) ? "" : CurrentPage.PageViewState ["MembershipProviders.Selected"].ToString ();
 
-				return DrawHtmlTableFromPoco (MembershipProviders.ToArray (), Parts, rowClass);
+				return DrawHtmlTableFromPoco (MembershipProviders.ToArray (), headers, selected);
 
-			case 2: // profile
-				rowClass = (CurrentPage.PageViewState ["ProfileProviders.Selected"] == null) ? "" : CurrentPage.PageViewState ["ProfileProviders.Selected"].ToString ();
+			case (int)Providers.Feature.Profile: // profile
+				selected = (CurrentPage.PageViewState ["ProfileProviders.Selected"] == null) ? "" : CurrentPage.PageViewState ["ProfileProviders.Selected"].ToString ();
 
-				return DrawHtmlTableFromPoco (ProfileProviders.ToArray (), Parts, rowClass);
+				return DrawHtmlTableFromPoco (ProfileProviders.ToArray (), headers, selected);
 		}
 	}
 
@@ -125,15 +125,15 @@ public partial class web_parts_Modules_Providers_Details : WebPartUserControl
 				// selected row.
 				switch ((int) CurrentPage.PageViewState ["Providers.Feature"])
 				{
-					case 0:
+					case (int)Providers.Feature.Role:
 						CurrentPage.PageViewState ["RoleProviders.Selected"] = eventArgument.Trim ();
 						break;
 
-				    case 1:
+				    case (int)Providers.Feature.Membership:
 					    CurrentPage.PageViewState ["MembershipProviders.Selected"] = eventArgument.Trim ();
 					    break;
 
-				    case 2:
+				    case (int)Providers.Feature.Profile:
                         CurrentPage.PageViewState["ProfileProviders.Selected"] = eventArgument.Trim();
                         break;
                 }
