@@ -36,11 +36,11 @@ public class web_parts_Modules_ConnectionStrings_Details : WebPartUserControl
 	{
 		if (Request.Form.AllKeys.Count() > 0)
 		{
-			var evt = Request.Form["__EVENTTARGET"];
-			var param = Request.Form["__EVENTARGUMENT"];
+			var eventTarget = Request.Form["__EVENTTARGET"];
+			var eventArgument = Request.Form["__EVENTARGUMENT"];
 
-			if (evt != null && evt == "rowClick") {
-				CurrentPage.PageViewState["ConnectionStrings.Selected"] = param.Trim();
+			if (eventTarget != null && eventTarget == "rowClick") {
+				CurrentPage.PageViewState["ConnectionStrings.Selected"] = eventArgument.Trim();
 			}
 		}
 	}

@@ -37,13 +37,13 @@ public partial class web_parts_Modules_NETErrorPages_Actions : WebPartUserContro
     {
         if (Request.Form.Count > 0)
         {
-            var __EVENTTARGET = Request.Form["__EVENTTARGET"];
-            var __EVENTARGUMENT = Request.Form["__EVENTARGUMENT"];
+            var eventTarget = Request.Form["__EVENTTARGET"];
+            var eventArgument = Request.Form["__EVENTARGUMENT"];
             // Remove comes in as a raw __doPostBack from the bootbox confirm, not as a server
             // click event, so it is read from the form fields here; nothing happens if no row is
             // selected.
-            if (__EVENTTARGET == "neterrorpages-action" && CurrentPage.PageViewState["NETCustomErrors.Selected"] != null)
-                switch (__EVENTARGUMENT)
+            if (eventTarget == "neterrorpages-action" && CurrentPage.PageViewState["NETCustomErrors.Selected"] != null)
+                switch (eventArgument)
                 {
                     case "remove":
                         {

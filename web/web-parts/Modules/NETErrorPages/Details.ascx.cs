@@ -45,13 +45,13 @@ public partial class web_parts_Modules_NETErrorPages_Details : WebPartUserContro
     {
         if(Request.Form.AllKeys.Count() > 0)
         {
-            var __EVENTTARGET = Request.Form["__EVENTTARGET"];
-            var __EVENTARGUMENT = Request.Form["__EVENTARGUMENT"];
-            if (__EVENTTARGET != null && __EVENTTARGET == "rowClick")
+            var eventTarget = Request.Form["__EVENTTARGET"];
+            var eventArgument = Request.Form["__EVENTARGUMENT"];
+            if (eventTarget != null && eventTarget == "rowClick")
             {
                 // The row's data-index is stored as text; other controls convert it with
                 // Convert.ToInt32, which throws if the value is not numeric.
-                CurrentPage.PageViewState["NETCustomErrors.Selected"] = __EVENTARGUMENT.Trim();
+                CurrentPage.PageViewState["NETCustomErrors.Selected"] = eventArgument.Trim();
             }
         }
     }

@@ -9,8 +9,8 @@
 	</div>
 
 	<div class="list-group">
-		<asp:LinkButton runat="server" CssClass="list-group-item" OnClick="Unnamed_Click">Add Custom Control...</asp:LinkButton>
-		<asp:LinkButton CssClass="list-group-item" runat="server" OnClick="Unnamed_Click1">Add User Control...</asp:LinkButton>
+		<asp:LinkButton runat="server" CssClass="list-group-item" OnClick="AddCustomControl_Click">Add Custom Control...</asp:LinkButton>
+		<asp:LinkButton CssClass="list-group-item" runat="server" OnClick="AddUserControl_Click">Add User Control...</asp:LinkButton>
 
 		<asp:PlaceHolder ID="phSelectionOnly" runat="server">
 			<p></p>

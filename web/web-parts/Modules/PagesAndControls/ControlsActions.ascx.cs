@@ -70,7 +70,7 @@ public partial class web_parts_Modules_PagesAndControls_ControlsActions : WebPar
 	#endregion
 
 	#region On Add Control Button Click
-	protected void Unnamed_Click(object sender, EventArgs e)
+	protected void AddCustomControl_Click(object sender, EventArgs e)
 	{
 		AddControl.ModeAdd = true;
 		AddControl.CustomControl = true;
@@ -80,7 +80,7 @@ public partial class web_parts_Modules_PagesAndControls_ControlsActions : WebPar
 	#endregion
 
 	#region On Add User Control Button Click
-	protected void Unnamed_Click1(object sender, EventArgs e)
+	protected void AddUserControl_Click(object sender, EventArgs e)
 	{
 		AddControl.ModeAdd = true;
 		AddControl.CustomControl = false;

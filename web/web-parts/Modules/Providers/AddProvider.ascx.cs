@@ -216,8 +216,8 @@ public partial class web_parts_Modules_Providers_AddProvider : WebPartUserContro
             string provName = provider.Name;
             string provType = provider.FullName;
             string[] provVer = provider.Assembly.FullName.Split(',');
-            string versionN = provVer.Single(d => d.Contains("Version")).Split('=')[1];
-            string provInfo = string.Format("{0} ({1}, {2})", provName, provType, versionN);
+            string version = provVer.Single(d => d.Contains("Version")).Split('=')[1];
+            string provInfo = string.Format("{0} ({1}, {2})", provName, provType, version);
 
             ddlType.Items.Add(provInfo);
         }
