@@ -7,7 +7,7 @@ public class web_parts_Modules_ConnectionStrings_Details : WebPartUserControl
 {
 	protected Literal litDetails;
 
-	public List<IISModule.KeyValue> AppSettings {
+	public List<IISModule.KeyValue> ConnectionStrings {
 		get {
 			if (CurrentPage.PageViewState["Rebuild"] != null) {
 				CurrentPage.PageViewState["Rebuild"] = null;
@@ -27,8 +27,7 @@ public class web_parts_Modules_ConnectionStrings_Details : WebPartUserControl
 
 		var headers = new [] { "Name|Key", "Connection String|Value" };
 
-		var list = AppSettings;
-		return DrawHtmlTableFromPoco(list.ToArray(), headers, selected, delegate(string key, string value) {
+		return DrawHtmlTableFromPoco(ConnectionStrings.ToArray(), headers, selected, delegate(string key, string value) {
 			return (key == "Connection String") ? ConnectionStringsModule.HidePassword(value) : value;
 		}, true);
 	}
@@ -37,11 +36,11 @@ public class web_parts_Modules_ConnectionStrings_Details : WebPartUserControl
 	{
 		if (Request.Form.AllKeys.Count() > 0)
 		{
-			var evt = Request.Form["__EVENTTARGET"];
-			var param = Request.Form["__EVENTARGUMENT"];
+			var eventTarget = Request.Form["__EVENTTARGET"];
+			var eventArgument = Request.Form["__EVENTARGUMENT"];
 
-			if (evt != null && evt == "rowClick") {
-				CurrentPage.PageViewState["ConnectionStrings.Selected"] = param.Trim();
+			if (eventTarget != null && eventTarget == "rowClick") {
+				CurrentPage.PageViewState["ConnectionStrings.Selected"] = eventArgument.Trim();
 			}
 		}
 	}

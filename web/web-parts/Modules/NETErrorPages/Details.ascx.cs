@@ -35,10 +35,9 @@ public partial class web_parts_Modules_NETErrorPages_Details : WebPartUserContro
             "Status Code|StatusCode",
             "Redirect"
         };
-        var data = CustomErrors;
         // The selected value is the row index posted by the client script, so the highlighted row
         // matches the index used for edit and remove.
-        return DrawHtmlTableFromPoco(data.ToArray(), tableColumns, selected, null, true);
+        return DrawHtmlTableFromPoco(CustomErrors.ToArray(), tableColumns, selected, null, true);
     }
 
     // Bind events
@@ -46,13 +45,13 @@ public partial class web_parts_Modules_NETErrorPages_Details : WebPartUserContro
     {
         if(Request.Form.AllKeys.Count() > 0)
         {
-            var __EVENTTARGET = Request.Form["__EVENTTARGET"];
-            var __EVENTARGUMENT = Request.Form["__EVENTARGUMENT"];
-            if (__EVENTTARGET != null && __EVENTTARGET == "rowClick")
+            var eventTarget = Request.Form["__EVENTTARGET"];
+            var eventArgument = Request.Form["__EVENTARGUMENT"];
+            if (eventTarget != null && eventTarget == "rowClick")
             {
                 // The row's data-index is stored as text; other controls convert it with
                 // Convert.ToInt32, which throws if the value is not numeric.
-                CurrentPage.PageViewState["NETCustomErrors.Selected"] = __EVENTARGUMENT.Trim();
+                CurrentPage.PageViewState["NETCustomErrors.Selected"] = eventArgument.Trim();
             }
         }
     }
