@@ -61,8 +61,8 @@ public class DefaultDocument : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             Enabled = (bool)section.GetAttributeValue("enabled");
 
@@ -92,8 +92,8 @@ public class DefaultDocument : IISModule
 		using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             section.GetAttribute("enabled").Value = enabled;
 			serverMgr.CommitChanges();
@@ -109,8 +109,8 @@ public class DefaultDocument : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             ConfigurationElementCollection defaultCollection = section.ChildElements["files"].GetCollection();
             // CreateElement without a name makes the collection's default add element. Inserted at
@@ -131,8 +131,8 @@ public class DefaultDocument : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             ConfigurationElementCollection defaultCollection = section.ChildElements["files"].GetCollection();
             // index counts positions in the configuration collection, not in Documents.
@@ -152,10 +152,10 @@ public class DefaultDocument : IISModule
 		using (ServerManager serverMgr = new ServerManager())
 		{
 			ConfigurationSection section;
-			ConfigurationElementCollection defaultDocumentsCollection;
-			getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+			ConfigurationElementCollection collection;
+			getConfigElements(serverMgr, out section, out collection);
 
-			ConfigurationElementCollection defaultDocumentsCollection1 = section.ChildElements["files"].GetCollection();
+			ConfigurationElementCollection defaultCollection = section.ChildElements["files"].GetCollection();
 
 			// Nelze přesouvat první / poslední
 			if (moveUp && index == 0) 
@@ -163,7 +163,7 @@ public class DefaultDocument : IISModule
 				// Returning before any copy is made means a boundary move commits nothing.
 				return;
 			}
-			if (!moveUp && index == defaultDocumentsCollection1.Count - 1)
+			if (!moveUp && index == defaultCollection.Count - 1)
 			{
 				return;
 			}
@@ -173,9 +173,9 @@ public class DefaultDocument : IISModule
 
 			// Copies are built because the collection is cleared before re-adding. Only the
 			// "value" attribute is carried over.
-			foreach (ConfigurationElement document in defaultDocumentsCollection1)
+			foreach (ConfigurationElement document in defaultCollection)
 			{
-				ConfigurationElement addItem = defaultDocumentsCollection1.CreateElement();
+				ConfigurationElement addItem = defaultCollection.CreateElement();
 
 				addItem.SetAttributeValue("value", document.GetAttributeValue("value"));
 
@@ -184,7 +184,7 @@ public class DefaultDocument : IISModule
 
 			// For [a, b, c]: index 1 moving up removes b and reinserts it at 0, giving [b, a, c];
 			// moving down reinserts it at 2, giving [a, c, b].
-			ConfigurationElement item1 = defaultDocumentsCollection1.CreateElement();
+			ConfigurationElement item1 = defaultCollection.CreateElement();
 			// Do prvku item1 si dáme hodnotu z indexu ve které žije dokument který chceme posunout
 			item1.SetAttributeValue("value", defaultDocuments[index].GetAttributeValue("value"));
 
@@ -198,12 +198,12 @@ public class DefaultDocument : IISModule
 
 			// The collection is emptied and refilled in the new order, so every entry is
 			// rewritten.
-			defaultDocumentsCollection1.Clear();
+			defaultCollection.Clear();
 
 			// Teď se list defaultDocuments nakopíruje z pomocného do kolekce, která je skutečně v IISce.
 			foreach (ConfigurationElement d in defaultDocuments)
 			{
-				defaultDocumentsCollection1.Add(d);
+				defaultCollection.Add(d);
 			}
 
 			serverMgr.CommitChanges();

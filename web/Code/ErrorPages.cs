@@ -137,8 +137,8 @@ public class ErrorPages : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection errorsCollection;
+            getConfigElements(serverMgr, out section, out errorsCollection);
 
             this.ErrorMode = (HttpErrorMode)section.GetAttributeValue("errorMode");
             this.DefaultPath = (string)section.GetAttributeValue("defaultPath");
@@ -147,7 +147,7 @@ public class ErrorPages : IISModule
             // Only "error" entries become ErrorPage objects, so list positions match the
             // configuration collection only while it holds nothing else. The index-based methods
             // rely on that.
-            foreach (ConfigurationElement element in defaultDocumentsCollection)
+            foreach (ConfigurationElement element in errorsCollection)
             {
                 if (element.Schema.Name == "error")
                 {
@@ -174,8 +174,8 @@ public class ErrorPages : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection errorsCollection;
+            getConfigElements(serverMgr, out section, out errorsCollection);
 
             // Writes the three section attributes only; the error list is untouched.
             section.GetAttribute("errorMode").Value = this.ErrorMode;
@@ -196,11 +196,11 @@ public class ErrorPages : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection errorsCollection;
+            getConfigElements(serverMgr, out section, out errorsCollection);
 
             // Nahodou pokud se nepleteme, tak nový prvek je vždy na posledním indexu kolekce...
-            ConfigurationElement customError = defaultDocumentsCollection.CreateElement();
+            ConfigurationElement customError = errorsCollection.CreateElement();
             customError.GetAttribute("statusCode").Value = ep.StatusCode;
 
             // A negative substatus is left unset, so the attribute keeps its default.
@@ -220,7 +220,7 @@ public class ErrorPages : IISModule
 
             customError.GetAttribute("responseMode").Value = ep.ResponseMode;
 
-            defaultDocumentsCollection.Add(customError);
+            errorsCollection.Add(customError);
             serverMgr.CommitChanges();
     		System.Threading.Thread.Sleep(100);
         }
@@ -236,14 +236,14 @@ public class ErrorPages : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection errorsCollection;
+            getConfigElements(serverMgr, out section, out errorsCollection);
 
             // Removing and then adding places the edited entry at the end. Editing index 0 of
             // [404, 500, 401] gives [500, 401, 404], and later indices shift down by one.
-            defaultDocumentsCollection.RemoveAt(index);
+            errorsCollection.RemoveAt(index);
 
-            ConfigurationElement customError = defaultDocumentsCollection.CreateElement();
+            ConfigurationElement customError = errorsCollection.CreateElement();
             customError.GetAttribute("statusCode").Value = ep.StatusCode;
 
             if (ep.SubStatusCode > -1)
@@ -260,7 +260,7 @@ public class ErrorPages : IISModule
 
             customError.GetAttribute("responseMode").Value = ep.ResponseMode;
 
-            defaultDocumentsCollection.Add(customError);
+            errorsCollection.Add(customError);
 			// If anything above throws, CommitChanges is not reached and the removal is not
 			// stored.
 			serverMgr.CommitChanges();
@@ -277,12 +277,12 @@ public class ErrorPages : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection errorsCollection;
+            getConfigElements(serverMgr, out section, out errorsCollection);
 
             // index counts positions in the configuration collection; see Load for when that
             // matches ErrorPagesCollection.
-            defaultDocumentsCollection.RemoveAt(index);
+            errorsCollection.RemoveAt(index);
             serverMgr.CommitChanges();
     		System.Threading.Thread.Sleep(100);
         }

@@ -35,8 +35,8 @@ public class HTTPRedirect : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             // These casts unbox the stored values, so each attribute must come back as exactly the
             // cast type or the read throws.
@@ -56,8 +56,8 @@ public class HTTPRedirect : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             // All five attributes are written on every save, including ones left unchanged since
             // Load.

@@ -39,8 +39,8 @@ public class MachineKey : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             this.EncryptionMethod = (string)section.Attributes["decryption"].Value;
             // Validation is held as an int, so the stored value must unbox to int or the read
@@ -68,8 +68,8 @@ public class MachineKey : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             // Only the key strings carry the auto-generate and per-application choices; the four
             // flags are never written, so changing a flag alone has no effect on Save.

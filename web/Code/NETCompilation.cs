@@ -50,11 +50,10 @@ public class NETCompilation : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             this.BatchCompilations = (bool)section.Attributes["batch"].Value;
-            this.MaximumFileSize = Convert.ToInt32(section.Attributes["maxBatchGeneratedFileSize"].Value);
             this.MaximumFileSize = Convert.ToInt32(section.Attributes["maxBatchGeneratedFileSize"].Value);
             this.MaximumSizeOfBatch = Convert.ToInt32(section.Attributes["maxBatchSize"].Value);
             // batchTimeout unboxes straight to TimeSpan, so the attribute must be stored as that
@@ -73,8 +72,8 @@ public class NETCompilation : IISModule
 
             // Only "add" entries are read; other entries in the collection are skipped. Load
             // appends without clearing, so it relies on the list being empty from the constructor.
-            ConfigurationElementCollection defaultCollection = section.ChildElements["assemblies"].GetCollection();
-            foreach (ConfigurationElement element in defaultCollection)
+            ConfigurationElementCollection assembliesCollection = section.ChildElements["assemblies"].GetCollection();
+            foreach (ConfigurationElement element in assembliesCollection)
             {
                 if (element.Schema.Name == "add")
                 {
@@ -92,12 +91,11 @@ public class NETCompilation : IISModule
         using (ServerManager serverMgr = new ServerManager())
         {
             ConfigurationSection section;
-            ConfigurationElementCollection defaultDocumentsCollection;
-            getConfigElements(serverMgr, out section, out defaultDocumentsCollection);
+            ConfigurationElementCollection collection;
+            getConfigElements(serverMgr, out section, out collection);
 
             // All attributes are written on every save, including ones left unchanged since Load.
             section.Attributes["batch"].Value                       = this.BatchCompilations;
-            section.Attributes["maxBatchGeneratedFileSize"].Value    = this.MaximumFileSize;
             section.Attributes["maxBatchGeneratedFileSize"].Value    = this.MaximumFileSize;
             section.Attributes["maxBatchSize"].Value                = this.MaximumSizeOfBatch;
             section.Attributes["batchTimeout"].Value                = this.TimeOut;
@@ -115,15 +113,15 @@ public class NETCompilation : IISModule
             // The whole assemblies collection is replaced. Clear runs first, then one new "add"
             // element is created per string in Assemblies, in list order. Entries other than "add"
             // are not recreated, and a null Assemblies list throws in the loop.
-            ConfigurationElementCollection defaultCollection = section.ChildElements["assemblies"].GetCollection();
+            ConfigurationElementCollection assembliesCollection = section.ChildElements["assemblies"].GetCollection();
 
-            defaultCollection.Clear();
+            assembliesCollection.Clear();
             foreach (string assemblyPath in this.Assemblies)
             {
-                ConfigurationElement addItem = defaultCollection.CreateElement("add");
+                ConfigurationElement addItem = assembliesCollection.CreateElement("add");
 
                 addItem.Attributes["assembly"].Value = assemblyPath;
-                defaultCollection.Add(addItem);
+                assembliesCollection.Add(addItem);
             }
 
             // Nothing is stored until CommitChanges; if building the collection throws, the
