@@ -214,8 +214,7 @@ public class Providers : IISModule
                     // IsLocallyStored tells an entry written at this level apart from one
                     // inherited from a parent configuration.
                     bool isLocal = element.IsLocallyStored;
-                    var section2 = new RoleProviderSection(name, type, applicationName, connectionStringName, description, isLocal);
-                    RoleProviders.Add(section2);
+                    RoleProviders.Add(new RoleProviderSection(name, type, applicationName, connectionStringName, description, isLocal));
                 }
             }
         }
@@ -256,8 +255,7 @@ public class Providers : IISModule
                     requiresQuestionAndAnswer = string.Equals((string)element.GetAttributeValue("requiresQuestionAndAnswer"), "true", StringComparison.OrdinalIgnoreCase);
                     requiresUniqueEmail = string.Equals((string)element.GetAttributeValue("requiresUniqueEmail"), "true", StringComparison.OrdinalIgnoreCase);
 
-                    var section2 = new MembershipProviderSection(name, type, connectionStringName, applicationName, description, enablePasswordReset, enablePasswordRetrieval, passwordFormat, requiresQuestionAndAnswer, requiresUniqueEmail, isLocal);
-                    MembershipProviders.Add(section2);
+                    MembershipProviders.Add(new MembershipProviderSection(name, type, connectionStringName, applicationName, description, enablePasswordReset, enablePasswordRetrieval, passwordFormat, requiresQuestionAndAnswer, requiresUniqueEmail, isLocal));
                 }
             }
         }
@@ -288,8 +286,7 @@ public class Providers : IISModule
                     connectionStringName = (string)element.GetAttributeValue("connectionStringName");
                     description = (string)element.GetAttributeValue("description");
                     bool isLocal = element.IsLocallyStored;
-                    var section2 = new ProfileProviderSection(name, type, applicationName, connectionStringName, description, isLocal);
-                    ProfileProviders.Add(section2);
+                    ProfileProviders.Add(new ProfileProviderSection(name, type, applicationName, connectionStringName, description, isLocal));
                 }
             }
         }
