@@ -52,7 +52,7 @@ public class ApplicationSettings : IISModule
             appSettingsCollection.Add(newElem);
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -69,7 +69,7 @@ public class ApplicationSettings : IISModule
             item.SetAttributeValue("value", value);
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -84,7 +84,7 @@ public class ApplicationSettings : IISModule
             appSettingsCollection.RemoveAt(index);
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }

@@ -64,7 +64,7 @@ public class Authorization : IISModule
             authzSectionElems.Add(newAccessRule);
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -81,7 +81,7 @@ public class Authorization : IISModule
 
             authzSectionElems.RemoveAt(index);
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -102,7 +102,7 @@ public class Authorization : IISModule
             item.GetAttribute("roles").Value = at.Roles;
             item.GetAttribute("verbs").Value = at.Verbs;
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 

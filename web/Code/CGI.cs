@@ -56,7 +56,7 @@ public class CGI : IISModule
             section.GetAttribute("createProcessAsUser").Value = ImpersonateUser;
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }

@@ -80,7 +80,7 @@ public class Compression : IISModule
             }
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }

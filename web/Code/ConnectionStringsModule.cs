@@ -96,7 +96,7 @@ public class ConnectionStringsModule : IISModule
             connStrsCollection.Add(newElem);
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -116,7 +116,7 @@ public class ConnectionStringsModule : IISModule
             item.SetAttributeValue("name", name);
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -133,7 +133,7 @@ public class ConnectionStringsModule : IISModule
             connStrsCollection.RemoveAt(index);
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 

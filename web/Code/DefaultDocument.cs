@@ -97,7 +97,7 @@ public class DefaultDocument : IISModule
 
             section.GetAttribute("enabled").Value = enabled;
 			serverMgr.CommitChanges();
-			System.Threading.Thread.Sleep(100);
+			System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -119,7 +119,7 @@ public class DefaultDocument : IISModule
             addElement.SetAttributeValue("value", name);
 			defaultCollection.AddAt(0, addElement);
 			serverMgr.CommitChanges();
-			System.Threading.Thread.Sleep(100);
+			System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}
 
@@ -138,7 +138,7 @@ public class DefaultDocument : IISModule
             // index counts positions in the configuration collection, not in Documents.
             defaultCollection.RemoveAt(index);
             serverMgr.CommitChanges();
-    		System.Threading.Thread.Sleep(100);
+    		System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}
 
@@ -207,7 +207,7 @@ public class DefaultDocument : IISModule
 			}
 
 			serverMgr.CommitChanges();
-			System.Threading.Thread.Sleep(100);
+			System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
 		}
 	}
 	#endregion

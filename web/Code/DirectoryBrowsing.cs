@@ -66,7 +66,7 @@ public class DirectoryBrowsing : IISModule
             section.GetAttribute("showFlags").Value = ShowFlags;
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }

@@ -183,7 +183,7 @@ public class ErrorPages : IISModule
             section.GetAttribute("defaultResponseMode").Value = this.ResponseMode;
 
             serverMgr.CommitChanges();
-			System.Threading.Thread.Sleep(100);
+			System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}
 
@@ -222,7 +222,7 @@ public class ErrorPages : IISModule
 
             errorsCollection.Add(customError);
             serverMgr.CommitChanges();
-    		System.Threading.Thread.Sleep(100);
+    		System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}
 
@@ -264,7 +264,7 @@ public class ErrorPages : IISModule
 			// If anything above throws, CommitChanges is not reached and the removal is not
 			// stored.
 			serverMgr.CommitChanges();
-			System.Threading.Thread.Sleep(100);
+			System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}
 
@@ -284,7 +284,7 @@ public class ErrorPages : IISModule
             // matches ErrorPagesCollection.
             errorsCollection.RemoveAt(index);
             serverMgr.CommitChanges();
-    		System.Threading.Thread.Sleep(100);
+    		System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}
 	#endregion

@@ -70,7 +70,7 @@ public class HTTPRedirect : IISModule
 			// Nothing reaches the configuration until CommitChanges; an exception above leaves it
 			// unchanged.
 			serverMgr.CommitChanges();
-			System.Threading.Thread.Sleep(100);
+			System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}
 

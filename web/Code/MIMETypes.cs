@@ -72,7 +72,7 @@ public class MIMETypes : IISModule
 
             // Commit
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100); // Give it a bit of time to apply the change
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs); // Give it a bit of time to apply the change
         }
     }
 
@@ -99,7 +99,7 @@ public class MIMETypes : IISModule
 
             // Commit
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100); // Give it a bit of time to apply the change
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs); // Give it a bit of time to apply the change
         }
     }
 
@@ -118,7 +118,7 @@ public class MIMETypes : IISModule
 
             // Commit
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100); // Give it a bit of time to save the change
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs); // Give it a bit of time to save the change
         }
     }
     #region Inner Classes

@@ -81,7 +81,7 @@ public class MachineKey : IISModule
             
 
             serverMgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}   
 	#endregion

@@ -93,7 +93,7 @@ public class NETAuthorization : IISModule
             collection.Add(newRule);
             sm.CommitChanges();
             // Each write commits and then pauses briefly before the ServerManager is disposed.
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
     
@@ -132,7 +132,7 @@ public class NETAuthorization : IISModule
             }
 
             sm.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
     
@@ -150,7 +150,7 @@ public class NETAuthorization : IISModule
 
             collection.RemoveAt(index);
             sm.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }

@@ -127,7 +127,7 @@ public class NETCompilation : IISModule
             // Nothing is stored until CommitChanges; if building the collection throws, the
             // cleared collection is not persisted.
             serverMgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
 	}
 	#endregion

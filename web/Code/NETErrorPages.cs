@@ -121,7 +121,7 @@ public class NETErrorPages : IISModule
             section.Attributes["redirectMode"].Value = RedirectMode.ToString();
 
             sm.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -139,7 +139,7 @@ public class NETErrorPages : IISModule
             ce.SetAttributeValue("statusCode", customError.StatusCode);
             collection.Add(ce);
             sm.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -157,7 +157,7 @@ public class NETErrorPages : IISModule
 
             collection.RemoveAt(index);
             sm.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -174,7 +174,7 @@ public class NETErrorPages : IISModule
             ce.SetAttributeValue("redirect", newCustomError.Redirect);
             ce.SetAttributeValue("statusCode", newCustomError.StatusCode);
             sm.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 

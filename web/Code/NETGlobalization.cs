@@ -65,7 +65,7 @@ public class NETGlobalization : IISModule
             globSection.Attributes["responseEncoding"].Value = Responses;
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }

@@ -37,7 +37,7 @@ public class NETTrustLevels : IISModule
             trustSection.Attributes["level"].Value = Level;
 
             serverManager.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }

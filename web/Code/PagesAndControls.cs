@@ -125,7 +125,7 @@ public class PagesAndControls : IISModule
             }
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -143,7 +143,7 @@ public class PagesAndControls : IISModule
             controls.Add(item);
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -158,7 +158,7 @@ public class PagesAndControls : IISModule
             SetControlAttributes(section.GetCollection("controls")[index], customControl, tagPrefix, tagName, src, nmspc, assembly);
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -173,7 +173,7 @@ public class PagesAndControls : IISModule
             section.GetCollection("controls").RemoveAt(index);
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 

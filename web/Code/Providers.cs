@@ -330,7 +330,7 @@ public class Providers : IISModule
             mgr.CommitChanges();
             // The short pause follows each commit so the saved file is in place before the next
             // read.
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -368,7 +368,7 @@ public class Providers : IISModule
 
             collection.Add(nextNewItem);
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -418,7 +418,7 @@ public class Providers : IISModule
             nextNewItem.GetAttribute("passwordFormat").Value = storePassSecure == true ? "Hashed" : "Clear";
             collection.Add(nextNewItem);
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -454,7 +454,7 @@ public class Providers : IISModule
 
             collection.Add(nextNewItem);
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -490,7 +490,7 @@ public class Providers : IISModule
             selectedItem.GetAttribute("description").Value = desc;
 
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -535,7 +535,7 @@ public class Providers : IISModule
             selectedItem.GetAttribute("passwordFormat").Value = storePassSecure == true ? "Hashed" : "Clear";
 
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -569,7 +569,7 @@ public class Providers : IISModule
             selectedItem.GetAttribute("description").Value = desc;
 
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 

@@ -99,7 +99,7 @@ public class SessionStateModule : IISModule
             section.GetAttribute("sqlConnectionRetryInterval").Value = SqlConnectionRetryInterval;
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }

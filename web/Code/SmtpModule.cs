@@ -86,7 +86,7 @@ public class SmtpModule : IISModule
             specifiedPickupDirectoryChild.GetAttribute("pickupDirectoryLocation").Value = PickupDirectoryLocation;
 
             manager.CommitChanges();
-            Thread.Sleep(100);
+            Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 }
