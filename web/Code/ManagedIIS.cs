@@ -161,11 +161,11 @@ public class ManagedIIS
             Configuration config = manager.GetApplicationHostConfiguration();
             ConfigurationSection listenerAdaptersSection = config.GetSection("system.applicationHost/listenerAdapters");
             ConfigurationElementCollection listenerAdaptersCollection = listenerAdaptersSection.GetCollection();
-            foreach (ConfigurationElement listerAdapterElement in listenerAdaptersCollection)
+            foreach (ConfigurationElement listenerAdapterElement in listenerAdaptersCollection)
             {
                 // Names are trimmed and compared without regard to case, so "HTTP" and " https"
                 // are also left out.
-                string protocolName = listerAdapterElement.Attributes["name"].Value.ToString().Trim();
+                string protocolName = listenerAdapterElement.Attributes["name"].Value.ToString().Trim();
                 if (protocolName.ToLower() != "http" && protocolName.ToLower() != "https") protocols.Add(protocolName);
             }
         }
@@ -204,8 +204,7 @@ public class ManagedIIS
     {
         using (ServerManager manager = new ServerManager())
         {
-            ApplicationPool ap = manager.ApplicationPools[poolName];
-            return ap;
+            return manager.ApplicationPools[poolName];
         }
     }
 
@@ -507,7 +506,7 @@ public class ManagedIIS
             int numofApps = GetApplicationsForAppPool(existingPoolName).Count();
             // The stopped state is read before the rename, so it can be applied again to the
             // renamed pool after the commit. A failure to stop is ignored.
-            bool ExistingStopp = ap.State == ObjectState.Stopped;
+            bool existingStopped = ap.State == ObjectState.Stopped;
 
             if (!NewNotExists)
             {
@@ -521,7 +520,7 @@ public class ManagedIIS
             ap.Name = newPoolName;
             manager.CommitChanges();
             Thread.Sleep(ThreadSleepMs);
-            if (ExistingStopp)
+            if (existingStopped)
             {
                 try
                 {
@@ -874,8 +873,8 @@ public class ManagedIIS
             // limitInterval is in minutes and is cast to int for the TimeSpan constructor.
             ap.Cpu.ResetInterval = new TimeSpan(0, (int)limitInterval, 0);
             ap.Cpu.SmpAffinitized = affinityEnabled;
-            ap.Cpu.SmpProcessorAffinityMask = (long)affinityMask;
-            ap.Cpu.SmpProcessorAffinityMask2 = (long)affinityMask64;
+            ap.Cpu.SmpProcessorAffinityMask = affinityMask;
+            ap.Cpu.SmpProcessorAffinityMask2 = affinityMask64;
             ap.ProcessModel.LogEventOnProcessModel = idleTimeoutReached ? ProcessModelLogEventOnProcessModel.IdleTimeout : ProcessModelLogEventOnProcessModel.None;
             ap.ProcessModel.IdleTimeout = idleTimeout;
             ap.ProcessModel.IdleTimeoutAction = idleTimeoutAction;
@@ -988,8 +987,8 @@ public class ManagedIIS
             manager.ApplicationPoolDefaults.Cpu.Action = processorAction;
             manager.ApplicationPoolDefaults.Cpu.ResetInterval = new TimeSpan(0, (int)limitInterval, 0);
             manager.ApplicationPoolDefaults.Cpu.SmpAffinitized = affinityEnabled;
-            manager.ApplicationPoolDefaults.Cpu.SmpProcessorAffinityMask = (long)affinityMask;
-            manager.ApplicationPoolDefaults.Cpu.SmpProcessorAffinityMask2 = (long)affinityMask64;
+            manager.ApplicationPoolDefaults.Cpu.SmpProcessorAffinityMask = affinityMask;
+            manager.ApplicationPoolDefaults.Cpu.SmpProcessorAffinityMask2 = affinityMask64;
             manager.ApplicationPoolDefaults.ProcessModel.LogEventOnProcessModel = idleTimeoutReached ? ProcessModelLogEventOnProcessModel.IdleTimeout : ProcessModelLogEventOnProcessModel.None;
             manager.ApplicationPoolDefaults.ProcessModel.IdleTimeout = idleTimeout;
             manager.ApplicationPoolDefaults.ProcessModel.IdleTimeoutAction = idleTimeoutAction;
@@ -1458,9 +1457,9 @@ public class ManagedIIS
             Site site = manager.Sites.Single(s => s.Id == siteID);
             // The old binding is encoded as "protocol|bindingInformation". For example
             // "http|*:80:" gives protocol "http" and information "*:80:".
-            string[] bif = oldBindInfo.Split('|');
+            string[] bindInfo = oldBindInfo.Split('|');
             // Single throws if no binding, or more than one, matches both parts.
-            site.Bindings.Single(a => a.BindingInformation == bif[1] && a.Protocol == bif[0]).BindingInformation = bindingInfo;
+            site.Bindings.Single(a => a.BindingInformation == bindInfo[1] && a.Protocol == bindInfo[0]).BindingInformation = bindingInfo;
             manager.CommitChanges();
             Thread.Sleep(ThreadSleepMs);
         }
@@ -1481,9 +1480,9 @@ public class ManagedIIS
 
         using (ServerManager manager = new ServerManager())
         {
-            string[] bif = oldBindInfo.Split('|');
+            string[] bindInfo = oldBindInfo.Split('|');
             Site site = manager.Sites.Single(s => s.Id == siteID);
-            Binding binding = site.Bindings.Single(a => a.BindingInformation == bif[1] && a.Protocol == bif[0]);
+            Binding binding = site.Bindings.Single(a => a.BindingInformation == bindInfo[1] && a.Protocol == bindInfo[0]);
             // For http and ftp only the address is changed; any other protocol is updated only
             // when its certificate is found.
             if (protocol.ToLower() == "http" || protocol.ToLower() == "ftp")
@@ -1537,11 +1536,11 @@ public class ManagedIIS
             Site site = manager.Sites.Single(s => s.Id == siteID);
             // Same "protocol|bindingInformation" format. Only the first matching binding is
             // removed, and nothing happens if none matches.
-            string[] bif = bindingInfo.Split('|');
+            string[] bindInfo = bindingInfo.Split('|');
 
             for (int i = 0; i < site.Bindings.Count; i++)
             {
-                if (site.Bindings[i].BindingInformation == bif[1] && site.Bindings[i].Protocol == bif[0])
+                if (site.Bindings[i].BindingInformation == bindInfo[1] && site.Bindings[i].Protocol == bindInfo[0])
                 {
                     site.Bindings.RemoveAt(i);
                     break;
@@ -1772,12 +1771,12 @@ public class ManagedIIS
     /// <summary>
     /// Removes a site
     /// </summary>
-    /// <param name="selSite">site object</param>
-    public void RemoveSite(long selSite)
+    /// <param name="siteID">the site's ID</param>
+    public void RemoveSite(long siteID)
     {
         using (ServerManager manager = new ServerManager())
         {
-            manager.Sites.Remove(manager.Sites.Single(s => s.Id == selSite));
+            manager.Sites.Remove(manager.Sites.Single(s => s.Id == siteID));
             manager.CommitChanges();
             Thread.Sleep(ThreadSleepMs);
             // The shared caches are rebuilt so the removed site disappears from the overview.
@@ -2247,8 +2246,7 @@ public class ManagedIIS
             Application app = apps.Single(a => a.Path == applicationPath);
             VirtualDirectoryCollection vds = app.VirtualDirectories;
             // The returned directory belongs to a disposed ServerManager.
-            VirtualDirectory vd = vds.Single(v => v.Path == virtualPath);
-            return vd;
+            return vds.Single(v => v.Path == virtualPath);
         }
     }
 
