@@ -40,7 +40,7 @@ public class WebPartUserControl : System.Web.UI.UserControl
                 res = stringWriter.ToString();
             }
         }
-        return res.ToString();
+        return res;
     }
 
     public void FullPostBack()
@@ -48,11 +48,11 @@ public class WebPartUserControl : System.Web.UI.UserControl
         System.Web.UI.ScriptManager.RegisterStartupScript(Page, GetType(), "postback", @"__doPostBack('', '');", true);
     }
 
-    public void ActionWithErrorHandling(Action a, string customError = "")
+    public void ActionWithErrorHandling(Action action, string customError = "")
     {
         try
         {
-            a.Invoke();
+            action.Invoke();
         }
         catch(Exception ex)
         {
@@ -98,7 +98,6 @@ public class WebPartUserControl : System.Web.UI.UserControl
     public string DrawHtmlTableFromPoco(object[] items, string[] header, string selectedIndex, Func<string, string, string> overrideValue = null, bool drawThead = true)
     {
         string result = string.Empty;
-        object[] itemsList = items;
 
         using(HtmlTable table = new HtmlTable())
         {
