@@ -962,7 +962,7 @@ public class ManagedIIS
     /// <param name="logRequestLimit">Gets or sets a value that indicates whether the worker process logs a recycle event due to the number of requests that an application pool has processed.</param>
     /// <param name="logSpecificTime">Gets or sets a value that indicates whether the worker process logs a recycle event due to elapsing a set time of day to recycle.</param>
     /// <param name="logMemory">Gets or sets a value that indicates whether the worker process logs a recycle event due to virtual memory limits.</param>
-    public void SetApplicatinPoolDefaults(string clrVersion, bool enable32Bit, ManagedPipelineMode pipelineMode,
+    public void SetApplicationPoolDefaults(string clrVersion, bool enable32Bit, ManagedPipelineMode pipelineMode,
         long queueLength, StartMode startMode, long limitPercent, ProcessorAction processorAction, long limitInterval, bool affinityEnabled, long affinityMask, long affinityMask64,
         bool idleTimeoutReached, ProcessModelIdentityType identity, string identityUsername, string identityPassword, TimeSpan idleTimeout, IdleTimeoutAction idleTimeoutAction, bool loadUserProfile, long maxWorkerProcesses,
         bool pingEnabled, TimeSpan pingMaxResponseTime, TimeSpan pingPeriod, TimeSpan shutdownTimeLimit, TimeSpan startupTimeLimit,

@@ -951,7 +951,7 @@ public partial class web_parts_AppPools_AdvancedSettings : WebPartUserControl {
         ActionWithErrorHandling(delegate() {
 
             if (ForDefaults) {
-                IIS.SetApplicatinPoolDefaults(
+                IIS.SetApplicationPoolDefaults(
                 clrVersion,
                 enable32Bit,
                 pipelineMode,
