@@ -79,8 +79,8 @@ public class WebPartUserControl : System.Web.UI.UserControl
 
     public void ShowAppMessageAutoHide(string message)
     {
-        string err = HttpUtility.JavaScriptStringEncode(message.Replace("\n", "<br/>"));
-        string msgScript = "setTimeout(function(){$('#app-message-autohide').html(\"" + err + "\").fadeIn('1000', function(){ setTimeout(function(){$('#app-message-autohide').fadeOut('2000'); }, 5000); } );}, 300);";
+        string encodedMessage = HttpUtility.JavaScriptStringEncode(message.Replace("\n", "<br/>"));
+        string msgScript = "setTimeout(function(){$('#app-message-autohide').html(\"" + encodedMessage + "\").fadeIn('1000', function(){ setTimeout(function(){$('#app-message-autohide').fadeOut('2000'); }, 5000); } );}, 300);";
         System.Web.UI.ScriptManager.RegisterStartupScript(Page, GetType(), "app-message-autohide", msgScript, true);
     }
 
