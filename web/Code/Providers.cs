@@ -214,8 +214,7 @@ public class Providers : IISModule
                     // IsLocallyStored tells an entry written at this level apart from one
                     // inherited from a parent configuration.
                     bool isLocal = element.IsLocallyStored;
-                    var section2 = new RoleProviderSection(name, type, applicationName, connectionStringName, description, isLocal);
-                    RoleProviders.Add(section2);
+                    RoleProviders.Add(new RoleProviderSection(name, type, applicationName, connectionStringName, description, isLocal));
                 }
             }
         }
@@ -256,8 +255,7 @@ public class Providers : IISModule
                     requiresQuestionAndAnswer = string.Equals((string)element.GetAttributeValue("requiresQuestionAndAnswer"), "true", StringComparison.OrdinalIgnoreCase);
                     requiresUniqueEmail = string.Equals((string)element.GetAttributeValue("requiresUniqueEmail"), "true", StringComparison.OrdinalIgnoreCase);
 
-                    var section2 = new MembershipProviderSection(name, type, connectionStringName, applicationName, description, enablePasswordReset, enablePasswordRetrieval, passwordFormat, requiresQuestionAndAnswer, requiresUniqueEmail, isLocal);
-                    MembershipProviders.Add(section2);
+                    MembershipProviders.Add(new MembershipProviderSection(name, type, connectionStringName, applicationName, description, enablePasswordReset, enablePasswordRetrieval, passwordFormat, requiresQuestionAndAnswer, requiresUniqueEmail, isLocal));
                 }
             }
         }
@@ -288,8 +286,7 @@ public class Providers : IISModule
                     connectionStringName = (string)element.GetAttributeValue("connectionStringName");
                     description = (string)element.GetAttributeValue("description");
                     bool isLocal = element.IsLocallyStored;
-                    var section2 = new ProfileProviderSection(name, type, applicationName, connectionStringName, description, isLocal);
-                    ProfileProviders.Add(section2);
+                    ProfileProviders.Add(new ProfileProviderSection(name, type, applicationName, connectionStringName, description, isLocal));
                 }
             }
         }
@@ -333,7 +330,7 @@ public class Providers : IISModule
             mgr.CommitChanges();
             // The short pause follows each commit so the saved file is in place before the next
             // read.
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -371,7 +368,7 @@ public class Providers : IISModule
 
             collection.Add(nextNewItem);
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -421,7 +418,7 @@ public class Providers : IISModule
             nextNewItem.GetAttribute("passwordFormat").Value = storePassSecure == true ? "Hashed" : "Clear";
             collection.Add(nextNewItem);
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -457,7 +454,7 @@ public class Providers : IISModule
 
             collection.Add(nextNewItem);
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -493,7 +490,7 @@ public class Providers : IISModule
             selectedItem.GetAttribute("description").Value = desc;
 
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -538,7 +535,7 @@ public class Providers : IISModule
             selectedItem.GetAttribute("passwordFormat").Value = storePassSecure == true ? "Hashed" : "Clear";
 
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 
@@ -572,7 +569,7 @@ public class Providers : IISModule
             selectedItem.GetAttribute("description").Value = desc;
 
             mgr.CommitChanges();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(ManagedIIS.ThreadSleepMs);
         }
     }
 

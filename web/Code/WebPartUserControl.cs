@@ -40,7 +40,7 @@ public class WebPartUserControl : System.Web.UI.UserControl
                 res = stringWriter.ToString();
             }
         }
-        return res.ToString();
+        return res;
     }
 
     public void FullPostBack()
@@ -48,11 +48,11 @@ public class WebPartUserControl : System.Web.UI.UserControl
         System.Web.UI.ScriptManager.RegisterStartupScript(Page, GetType(), "postback", @"__doPostBack('', '');", true);
     }
 
-    public void ActionWithErrorHandling(Action a, string customError = "")
+    public void ActionWithErrorHandling(Action action, string customError = "")
     {
         try
         {
-            a.Invoke();
+            action.Invoke();
         }
         catch(Exception ex)
         {
@@ -79,8 +79,8 @@ public class WebPartUserControl : System.Web.UI.UserControl
 
     public void ShowAppMessageAutoHide(string message)
     {
-        string err = HttpUtility.JavaScriptStringEncode(message.Replace("\n", "<br/>"));
-        string msgScript = "setTimeout(function(){$('#app-message-autohide').html(\"" + err + "\").fadeIn('1000', function(){ setTimeout(function(){$('#app-message-autohide').fadeOut('2000'); }, 5000); } );}, 300);";
+        string encodedMessage = HttpUtility.JavaScriptStringEncode(message.Replace("\n", "<br/>"));
+        string msgScript = "setTimeout(function(){$('#app-message-autohide').html(\"" + encodedMessage + "\").fadeIn('1000', function(){ setTimeout(function(){$('#app-message-autohide').fadeOut('2000'); }, 5000); } );}, 300);";
         System.Web.UI.ScriptManager.RegisterStartupScript(Page, GetType(), "app-message-autohide", msgScript, true);
     }
 
@@ -98,7 +98,6 @@ public class WebPartUserControl : System.Web.UI.UserControl
     public string DrawHtmlTableFromPoco(object[] items, string[] header, string selectedIndex, Func<string, string, string> overrideValue = null, bool drawThead = true)
     {
         string result = string.Empty;
-        object[] itemsList = items;
 
         using(HtmlTable table = new HtmlTable())
         {
