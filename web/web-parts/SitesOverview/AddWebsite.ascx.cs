@@ -10,7 +10,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using System.IO;
 
-public class web_parts_SitesOverview_AddWebsite : WebPartUserControl
+public partial class web_parts_SitesOverview_AddWebsite : WebPartUserControl
 {
 	protected HiddenField hfAddWebsiteAppPool;
 	protected HiddenField hfConnectAsUsername;
