@@ -70,11 +70,11 @@ public partial class web_parts_SitesPanel : WebPartUserControl
             {
                 // The label is the path with its slashes trimmed, for example "/shop/api/" becomes
                 // "shop/api", HTML-encoded for display.
-                string menuSiteName = Server.HtmlEncode(app.Path.Trim("/".ToCharArray()));
+                string menuAppName = Server.HtmlEncode(app.Path.Trim("/".ToCharArray()));
                 // The path is URL-encoded because it goes into a query string value; ClassActive
                 // compares against the decoded value that Request.QueryString returns.
                 string menuPath = modulesPath + "?siteID=" + site.Id.ToString() + "&app=" + Server.UrlEncode(app.Path);
-                mnu.AppendLine(string.Format("<li role='presentation'{2}><a role='menuitem' tabindex='-1' href='{1}'>{0}</a></li>\n", menuSiteName, menuPath, ClassActive(site, app)));
+                mnu.AppendLine(string.Format("<li role='presentation'{2}><a role='menuitem' tabindex='-1' href='{1}'>{0}</a></li>\n", menuAppName, menuPath, ClassActive(site, app)));
             }
         }
         mnu.AppendLine("</ul>\n");
@@ -100,32 +100,32 @@ public partial class web_parts_SitesPanel : WebPartUserControl
             if (site.Applications.Count < 2)
             {
                 // handy reference - http://w3schools.invisionzone.com/index.php?showtopic=2998
-                var listHtmlHttpFtp = "<a href='{1}' class='list-group-item{2}'><span class='glyphicon glyphicon-globe'></span> {0}</a>\n";
+                var listHtmlHttp    = "<a href='{1}' class='list-group-item{2}'><span class='glyphicon glyphicon-globe'></span> {0}</a>\n";
                 var listHtmlFtp     = "<a href='{1}' class='list-group-item{2}'><span class='glyphicon glyphicon-folder-open'></span> {0}</a>\n";
-                var listHtmlOther   = "<a href='{1}' class='list-group-item{2}'><span class='glyphicon glyphicon-question-sign'></span> {0}</a>\n";
+                var listHtmlHttpAndFtp = "<a href='{1}' class='list-group-item{2}'><span class='glyphicon glyphicon-question-sign'></span> {0}</a>\n";
 
                 // A site with both http and ftp bindings gets the question-sign icon, ftp alone
                 // gets the folder icon, and everything else gets the globe, including sites with
                 // no http binding.
                 if (hasHttp && hasFtp == true)
-                    html.AppendFormat(listHtmlOther,  Server.HtmlEncode(site.Name), $"{this.modulesPath}?siteID={site.Id}", ClassActive(site));
+                    html.AppendFormat(listHtmlHttpAndFtp,  Server.HtmlEncode(site.Name), $"{this.modulesPath}?siteID={site.Id}", ClassActive(site));
                 else if (hasFtp == true)
                     html.AppendFormat(listHtmlFtp,    Server.HtmlEncode(site.Name), $"{this.modulesPath}?siteID={site.Id}", ClassActive(site));
                 else
-                    html.AppendFormat(listHtmlHttpFtp, Server.HtmlEncode(site.Name), $"{this.modulesPath}?siteID={site.Id}", ClassActive(site));
+                    html.AppendFormat(listHtmlHttp, Server.HtmlEncode(site.Name), $"{this.modulesPath}?siteID={site.Id}", ClassActive(site));
             }
             else // sites with more than one application need to be presented differently
             {
-                var listHtmlHttpFtp = "<div class='dropdown'><a href='#' class='list-group-item dropdown-toggle{2}' data-toggle='dropdown' role='button'><span class='glyphicon glyphicon-globe'></span> <span class='pull-right'>&#x25BE;</span> {0}</a>{1}</div>\n";   // http://www.fileformat.info/info/unicode/char/25BE/index.htm
+                var listHtmlHttp    = "<div class='dropdown'><a href='#' class='list-group-item dropdown-toggle{2}' data-toggle='dropdown' role='button'><span class='glyphicon glyphicon-globe'></span> <span class='pull-right'>&#x25BE;</span> {0}</a>{1}</div>\n";   // http://www.fileformat.info/info/unicode/char/25BE/index.htm
                 var listHtmlFtp     = "<div class='dropdown'><a href='#' class='list-group-item dropdown-toggle{2}' data-toggle='dropdown' role='button'><span class='glyphicon glyphicon-folder-open'></span> <span class='pull-right'>&#x25BE;</span> {0}</a>{1}</div>\n";  // http://www.fileformat.info/info/unicode/char/25BE/index.htm
-                var listHtmlOther   = "<div class='dropdown'><a href='#' class='list-group-item dropdown-toggle{2}' data-toggle='dropdown' role='button'><span class='glyphicon glyphicon-question-sign'></span> <span class='pull-right'>&#x25BE;</span> {0}</a>{1}</div>\n";  // http://www.fileformat.info/info/unicode/char/25BE/index.htm
+                var listHtmlHttpAndFtp = "<div class='dropdown'><a href='#' class='list-group-item dropdown-toggle{2}' data-toggle='dropdown' role='button'><span class='glyphicon glyphicon-question-sign'></span> <span class='pull-right'>&#x25BE;</span> {0}</a>{1}</div>\n";  // http://www.fileformat.info/info/unicode/char/25BE/index.htm
 
                 if (hasHttp && hasFtp == true)
-                    html.AppendFormat(listHtmlOther, Server.HtmlEncode(site.Name), createDropDownMenu(site), ClassActive(site));
+                    html.AppendFormat(listHtmlHttpAndFtp, Server.HtmlEncode(site.Name), createDropDownMenu(site), ClassActive(site));
                 else if (hasFtp == true)
                     html.AppendFormat(listHtmlFtp, Server.HtmlEncode(site.Name), createDropDownMenu(site), ClassActive(site));
                 else
-                    html.AppendFormat(listHtmlHttpFtp, Server.HtmlEncode(site.Name), createDropDownMenu(site), ClassActive(site));
+                    html.AppendFormat(listHtmlHttp, Server.HtmlEncode(site.Name), createDropDownMenu(site), ClassActive(site));
 
             }
         }

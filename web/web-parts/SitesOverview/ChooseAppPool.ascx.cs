@@ -37,10 +37,10 @@ public class web_parts_SitesOverview_ChooseAppPool : WebPartUserControl
         {
             string poolName = pool.Name;
             string runtimeVersion = pool.ManagedRuntimeVersion;
-            string mPipeline = pool.ManagedPipelineMode.ToString();
+            string pipelineMode = pool.ManagedPipelineMode.ToString();
             // The value packs runtime version, pipeline mode and name separated by "|", e.g.
             // "v4.0|Integrated|DefaultAppPool"; the page script splits it, so the order must stay.
-            ddlPools.Items.Add(new ListItem(poolName, runtimeVersion + "|" + mPipeline + "|" + poolName));
+            ddlPools.Items.Add(new ListItem(poolName, runtimeVersion + "|" + pipelineMode + "|" + poolName));
         }
 
         if (ddlPools.Items.FindByText(defaultPoolName) != null)

@@ -48,9 +48,7 @@ public class web_parts_SitesOverview_SelectCertificate : WebPartUserControl
             var friendlyName = storeCertificate.FriendlyName;
             var issuedBy = storeCertificate.GetNameInfo(X509NameType.SimpleName, forIssuer: true);
 
-            var flag = isCertInFilter(filter, issuedTo, validTo, friendlyName, issuedBy);
-
-            if (flag)
+            if (isCertInFilter(filter, issuedTo, validTo, friendlyName, issuedBy))
             {
                 var ctr = new System.Web.UI.HtmlControls.HtmlTableRow();
                 // InnerText HTML-encodes the certificate fields when the table is rendered.
@@ -103,11 +101,11 @@ public class web_parts_SitesOverview_SelectCertificate : WebPartUserControl
         // thumbprint as argument; only that target updates the selection.
         if (Request.Form.AllKeys.Count() > 0)
         {
-            var caller = Request.Form["__EVENTTARGET"];
-            var value = Request.Form["__EVENTARGUMENT"];
+            var eventTarget = Request.Form["__EVENTTARGET"];
+            var eventArgument = Request.Form["__EVENTARGUMENT"];
 
-            if (caller != null && caller == updPnlSelectCertificate.ClientID)
-                this.ViewState["selected_certificate"] = value;
+            if (eventTarget != null && eventTarget == updPnlSelectCertificate.ClientID)
+                this.ViewState["selected_certificate"] = eventArgument;
         }
 
         // The table is rebuilt on every request, so the search text and the selection highlight

@@ -144,12 +144,12 @@ public partial class web_parts_SitesOverview_SitesOverview : WebPartUserControl
 		// post leaves the stored ID alone.
 		if (this.Request.Form.AllKeys.Count() > 0)
 		{
-			string eventArgument = this.Request.Form["__EVENTTARGET"];
-			string value = this.Request.Form["__EVENTARGUMENT"];
+			string eventTarget = this.Request.Form["__EVENTTARGET"];
+			string eventArgument = this.Request.Form["__EVENTARGUMENT"];
 
-			if (eventArgument != null && eventArgument == "rowClick")
+			if (eventTarget != null && eventTarget == "rowClick")
 			{
-				_selectedSite = value.Trim();
+				_selectedSite = eventArgument.Trim();
 				CurrentPage.PageViewState["selected_site"] = _selectedSite;
 			}
 		}

@@ -35,20 +35,20 @@ public class web_parts_SitesOverview_ViewCertificate : WebPartUserControl
         X509Store store = new X509Store(storeName, StoreLocation.LocalMachine);
         store.Open(OpenFlags.ReadOnly);
 
-        string storeCert = "";
+        string certStoreName = "";
         foreach (X509Certificate2 storeCertificate in store.Certificates)
         {
             // Thumbprint comparison is exact and case-sensitive, so the value must use the same
             // casing that X509Certificate2.Thumbprint produces.
             if (storeCertificate.Thumbprint == certThumbprint)
             {
-                storeCert = storeName.ToString();
+                certStoreName = storeName.ToString();
                 break;
             }
         }
         store.Close();
 
-        return storeCert;
+        return certStoreName;
     }
 
     private void CertificateInfo(X509Certificate2 cert)
@@ -190,8 +190,8 @@ public class web_parts_SitesOverview_ViewCertificate : WebPartUserControl
     /// </summary>
     protected void Page_PreRender(object sender, EventArgs e)
     {
-        var certThumbnailPrintValue = CurrentPage.PageViewState["sel_certificate"];
-        if (certThumbnailPrintValue != null)
-            Certificate = certThumbnailPrintValue.ToString();
+        var selectedThumbprint = CurrentPage.PageViewState["sel_certificate"];
+        if (selectedThumbprint != null)
+            Certificate = selectedThumbprint.ToString();
     }
 }
