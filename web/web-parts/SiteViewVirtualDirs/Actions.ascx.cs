@@ -25,15 +25,15 @@ public partial class web_parts_SiteViewVirtualDirs_Actions : WebPartUserControl
 						ActionWithErrorHandling(
 							delegate()
 							{
-								// The selection is stored as "application|physical folder|virtual
-								// path", so index 0 is the application, 1 the folder and 2 the
-								// path.
+								// The selection is stored as "virtual path|physical folder|application
+								// path", so index 0 is the virtual path, 1 the folder and 2 the
+								// application.
 								string[] selected_dir = CurrentPage.PageViewState["selected_dir"].ToString().Split('|');
 								long siteID = long.Parse(Request.QueryString["siteID"]);
-								string application = selected_dir[0];
-								string path = selected_dir[2];
+								string virtualPath = selected_dir[0];
+								string appPath = selected_dir[2];
 
-								IIS.RemoveVirtualDirectory(siteID, path, application);
+								IIS.RemoveVirtualDirectory(siteID, appPath, virtualPath);
 
 								// Reset page state data
 								CurrentPage.PageViewState["VirtualDirectories"] = null;
@@ -82,10 +82,10 @@ public partial class web_parts_SiteViewVirtualDirs_Actions : WebPartUserControl
 		long siteID = long.Parse(Request.QueryString["siteID"]);
 
 		string[] selected_dir = CurrentPage.PageViewState["selected_dir"].ToString().Split('|');
-		string application = selected_dir[0];
-		string path = selected_dir[2];
+		string virtualPath = selected_dir[0];
+		string appPath = selected_dir[2];
 
-		BasicSettings.GetVirtualDirectoryInfo(siteID, path, application);
+		BasicSettings.GetVirtualDirectoryInfo(siteID, appPath, virtualPath);
 
 		OpenModal("ModalVirDirBasicSettings", "modal-virtualdirectory-basicsettings");
 	}
@@ -96,10 +96,10 @@ public partial class web_parts_SiteViewVirtualDirs_Actions : WebPartUserControl
 		long siteID = long.Parse(Request.QueryString["siteID"]);
 
 		string[] selected_dir = CurrentPage.PageViewState["selected_dir"].ToString().Split('|');
-		string application = selected_dir[0];
-		string path = selected_dir[2];
+		string virtualPath = selected_dir[0];
+		string appPath = selected_dir[2];
 
-		AdvancedSettings.GetVirtualDirectoryInfo(siteID, path, application);
+		AdvancedSettings.GetVirtualDirectoryInfo(siteID, appPath, virtualPath);
 
 		OpenModal("ModalVirDirAdvanced", "modal-virtualdirectory-advanced");
 	}

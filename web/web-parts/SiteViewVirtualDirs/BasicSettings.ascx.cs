@@ -89,7 +89,7 @@ public partial class web_parts_SiteViewVirtualDirs_BasicSettings : WebPartUserCo
             {
                 using (new Impersonator(virDirUsername, "", decryptedvirDirPassword))
                 {
-                    string[] temp = System.IO.Directory.GetFiles(physicalPath);
+                    System.IO.Directory.GetFiles(physicalPath);
                     accessConfirmed = true;
                 }
             }
