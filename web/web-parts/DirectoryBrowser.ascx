@@ -38,7 +38,7 @@
 
 						<div id="directoryChooseHolder" class="directory-choose-holder">
 							<asp:TreeView ID="DirectoryChoose" runat="server" EnableClientScript="false" ShowExpandCollapse="true"
-								OnTreeNodeExpanded="TreeView1_TreeNodeExpanded" NodeStyle-CssClass="directory-node" SelectedNodeStyle-CssClass="directory-node-selected" />
+								OnTreeNodeExpanded="DirectoryChoose_TreeNodeExpanded" NodeStyle-CssClass="directory-node" SelectedNodeStyle-CssClass="directory-node-selected" />
 						</div>
 					</div>
 

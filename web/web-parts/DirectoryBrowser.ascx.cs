@@ -85,7 +85,7 @@ public partial class web_parts_DirectoryBrowser : WebPartUserControl
         }
         DirectoryChoose.CollapseAll();
     }
-    protected void TreeView1_TreeNodeExpanded(object sender, TreeNodeEventArgs e)
+    protected void DirectoryChoose_TreeNodeExpanded(object sender, TreeNodeEventArgs e)
     {
         // color the expanded node so it is evident which one was clicked
         TreeNode node = e.Node;

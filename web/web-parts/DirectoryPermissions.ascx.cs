@@ -194,14 +194,14 @@ public partial class web_parts_DirectoryPermissions : WebPartUserControl
 
 	private string AddEllipsis(string text, int maxLength)
 	{
-		string temp = text.Trim();
-		if (temp.Length <= maxLength)
+		string trimmedText = text.Trim();
+		if (trimmedText.Length <= maxLength)
 		{
-			return temp;
+			return trimmedText;
 		}
 		else
 		{
-			return temp.Substring(0, maxLength - 3).Trim() + "%hellip%";
+			return trimmedText.Substring(0, maxLength - 3).Trim() + "%hellip%";
 		}
 	}
 

@@ -78,7 +78,7 @@
 						<div id="filemanager-splitter" class="margin-top5">
 							<div id="filemanager-splitter-left">
 								<asp:TreeView ID="DirectoryChoose" runat="server" EnableClientScript="false" ShowExpandCollapse="true"
-									OnTreeNodeExpanded="TreeView1_TreeNodeExpanded" OnSelectedNodeChanged="DirectoryChoose_SelectedNodeChanged"
+									OnTreeNodeExpanded="DirectoryChoose_TreeNodeExpanded" OnSelectedNodeChanged="DirectoryChoose_SelectedNodeChanged"
 									NodeStyle-CssClass="directory-node" SelectedNodeStyle-CssClass="directory-node-selected" />
 							</div>
 							<div id="filemanager-splitter-bar"></div>

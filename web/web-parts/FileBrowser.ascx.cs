@@ -217,7 +217,7 @@ public partial class web_parts_FileBrowser : WebPartUserControl
         }, "");
     }
 
-    protected void TreeView1_TreeNodeExpanded(object sender, TreeNodeEventArgs e)
+    protected void DirectoryChoose_TreeNodeExpanded(object sender, TreeNodeEventArgs e)
     {
         TreeNode tn = e.Node;
         if (tn == null)
