@@ -28,8 +28,8 @@ public class web_parts_SiteViewApps_BasicSettings : WebPartUserControl {
 		get { return (ASP.global_asax)Context.ApplicationInstance; }
 	}
 	/// <summary>
-	/// The value has the form "relativePath|pool"; reading it before it is set throws, because
-	/// ViewState holds null.
+	/// The value has the form "relativePath|physicalPath"; reading it before it is set throws,
+	/// because ViewState holds null.
 	/// </summary>
 	public string SelectedApplication {
 		get { return ViewState["SelectedApplication"].ToString(); }
@@ -52,11 +52,11 @@ public class web_parts_SiteViewApps_BasicSettings : WebPartUserControl {
 
 	void GetApplicationInfo(string selectedApp) {
 		string relativePath;
-		string appPool;
+		string physicalPath;
 		string[] selectedApplicationSplit = selectedApp.Split('|');
 		relativePath = selectedApplicationSplit[0];
-		// Only the path part is used afterwards; the pool is read again from the server.
-		appPool = selectedApplicationSplit[1];
+		// Only the relative path is used afterwards; the physical path is read again from the server.
+		physicalPath = selectedApplicationSplit[1];
 
 		hfRelativePath.Value = relativePath;
 
