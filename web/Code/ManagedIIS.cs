@@ -1846,11 +1846,11 @@ public class ManagedIIS
     /// <param name="siteID">The ID of the site this application belongs to.</param>
     /// <param name="alias">The used alias of the application.</param>
     /// <param name="appPool">The application pool name used for the new application.</param>
-    /// <param name="appPath">The disk location where the application resides.</param>
+    /// <param name="physicalPath">The disk location where the application resides.</param>
     /// <param name="username">The user for the physical path.</param>
     /// <param name="password">The password for the user.</param>
     /// <param name="enablePreload">Whether the application is to be preloaded.</param>
-    public void AddApplication(long siteID, string alias, string appPool, string appPath, string username, string password, bool enablePreload)
+    public void AddApplication(long siteID, string alias, string appPool, string physicalPath, string username, string password, bool enablePreload)
     {
         // "/" is in the forbidden set, so an alias is always a single path segment.
         foreach (char c in alias.ToCharArray())
@@ -1866,7 +1866,7 @@ public class ManagedIIS
         {
             Site site = manager.Sites.Single(s => s.Id == siteID);
             // The alias is prefixed with "/", so "shop" becomes "/shop".
-            Application myApp = site.Applications.Add("/" + alias, appPath);
+            Application myApp = site.Applications.Add("/" + alias, physicalPath);
             myApp.ApplicationPoolName = appPool;
             // A blank user name stores empty strings here rather than null.
             if (username == null || username.Trim().Length == 0)
@@ -1977,11 +1977,11 @@ public class ManagedIIS
     /// <param name="siteID">the site's current ID.</param>
     /// <param name="relativePath">the relative path of the virtual application.</param>
     /// <param name="poolName">the application pool's name.</param>
-    /// <param name="appPath">the physical path to the application.</param>
+    /// <param name="physicalPath">the physical path to the application.</param>
     /// <param name="username">the user account for the physical path.</param>
     /// <param name="password">the password for the user account.</param>
     /// <param name="enablePreload">whether to preload the application.</param>
-    public void EditApplicationBasicSettings(long siteID, string relativePath, string poolName, string appPath, string username, string password, bool enablePreload)
+    public void EditApplicationBasicSettings(long siteID, string relativePath, string poolName, string physicalPath, string username, string password, bool enablePreload)
     {
         using (ServerManager manager = new ServerManager())
         {
@@ -1989,7 +1989,7 @@ public class ManagedIIS
             ApplicationCollection apps = site.Applications;
             Application app = apps.Single(a => a.Path == relativePath);
             app.ApplicationPoolName = poolName;
-            app.VirtualDirectories[0].PhysicalPath = appPath;
+            app.VirtualDirectories[0].PhysicalPath = physicalPath;
             // A blank user name stores empty strings for both user and password.
             if (username == null || username.Trim().Length == 0)
             {
@@ -2014,14 +2014,14 @@ public class ManagedIIS
     /// <param name="siteID">The site's current ID.</param>
     /// <param name="relativePath">The relative path of the virtual application.</param>
     /// <param name="poolName">The application pool name to use.</param>
-    /// <param name="appPath">The disk location where the application resides.</param>
+    /// <param name="physicalPath">The disk location where the application resides.</param>
     /// <param name="username">The user for the physical path.</param>
     /// <param name="password">The password for the user.</param>
     /// <param name="logonType">The type of credentials used (e.g. PreviouslyLoggedOnUser, ClearText, IntegratedWindowsAuthentication)
     /// for accessing the website's path.</param>
     /// <param name="enablePreload">Whether the application is to be preloaded.</param>
     /// <param name="enabledProtocols">Which protocols to enable.</param>
-    public void EditApplicationAdvancedSettings(long siteID, string relativePath, string appPool, string appPath, string username, string password, string logonType, bool enablePreload, string enabledProtocols)
+    public void EditApplicationAdvancedSettings(long siteID, string relativePath, string appPool, string physicalPath, string username, string password, string logonType, bool enablePreload, string enabledProtocols)
     {
         using (ServerManager manager = new ServerManager())
         {
@@ -2029,7 +2029,7 @@ public class ManagedIIS
             ApplicationCollection apps = site.Applications;
             Application app = apps.Single(a => a.Path == relativePath);
             app.ApplicationPoolName = appPool;
-            app.VirtualDirectories[0].PhysicalPath = appPath;
+            app.VirtualDirectories[0].PhysicalPath = physicalPath;
             if (username == null || username.Trim().Length == 0)
             {
                 app.VirtualDirectories[0].UserName = "";

@@ -135,7 +135,7 @@ public class web_parts_SiteViewApps_AddApplication : WebPartUserControl {
 		long siteID = long.Parse(Request.QueryString["siteID"]);
 		string alias = tbAlias.Text.Trim();
 		string appPool = tbAddApplicationApplicationPool.Text.Trim();
-		string appPath = tbAddApplicationPhysicalPath.Text.Trim();
+		string physicalPath = tbAddApplicationPhysicalPath.Text.Trim();
 		string username = hfAddApplicationConnectAsUsername.Value.Trim();
 		string password = hfAddApplicationConnectAsPassword.Value;
 		if (password.Length > 0) {
@@ -149,13 +149,13 @@ public class web_parts_SiteViewApps_AddApplication : WebPartUserControl {
 		}
 		// The path must exist on this server, after variable expansion, before the application is
 		// created.
-		if (appPath.Length == 0 || pathExists(appPath) == false) {
+		if (physicalPath.Length == 0 || pathExists(physicalPath) == false) {
 			Alert("Invalid application physical path", "Application Message");
 			return;
 		}
 
 		ActionWithErrorHandling(delegate {
-			IIS.AddApplication(siteID, alias, appPool, appPath, username, password, enablePreload);
+			IIS.AddApplication(siteID, alias, appPool, physicalPath, username, password, enablePreload);
 			// Clearing the cached list makes the page reload applications, including the new one.
 			CurrentPage.PageViewState["apps"] = null;
 			this.tbAlias.Text = "";

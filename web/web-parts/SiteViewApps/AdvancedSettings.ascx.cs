@@ -67,7 +67,7 @@ public partial class web_parts_SiteViewApps_AdvancedSettings : WebPartUserContro
     protected void btnOK_Click(object sender, EventArgs e)
     {
         string appPool = tbAppAdvancedAppPool.Text.Trim();
-        string appPath = tbAppAdvancedPhysicalPath.Text.Trim();
+        string physicalPath = tbAppAdvancedPhysicalPath.Text.Trim();
         string username = hfAppAdvancedConnectAsUsername.Value.Trim();
         string password = hfAppAdvancedConnectAsPassword.Value;
 
@@ -85,7 +85,7 @@ public partial class web_parts_SiteViewApps_AdvancedSettings : WebPartUserContro
 
         ActionWithErrorHandling(new Action(() =>
         {
-            IIS.EditApplicationAdvancedSettings(siteID, relativePath, appPool, appPath, username, password, logonType, enablePreload, enabledProtocols);
+            IIS.EditApplicationAdvancedSettings(siteID, relativePath, appPool, physicalPath, username, password, logonType, enablePreload, enabledProtocols);
 
             CurrentPage.PageViewState["apps"] = null;
             CurrentPage.PageViewState["selected_app"] = null;

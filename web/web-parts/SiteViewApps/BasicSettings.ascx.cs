@@ -113,7 +113,7 @@ public class web_parts_SiteViewApps_BasicSettings : WebPartUserControl {
 
 	protected void btnOK_Click(object sender, EventArgs e) {
 		string poolName = tbAppBasicSettingsApplicationPool.Text.Trim();
-		string appPath = tbAppBasicSettingsPhysicalPath.Text.Trim();
+		string physicalPath = tbAppBasicSettingsPhysicalPath.Text.Trim();
 		string username = hfAppBasicSettingsConnectAsUsername.Value.Trim();
 		string password = hfAppBasicSettingsConnectAsPassword.Value;
 		if (password.Length > 0) {
@@ -124,13 +124,13 @@ public class web_parts_SiteViewApps_BasicSettings : WebPartUserControl {
 		long siteID = long.Parse(Request.QueryString["siteID"]);
 		string relativePath = hfRelativePath.Value;
 		// Validated after siteID is parsed, so a bad query string throws before the path check.
-		if (appPath.Length == 0 || pathExists(appPath) == false) {
+		if (physicalPath.Length == 0 || pathExists(physicalPath) == false) {
 			Alert("Invalid application physical path", "Application Message");
 			return;
 		}
 
 		ActionWithErrorHandling(delegate {
-			IIS.EditApplicationBasicSettings(siteID, relativePath, poolName, appPath, username, password, enablePreload);
+			IIS.EditApplicationBasicSettings(siteID, relativePath, poolName, physicalPath, username, password, enablePreload);
 			// Both cached entries are cleared so that the list and the selection reload with the
 			// edited settings.
 			CurrentPage.PageViewState["apps"] = null;
