@@ -407,8 +407,7 @@ public class Providers : IISModule
             nextNewItem.GetAttribute("applicationName").Value = appName;
             nextNewItem.GetAttribute("connectionStringName").Value = connStr;
             nextNewItem.GetAttribute("description").Value = desc;
-            // Lowercase "true" or "false" keeps the stored value matching the exact "true" test
-            // used when loading.
+            // Stored as lowercase "true" or "false".
             nextNewItem.GetAttribute("enablePasswordReset").Value = enablePassReset.ToString().ToLower();
             nextNewItem.GetAttribute("enablePasswordRetrieval").Value = enablePassRetrieve.ToString().ToLower();
             nextNewItem.GetAttribute("requiresQuestionAndAnswer").Value = reqQuestAnswer.ToString().ToLower();
